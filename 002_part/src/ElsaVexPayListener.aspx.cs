@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Web;
+using System.Security.Cryptography;
+using System.Net;
+using System.Net.Http;
+using System.Web.Profile;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Xml.Linq;
+using System.Web.SessionState;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+public partial class ElsaVexPayListener : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+        if (!WebUser.CanXML())
+        {
+            return;
+        }
+        if (Request.HttpMethod == "POST")
+        {
+
+
+            System.Collections.Specialized.NameValueCollection headers = Request.Headers;
+            string jsonString = string.Empty;
+            using (var reader = new StreamReader(Request.InputStream))
+            {
+                Request.InputStream.Position = 0;
+                jsonString = reader.ReadToEnd();
+            }
+           
+
+
+            string jsonStr = "";
+            JObject jsonObj = new JObject();
+            try
+            {
+                jsonStr = Server.UrlDecode(jsonString);
+                if (jsonStr.Contains("json="))
+                {
+                    jsonStr = jsonStr.Remove(0, 5);
+                }
+                jsonObj = JObject.Parse(jsonStr);
+            }
+            catch (Exception)
+            {
+                try
+                {
+                    jsonStr += "}";
+                    jsonObj = JObject.Parse(jsonStr);
+                }
+                catch (Exception ex1)
+                {
+                    DateTime today = DateTime.Now;
+                    Files.WriteErrorLog(today.ToString("MM/dd/yyyy h:mm tt") + "JSon Parse Exception: " + ex1.Message, "_ElsaVexPayWebhookLog");
+                }
+            }
+
+            string payInvID = (string)jsonObj["requestDetails"]["invoiceNumber"];
+            string amountStr = (string)jsonObj["requestDetails"]["paymentAmount"];
+            string transID = (string)jsonObj["gatewayResponse"]["transactionID"];
+            string merchantID = (string)jsonObj["requestDetails"]["merchantId"];
+            if ((merchantID == "") || (merchantID == null) || (!WebUser.GetMerchantIDs().Contains(merchantID)))
+            {
+                DateTime today = DateTime.Now;
+                Files.WriteErrorLog(today.ToString("MM/dd/yyyy h:mm tt") + " - ElsaVex Pay Payment Failure: MerchantID is Blank or Incorrect" + " /n Json: " + jsonStr, "_ElsaVexPayWebhookLog");
+                Response.Write(new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.BadRequest));
+                return;
+            }
+            if (payInvID == "")
+            {
+                DateTime today = DateTime.Now;
+                Files.WriteErrorLog(today.ToString("MM/dd/yyyy h:mm tt") + " - ElsaVex Pay Payment Failure: InvoiceID is Blank" + " /n Json: " + jsonStr, "_ElsaVexPayWebhookLog");
+                Response.Write(new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.BadRequest));
+                return;
+            }
+            if (transID == "")
+            {
+                DateTime today = DateTime.Now;
+                Files.WriteErrorLog(today.ToString("MM/dd/yyyy h:mm tt") + " - ElsaVex Pay Payment Failure: GatewayTransactionID is Blank" + " /n Json: " + jsonStr, "_ElsaVexPayWebhookLog");
+                Response.Write(new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.BadRequest));
+                return;
+            }
+            var result = DataBase.ElsaVexPayInvoicePaidOld(payInvID, amountStr, transID);
+            if (result == "")
+            {
+                DateTime today = DateTime.Now;
+
+                Files.WriteErrorLog(today.ToString("MM/dd/yyyy h:mm tt ") + payInvID + " invoice paid" + " - Amount: " + amountStr, "_ElsaVexPayWebhookLog");
+                Response.Write(new System.Net.Http.HttpResponseMessage(HttpStatusCode.OK));
+                return;
+            }
+            else
+            {
+                Response.StatusCode = 500;
+                Response.Write(result);
+                Files.WriteErrorLog(DateTime.Now.ToString("MM/dd/yyyy h:mm tt") + " - ElsaVex Pay Payment Failure: Internal Server error" + "/n Json: " + jsonStr, "_ElsaVexPayWebhookLog");
+                return;
+            }
+
+        }
+        Response.Write("200 Success");
+    }
+}
