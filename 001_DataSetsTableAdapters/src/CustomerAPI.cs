@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using AccBEPayment;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 

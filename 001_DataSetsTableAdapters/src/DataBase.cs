@@ -1616,18 +1616,18 @@ public class DataBase
     }
 
     //-------------------------------------
-    public static int SaveNewJob(DataTable table, int nRow)
+    public static int SaveNewJob(DataTable table, int nRow = 0)
     {
         return AddNew(table, "Jobs", "JobID", nRow);
     }
 
     //-------------------------------------
-    public static int SaveNewContact(DataTable table, int nRow)
+    public static int SaveNewContact(DataTable table, int nRow = 0)
     {
         return AddNew(table, "Contacts", "ContactNo", nRow);
     }
     //-------------------------------------
-    public static int SaveNewShipTo(DataTable table, int nRow)
+    public static int SaveNewShipTo(DataTable table, int nRow = 0)
     {
         return AddNew(table, "Shipto", "ShiptoNo", nRow);
     }
@@ -1927,7 +1927,7 @@ public class DataBase
     }
 
     //-------------------------------------
-    public static DataTable GetItemsByJobNo(string sJobItemNo, int nNewQty, int nJobType, ref bool bDoPricing, int nNewSheets)
+    public static DataTable GetItemsByJobNo(string sJobItemNo, int nNewQty, int nJobType, ref bool bDoPricing, int nNewSheets = 0)
     {
         int nJobNo = 0; int nItemNo = 0; int nSubNo = 0;
         int nJobID = ParseJobItemNo(sJobItemNo, ref nJobNo, ref nItemNo, ref nSubNo, nJobType);

@@ -162,7 +162,7 @@ public class Functions
     /// Reads the run of digits that starts at nFrom and stops at the first non-digit or at nTo,
     /// e.g. "80lb Text" gives 80. nTo of 0 or less scans to the end; a leading non-digit gives 0.
     /// </summary>
-    public static int ToIntFromTo(string sData, int nFrom, int nTo)
+    public static int ToIntFromTo(string sData, int nFrom = 0, int nTo = 0)
     {
         if (String.IsNullOrEmpty(sData) || sData == "0" )
         {
@@ -373,7 +373,7 @@ public class Functions
     /// Pads with "" up to nMinLength so callers can index without range checks; longer results are
     /// kept whole.
     /// </summary>
-    public static ArrayList ToArrayList(string sNames, string sChar, int nMinLength)
+    public static ArrayList ToArrayList(string sNames, string sChar = ",", int nMinLength = 2)
     {
         string[] arr = Split(sNames, sChar, false);
         ArrayList arrRet = new ArrayList(arr);
@@ -874,7 +874,7 @@ public class Functions
         return HtmlTable(sTR);
     }
 
-    public static string ToTextRows(DataTable table)
+    public static string ToTextRows(DataTable table, string sBreak = "<br />")
     {
         string sRet = "";
         if (table.Rows.Count > 0)
@@ -892,11 +892,11 @@ public class Functions
                         s = HttpUtility.HtmlEncode(s);
                         if (sRet == "")
                         {
-                            sRet = sRet + "<b>" + s + "</b><br />";
+                            sRet = sRet + "<b>" + s + "</b>" + sBreak;
                         }
                         else
                         {
-                            sRet = sRet + s + "<br />";
+                            sRet = sRet + s + sBreak;
                         }
                     }
                 }

@@ -4,9 +4,8 @@ using System.Web;
 using System.Web.SessionState;
 using System.Data;
 using System.Data.OleDb;
-using DataSets;
+using static DataSets;
 using System.Collections;
-using QUAVATIX.HtmlSnippets;
 
 public class ItemPrice
 {

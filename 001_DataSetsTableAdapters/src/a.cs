@@ -83,3 +83,9 @@ public enum TimeBy { UseSetupRunTables = 0, UsePaperStandards = 1 }
 public enum ColorHeads { OneOverZero = 0, TwoOverZero = 1, NineOverZero = 8, OneOverOne = 9, NineOverNine = 17, __ClicksBy__ = 18, ClicksByFinQty = 19, ClicksByRunQty = 20 }
 public enum SavedAs { SavedDefault = 10, SavedMore = 11, SavedLess = 12 }
 public enum HowToInter { BY_STEP = 0, BY_LINEAR = 1, BY_SUM = 2, BY_1STEP = 3, BY_1LINEAR = 4 }
+
+public enum CntType { Contact = 1 }
+public enum FV { Current = 0 }
+public enum BarCodeLoadOption { Orders = 0 }
+public enum RegPriceType { Price = 53 }
+public enum PriceBreakType { SheetsWO = 7 }

@@ -109,7 +109,7 @@ public partial class Listener : System.Web.UI.Page
                         sOutput = DataXml.ToXml(dTable);
                         break;
                     case "GetItemList":
-                        int nFilter2 = WebPage.GetJobFilter(nJItemNo, 0, IdNo, ContactNo, -1, "");
+                        string nFilter2 = WebPage.GetJobFilter(nJItemNo, 0, IdNo, ContactNo, -1, "");
                         dTable = DataBase.GetItemList(nFilter2, true, false);
                         sOutput = DataXml.ToXmlList(dTable, "Job", 0, "Item", 1, "Title is optional");
                         break;

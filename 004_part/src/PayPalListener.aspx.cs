@@ -2,10 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Web;
+using System.Web.Security;
 using System.Web.UI;
+using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
 using System.Data;
+
+// PayPal SDK
 using PayPal.Api;
+using Newtonsoft.Json;
+using PayPal;
 using System.Data.OleDb;
 using Newtonsoft.Json.Linq;
 using System.Net;
@@ -43,6 +51,8 @@ public partial class PayPalListener : System.Web.UI.Page
             sdkConfig.Add("webhook.id", webookID);
 
             Files.WritePayPalLogJson("3. " + DateTime.Now.ToString() + ":Config created");
+            //Get Access Token
+
             string accessToken;
             APIContext apiContext;
             try
@@ -60,8 +70,12 @@ public partial class PayPalListener : System.Web.UI.Page
                 Response.Write(new HttpResponseMessage(HttpStatusCode.InternalServerError));
                 return;
             }
+            // Extract webhook headers
+
             var headers = Request.Headers;
             Files.WritePayPalLogJson("Request Headers: " + Request.Headers.ToString());
+            // Extract event body from request stream
+
             string requestBody = string.Empty;
             Files.WritePayPalLogJson("...Attempting to load input stream");
             using (StreamReader reader = new StreamReader(Request.InputStream))
@@ -70,6 +84,8 @@ public partial class PayPalListener : System.Web.UI.Page
                 requestBody = reader.ReadToEnd();
             }
             Files.WritePayPalLogJson(requestBody);
+            // Validate event signature
+
             try
             {
                 bool isValidEvent;
@@ -83,6 +99,8 @@ public partial class PayPalListener : System.Web.UI.Page
                 }
                 if (isValidEvent)
                 {
+                    //Event is valid
+
                     Files.WritePayPalLogJson("5. " + DateTime.Now.ToString() + ":Webhook Event Validated");
                         JObject jObject = JObject.Parse(requestBody);
                         JArray array = (JArray)jObject["resource"]["invoice"]["payments"];
@@ -98,7 +116,15 @@ public partial class PayPalListener : System.Web.UI.Page
                                 string referenceID = (string)jObject["id"];
                                 string amountInt = amount;
 
-                                var dt = DataBase.GetDataTable("SELECT * FROM Payments WHERE Reference = '" + referenceID.Replace("'", "''") + "'", "dataset");
+                                DataTable dt = new DataTable("dataset");
+                                using (OleDbCommand cmd = new OleDbCommand("SELECT * FROM Payments WHERE Reference = ?", myConnection))
+                                {
+                                    cmd.Parameters.AddWithValue("@Reference", (object)referenceID ?? DBNull.Value);
+                                    using (OleDbDataAdapter adapter = new OleDbDataAdapter(cmd))
+                                    {
+                                        adapter.Fill(dt);
+                                    }
+                                }
                                 if (dt.Rows.Count < 1) {  // didn't find a matching reference so add
                                     DataBase.PaypalInvoicePaid(invoiceID, amount, referenceID);
                                     Files.WritePayPalLogJson("7. " + DateTime.Now.ToString() + ":ID ADDED: " + referenceID);
@@ -119,6 +145,7 @@ public partial class PayPalListener : System.Web.UI.Page
                 }
                 else
                 {
+                    // Event is not validated
                     string sLogMsg = "{0}\t{1}\t{2}";
                     string sMsg = String.Format(sLogMsg, DateTime.Now.ToString(), "Paypal Webhook", "FAILED: Validation failed");
                     Files.WritePayPalLog(sMsg);
@@ -137,6 +164,7 @@ public partial class PayPalListener : System.Web.UI.Page
         }
         else
         {
+            // Handle non-POST requests
             Response.Write("200 Success");
         }
     }

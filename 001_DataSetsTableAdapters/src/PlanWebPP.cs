@@ -1,0 +1,11 @@
+/// <summary>
+/// The settings of PlanWeb.pp that PlanEdit posts to Listener.aspx (see WebUser).
+/// </summary>
+public class PlanWebPP
+{
+    public int UserNo = 0;
+    public int CanDo = 0;               // WebUser.CAN_VIEW, CAN_XML, IS_DEMO bits
+    public string MerchantIds = "";     // comma separated
+    public long Ticks = 0;              // end date
+    public string Errors = "";          // found by WebUser.CheckPlanWebPP
+}
