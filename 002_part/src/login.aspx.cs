@@ -235,7 +235,7 @@ public partial class Login : System.Web.UI.Page
               
                 string body = "From: " + name + "\nPhone: " + tel + "\nEmail: " + EmailAddress.Text + "\nCurrent Password: " + password;
                 string attachmentfilepath = "";
-                string sendError = Email.Send(EmailAddress.Text, WebConfig.GetSmtpEmail(), "Password request", body, attachmentfilepath);
+                string sendError = Email.Send(WebConfig.GetSmtpEmail(), EmailAddress.Text, "Password request", body, attachmentfilepath);
 
                 if (sendError == "")
                 {

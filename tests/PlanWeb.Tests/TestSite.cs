@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Web;
+using System.Web.SessionState;
+using Mono.Data.Sqlite;
+
+/// <summary>
+/// A request inside a fresh copy of the site's folders: App_Data with a database built from the
+/// schema, and HttpContext.Current with a session, so the code runs as a page runs it.
+/// </summary>
+public class TestSite : HttpWorkerRequest
+{
+    public static string RepoDir = FindRepo(AppDomain.CurrentDomain.BaseDirectory);
+    public string Dir;
+    public string Verb = "GET", Page, Query, Body = "";
+    public StringBuilder Output = new StringBuilder();
+    public int Status = 200;
+
+    public TestSite(string sPage = "Default.aspx", string sQuery = "", string sBody = null)
+    {
+        Page = sPage;
+        Query = sQuery;
+        if (sBody != null) { Verb = "POST"; Body = sBody; }
+        Dir = Path.Combine(Path.GetTempPath(), "planweb-test-" + Guid.NewGuid().ToString("N")) + "/";
+        foreach (string sDir in new[] { "App_Data", "JobRequests", "JobDocuments", "Mail" })
+            Directory.CreateDirectory(Dir + sDir);
+        using (SqliteConnection conn = new SqliteConnection("Data Source=" + Dir + "App_Data/PPlanData.db"))
+        {
+            conn.Open();
+            new SqliteCommand(File.ReadAllText(Path.Combine(RepoDir, "site/App_Data/PPlanData.sql")), conn).ExecuteNonQuery();
+        }
+        AppDomain.CurrentDomain.SetData(".appPath", Dir);
+        AppDomain.CurrentDomain.SetData(".appVPath", "/");
+        AppDomain.CurrentDomain.SetData("DataDirectory", Dir + "App_Data");
+        HttpContext ctx = new HttpContext(this);
+        SessionStateUtility.AddHttpSessionStateToContext(ctx, new HttpSessionStateContainer("test", new SessionStateItemCollection(),
+            new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+        HttpContext.Current = ctx;
+    }
+
+    static string FindRepo(string sDir)
+    {
+        while (!File.Exists(Path.Combine(sDir, "PlanWeb.csproj")))
+            sDir = Path.GetDirectoryName(sDir.TrimEnd('/'));
+        return sDir;
+    }
+
+    public void Sql(string sSQL)
+    {
+        DataBase.ExecuteUpdate(sSQL);
+    }
+
+    public string Response()
+    {
+        HttpContext.Current.Response.Flush();
+        return Output.ToString();
+    }
+
+    public override string GetUriPath() { return "/" + Page; }
+    public override string GetFilePath() { return "/" + Page; }
+    public override string GetQueryString() { return Query; }
+    public override string GetRawUrl() { return "/" + Page + (Query == "" ? "" : "?" + Query); }
+    public override string GetHttpVerbName() { return Verb; }
+    public override string GetHttpVersion() { return "HTTP/1.0"; }
+    public override string GetRemoteAddress() { return "127.0.0.1"; }
+    public override int GetRemotePort() { return 0; }
+    public override string GetLocalAddress() { return "127.0.0.1"; }
+    public override int GetLocalPort() { return 80; }
+    public override string GetAppPath() { return "/"; }
+    public override string GetAppPathTranslated() { return Dir; }
+    public override string MapPath(string virtualPath) { return Path.Combine(Dir, virtualPath.TrimStart('~', '/')); }
+    public override byte[] GetPreloadedEntityBody() { return Encoding.UTF8.GetBytes(Body); }
+    public override bool IsEntireEntityBodyIsPreloaded() { return true; }
+    public override string GetKnownRequestHeader(int index)
+    {
+        if (index == HeaderContentLength && Body != "") return Encoding.UTF8.GetByteCount(Body).ToString();
+        if (index == HeaderContentType && Body != "") return "text/xml";
+        return null;
+    }
+    public override void SendStatus(int statusCode, string statusDescription) { Status = statusCode; }
+    public override void SendKnownResponseHeader(int index, string value) { }
+    public override void SendUnknownResponseHeader(string name, string value) { }
+    public override void SendResponseFromMemory(byte[] data, int length) { Output.Append(Encoding.UTF8.GetString(data, 0, length)); }
+    public override void SendResponseFromFile(string filename, long offset, long length) { }
+    public override void SendResponseFromFile(IntPtr handle, long offset, long length) { }
+    public override void FlushResponse(bool finalFlush) { }
+    public override void EndOfRequest() { }
+}
