@@ -7,6 +7,7 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace System.Data.OleDb
@@ -77,7 +78,6 @@ namespace System.Data.OleDb
             switch (declared)
             {
                 case "TINYINT": return OleDbType.UnsignedTinyInt;
-                case "SMALLINT": return OleDbType.SmallInt;
                 case "MONEY": return OleDbType.Currency;
                 case "DOUBLE": return OleDbType.Double;
                 case "REAL": return OleDbType.Single;
@@ -87,79 +87,35 @@ namespace System.Data.OleDb
             return OleDbType.Integer;
         }
 
+        static readonly Regex TokenPattern = new Regex(@"\s+|'(?:[^']|'')*'|""(?:[^""]|"""")*""|\[[^\]]*\]|`[^`]*`|#[^#]*#"
+            + @"|(?:\d+\.?\d*|\.\d+)(?:[eE][-+]?\d+)?|[\w@]+|<>|<=|>=|.", RegexOptions.Compiled);
+
         static List<Token> Tokenize(string jet)
         {
             List<Token> list = new List<Token>();
-            int i = 0;
-            while (i < jet.Length)
+            foreach (Match match in TokenPattern.Matches(jet))
             {
-                char c = jet[i];
-                int start = i;
+                string text = match.Value;
+                string inner = text.Length > 1 ? text.Substring(1, text.Length - 2) : "";
+                char c = text[0];
                 if (char.IsWhiteSpace(c))
-                {
-                    while (i < jet.Length && char.IsWhiteSpace(jet[i]))
-                        i++;
-                    list.Add(new Token(Kind.Space, jet.Substring(start, i - start)));
-                }
-                else if (c == '\'' || c == '"')
-                {
-                    string text = Quoted(jet, ref i, c);
-                    list.Add(new Token(Kind.Text, "'" + text.Replace("'", "''") + "'"));
-                }
+                    list.Add(new Token(Kind.Space, text));
+                else if (c == '\'')
+                    list.Add(new Token(Kind.Text, text));
+                else if (c == '"')
+                    list.Add(new Token(Kind.Text, "'" + inner.Replace("\"\"", "\"").Replace("'", "''") + "'"));
                 else if (c == '[' || c == '`')
-                {
-                    i = jet.IndexOf(c == '[' ? ']' : '`', i + 1);
-                    string name = jet.Substring(start + 1, i++ - start - 1);
-                    list.Add(name.StartsWith("@") ? new Token(Kind.Parameter, name) : new Token(Kind.Name, name));
-                }
+                    list.Add(new Token(inner.StartsWith("@") ? Kind.Parameter : Kind.Name, inner));
                 else if (c == '#')
-                {
-                    i = jet.IndexOf('#', i + 1);
-                    list.Add(new Token(Kind.Text, "'" + DateText(ParseDate(jet.Substring(start + 1, i++ - start - 1))) + "'"));
-                }
-                else if (char.IsDigit(c) || c == '.' && i + 1 < jet.Length && char.IsDigit(jet[i + 1]))
-                {
-                    while (i < jet.Length && (char.IsLetterOrDigit(jet[i]) || jet[i] == '.'
-                        || (jet[i] == '-' || jet[i] == '+') && (jet[i - 1] == 'e' || jet[i - 1] == 'E')))
-                        i++;
-                    list.Add(new Token(Kind.Number, jet.Substring(start, i - start)));
-                }
-                else if (char.IsLetter(c) || c == '_' || c == '@')
-                {
-                    i++;
-                    while (i < jet.Length && (char.IsLetterOrDigit(jet[i]) || jet[i] == '_' || jet[i] == '@'))
-                        i++;
-                    string word = jet.Substring(start, i - start);
-                    list.Add(new Token(c == '@' ? Kind.Parameter : Kind.Word, word));
-                }
+                    list.Add(new Token(Kind.Text, "'" + DateText(ParseDate(inner)) + "'"));
+                else if (char.IsDigit(c) || c == '.' && text.Length > 1)
+                    list.Add(new Token(Kind.Number, text));
+                else if (char.IsLetter(c) || c == '_')
+                    list.Add(new Token(Kind.Word, text));
                 else
-                {
-                    i++;
-                    if ((c == '<' || c == '>') && i < jet.Length && (jet[i] == '=' || jet[i] == '>'))
-                        i++;
-                    list.Add(new Token(c == '?' ? Kind.Parameter : Kind.Symbol, jet.Substring(start, i - start)));
-                }
+                    list.Add(new Token(c == '@' || c == '?' ? Kind.Parameter : Kind.Symbol, text));
             }
             return list;
-        }
-
-        static string Quoted(string jet, ref int i, char quote)
-        {
-            StringBuilder text = new StringBuilder();
-            i++;
-            while (i < jet.Length)
-            {
-                if (jet[i] == quote)
-                {
-                    if (i + 1 < jet.Length && jet[i + 1] == quote)
-                        i++;
-                    else
-                        break;
-                }
-                text.Append(jet[i++]);
-            }
-            i++;
-            return text.ToString();
         }
 
         int Next(int i)
@@ -282,96 +238,81 @@ namespace System.Data.OleDb
             }
         }
 
-        // The select list of the first SELECT. Jet lets an expression use the [alias] of an
-        // earlier column, names an unnamed expression Expr1000 + its position, and names a column
+        // The select list of the first SELECT. Jet lets a column use the [alias] of an earlier
+        // one, names an unnamed expression Expr1000 + its position, and names a column
         // Table.Column when two columns have the same name.
         void ReadSelectList()
         {
             int select = Next(-1);
             if (!Is(select, Kind.Word, "SELECT"))
                 return;
-            if (Is(Next(select), Kind.Word, "DISTINCT"))
-                select = Next(select);
-            List<List<Token>> items = new List<List<Token>>();
-            List<Token> item = new List<Token>();
+            List<List<Token>> items = new List<List<Token>> { new List<Token>() };
             int depth = 0;
             int end;
-            for (end = select + 1; end < tokens.Count; end++)
+            for (end = select + 1; end < tokens.Count && (depth > 0 || !Is(end, Kind.Word, "FROM")); end++)
             {
-                Token token = tokens[end];
-                depth += token.Text == "(" ? 1 : token.Text == ")" ? -1 : 0;
-                if (depth == 0 && token.Kind == Kind.Word && token.Text.Equals("FROM", StringComparison.OrdinalIgnoreCase))
-                    break;
-                if (depth == 0 && token.Text == ",")
-                {
-                    items.Add(item);
-                    item = new List<Token>();
-                }
-                else if (token.Kind != Kind.Space || item.Count > 0)
-                    item.Add(token);
+                depth += tokens[end].Text == "(" ? 1 : tokens[end].Text == ")" ? -1 : 0;
+                if (depth == 0 && tokens[end].Text == ",")
+                    items.Add(new List<Token>());
+                else if (tokens[end].Kind != Kind.Space)
+                    items[items.Count - 1].Add(tokens[end]);
             }
-            items.Add(item);
-
-            bool star = false;
-            Dictionary<string, List<Token>> aliases = new Dictionary<string, List<Token>>(StringComparer.OrdinalIgnoreCase);
+            bool star = items.Exists(item => item[item.Count - 1].Text == "*");
             string[] names = new string[items.Count];
-            bool[] aliased = new bool[items.Count];
-            List<Token>[] expressions = new List<Token>[items.Count];
+            Dictionary<string, List<Token>> aliases = new Dictionary<string, List<Token>>(StringComparer.OrdinalIgnoreCase);
             for (int n = 0; n < items.Count; n++)
             {
-                List<Token> expression = items[n].FindAll(t => t.Kind != Kind.Space);
-                star |= expression[expression.Count - 1].Text == "*";
-                if (expression.Count > 2 && expression[expression.Count - 2].Text.Equals("AS", StringComparison.OrdinalIgnoreCase))
+                List<Token> item = items[n];
+                if (item.Count > 2 && item[item.Count - 2].Text.Equals("AS", StringComparison.OrdinalIgnoreCase))
                 {
-                    names[n] = expression[expression.Count - 1].Text;
-                    aliased[n] = true;
-                    int at = items[n].LastIndexOf(expression[expression.Count - 2]);
-                    items[n].RemoveRange(at, items[n].Count - at);
+                    names[n] = item[item.Count - 1].Text;
+                    item.RemoveRange(item.Count - 2, 2);
                 }
-                for (int t = 0; t < items[n].Count; t++)
+                for (int t = 0; t < item.Count; t++)
                 {
                     List<Token> earlier;
-                    Token token = items[n][t];
-                    if (token.Kind == Kind.Name && aliases.TryGetValue(token.Text, out earlier)
-                        && (t == 0 || items[n][t - 1].Text != ".") && (t + 1 == items[n].Count || items[n][t + 1].Text != "."))
+                    if (item[t].Kind == Kind.Name && aliases.TryGetValue(item[t].Text, out earlier)
+                        && (t == 0 || item[t - 1].Text != ".") && (t + 1 == item.Count || item[t + 1].Text != "."))
                     {
-                        items[n].RemoveAt(t);
-                        items[n].InsertRange(t, earlier);
+                        item.RemoveAt(t);
+                        item.InsertRange(t, earlier);
                         t += earlier.Count - 1;
                     }
                 }
-                expression = items[n].FindAll(t => t.Kind != Kind.Space);
-                expressions[n] = expression;
-                bool column = expression.Count == 1 || expression.Count == 3 && expression[1].Text == ".";
+                bool column = item.Count == 1 || item.Count == 3 && item[1].Text == ".";
                 if (names[n] != null)
                 {
-                    List<Token> substitute = new List<Token>(items[n]);
-                    substitute.Insert(0, new Token(Kind.Symbol, "("));
-                    substitute.Add(new Token(Kind.Symbol, ")"));
-                    aliases[names[n]] = substitute;
+                    aliases[names[n]] = new List<Token>(item);
+                    aliases[names[n]].Insert(0, new Token(Kind.Symbol, "("));
+                    aliases[names[n]].Add(new Token(Kind.Symbol, ")"));
                 }
                 else if (column)
-                    names[n] = expression[expression.Count - 1].Text;
+                    names[n] = item[item.Count - 1].Text;
                 else if (!star)
                     names[n] = "Expr" + (1000 + n);
-                if (!column && names[n] != null)
-                {
-                    if (expression.Exists(t => t.Text == "jet_ccur"))
-                        ColumnTypes[names[n]] = typeof(decimal);
-                    else if (expression.Exists(t => t.Kind == Kind.Text))
-                        ColumnTypes[names[n]] = typeof(string);
-                }
+                if (!column && names[n] != null && item.Exists(t => t.Text == "jet_ccur"))
+                    ColumnTypes[names[n]] = typeof(decimal);
+                else if (!column && names[n] != null && item.Exists(t => t.Kind == Kind.Text))
+                    ColumnTypes[names[n]] = typeof(string);
             }
 
             List<Token> list = new List<Token>();
             for (int n = 0; n < items.Count; n++)
             {
+                List<Token> item = items[n];
                 string name = names[n];
-                if (!star && !aliased[n] && expressions[n].Count == 3 && Array.FindAll(names, s => string.Equals(s, name, StringComparison.OrdinalIgnoreCase)).Length > 1)
-                    name = expressions[n][0].Text + "." + expressions[n][2].Text;
-                list.Add(new Token(Kind.Space, " "));
-                list.AddRange(items[n]);
-                if (name != null && name != expressions[n][expressions[n].Count - 1].Text)
+                if (!star && item.Count == 3 && name == item[2].Text
+                    && Array.FindAll(names, other => string.Equals(other, name, StringComparison.OrdinalIgnoreCase)).Length > 1)
+                    name = item[0].Text + "." + name;
+                for (int t = 0; t < item.Count; t++)
+                {
+                    string text = item[t].Text;
+                    bool joined = t > 0 && (text == "." || text == "," || text == ")" || item[t - 1].Text == "."
+                        || item[t - 1].Text == "(" || text == "(" && item[t - 1].Kind == Kind.Word);
+                    list.Add(new Token(Kind.Space, joined ? "" : " "));
+                    list.Add(item[t]);
+                }
+                if (name != null && name != item[item.Count - 1].Text)
                 {
                     list.Add(new Token(Kind.Word, " AS "));
                     list.Add(new Token(Kind.Name, name));

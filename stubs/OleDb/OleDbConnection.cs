@@ -106,9 +106,8 @@ namespace System.Data.OleDb
             return new OleDbCommand("", this);
         }
 
-        // Only OleDbSchemaGuid.Columns for one table (restrictions[2]), with the columns that
-        // callers read: TABLE_NAME, COLUMN_NAME, ORDINAL_POSITION, DATA_TYPE and
-        // CHARACTER_MAXIMUM_LENGTH (n of VARCHAR(n); a Memo's length for TEXT).
+        // Only OleDbSchemaGuid.Columns of one table (restrictions[2]): TABLE_NAME, COLUMN_NAME,
+        // DATA_TYPE and CHARACTER_MAXIMUM_LENGTH (n of VARCHAR(n), a Memo's length for TEXT).
         public DataTable GetOleDbSchemaTable(Guid schema, object[] restrictions)
         {
             if (schema != OleDbSchemaGuid.Columns)
@@ -116,7 +115,6 @@ namespace System.Data.OleDb
             DataTable table = new DataTable("Columns");
             table.Columns.Add("TABLE_NAME", typeof(string));
             table.Columns.Add("COLUMN_NAME", typeof(string));
-            table.Columns.Add("ORDINAL_POSITION", typeof(long));
             table.Columns.Add("DATA_TYPE", typeof(int));
             table.Columns.Add("CHARACTER_MAXIMUM_LENGTH", typeof(long));
             string tableName = (string)restrictions[2];
@@ -131,7 +129,7 @@ namespace System.Data.OleDb
                         length = long.Parse(type.Substring(8).TrimEnd(')'), CultureInfo.InvariantCulture);
                     else if (type == "TEXT")
                         length = 536870910L;
-                    table.Rows.Add(tableName, reader.GetString(1), reader.GetInt64(0) + 1, (int)JetSql.ColumnType(type), length);
+                    table.Rows.Add(tableName, reader.GetString(1), (int)JetSql.ColumnType(type), length);
                 }
             }
             return table;

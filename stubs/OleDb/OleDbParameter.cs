@@ -12,7 +12,6 @@ namespace System.Data.OleDb
     public enum OleDbType
     {
         Empty = 0,
-        SmallInt = 2,
         Integer = 3,
         Single = 4,
         Double = 5,
@@ -89,7 +88,6 @@ namespace System.Data.OleDb
                     return (double)Convert.ToSingle(value, culture);
                 case OleDbType.Double:
                     return Convert.ToDouble(value, culture);
-                case OleDbType.SmallInt:
                 case OleDbType.Integer:
                 case OleDbType.UnsignedTinyInt:
                 case OleDbType.BigInt:
