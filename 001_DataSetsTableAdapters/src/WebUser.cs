@@ -234,7 +234,7 @@ public class WebUser
     public static List<string> GetMerchantIDs()
     {
         PlanWebPP pwpp = ReadPlanWeb();
-        return new List<string>(Functions.Split(pwpp == null ? "" : pwpp.MerchantIds, ",", false));
+        return new List<string>((pwpp == null ? "" : pwpp.MerchantIds).Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
     }
 
     public static string PlanWebInfo()

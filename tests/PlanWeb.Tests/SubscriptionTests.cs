@@ -1,15 +1,9 @@
 using System.IO;
-using System.Xml.Linq;
 using Xunit;
 
 // The licence gate as it stands on a fresh site: no PlanWin.pp, no PlanWeb.pp.
 public class SubscriptionTests
 {
-    class TestListener : Listener
-    {
-        public void Update(XElement xElem) { UpdatePlanWebPP(xElem); }
-    }
-
     [Fact]
     public void FreshSiteCanNeitherViewNorXmlAndSaysWhy()
     {
@@ -24,10 +18,8 @@ public class SubscriptionTests
     [Fact]
     public void MyPlanWebUpdateIsRefusedWithoutAMatchingPlanWin()
     {
-        TestSite site = new TestSite("Listener.aspx");
-        XElement xElem = XElement.Parse("<MyPlanWeb><UserNo>1234</UserNo><CanDo>7</CanDo><MerchantIds>m1</MerchantIds><DateEnd>12/31/2099</DateEnd></MyPlanWeb>");
-        new TestListener().Update(xElem);
-        string sAnswer = site.Response();
+        TestSite site = new TestSite("Listener.aspx", "", "<MyPlanWeb><UserNo>1234</UserNo><CanDo>7</CanDo><MerchantIds>m1</MerchantIds><DateEnd>12/31/2099</DateEnd></MyPlanWeb>");
+        string sAnswer = site.Run(new Listener());
         Assert.Contains("Did not update the file. User numbers don't match!", sAnswer);
         Assert.Contains("PlanWin.pp:  PlanWin.pp is missing", sAnswer);
         Assert.False(File.Exists(site.Dir + "App_Data/PlanWeb.pp"));

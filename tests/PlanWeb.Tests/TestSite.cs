@@ -51,8 +51,9 @@ public class TestSite : HttpWorkerRequest
         DataBase.ExecuteUpdate(sSQL);
     }
 
-    public string Response()
+    public string Run(System.Web.UI.Page page)
     {
+        page.ProcessRequest(HttpContext.Current);
         HttpContext.Current.Response.Flush();
         return Output.ToString();
     }
