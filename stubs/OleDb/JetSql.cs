@@ -240,7 +240,8 @@ namespace System.Data.OleDb
 
         // The select list of the first SELECT. Jet lets a column use the [alias] of an earlier
         // one, names an unnamed expression Expr1000 + its position, and names a column
-        // Table.Column when two columns have the same name.
+        // Table.Column when two columns have the same name. Table.Column is named by its column:
+        // SQLite would name it Column:1 when a join in parentheses holds two such columns.
         void ReadSelectList()
         {
             int select = Next(-1);
@@ -312,7 +313,7 @@ namespace System.Data.OleDb
                     list.Add(new Token(Kind.Space, joined ? "" : " "));
                     list.Add(item[t]);
                 }
-                if (name != null && name != item[item.Count - 1].Text)
+                if (name != null && name != "*" && (name != item[item.Count - 1].Text || item.Count == 3))
                 {
                     list.Add(new Token(Kind.Word, " AS "));
                     list.Add(new Token(Kind.Name, name));
