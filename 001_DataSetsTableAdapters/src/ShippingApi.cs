@@ -182,6 +182,7 @@ public class ShippingApi
         //Update the ShippedItems table
         try
         {
+            ApiProviderNo = FindIntegrationNo("ShipStation"); // the carrier and service codes are those of the ShipStation integration
             byte byShipBy = FindShipByNo(CarrierCode); //Table ShippedItems, field ShipBy
             int intServiceCode = FindShippingServiceNo(ServiceCode); // table ShippedItems, field ShippingServiceNo
 
