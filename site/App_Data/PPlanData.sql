@@ -462,4 +462,6 @@ INSERT INTO CustomerAlerts (CusNo, AlertType, AlertText) VALUES (0, 251, '0,0,0,
 -- The PayPal, ElsaVex Pay and Web2Print settings are read from their first row.
 INSERT INTO Paypal (PaymentType) VALUES (0);
 INSERT INTO ElsaVexPay (PaymentType) VALUES (0);
+-- An ElsaVex Pay batch takes the name of that payment type from PaymentTypes.
+INSERT INTO PaymentTypes (No, Name) VALUES (0, 'ElsaVex Pay');
 INSERT INTO Web2Print (SecretKey) VALUES ('');
