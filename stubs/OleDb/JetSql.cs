@@ -1,9 +1,9 @@
 // Stand-in for System.Data.OleDb over SQLite through Mono.Data.Sqlite: Mono has no OLE DB and no
 // Jet engine runs here. This file translates Jet SQL, in the forms this site writes, to SQLite:
-// [name] and `name` quoting, "text" and #date# literals, True/False, & and text + joining,
-// / as division of numbers, Date() and Now() with days taken off, DELETE *, table-qualified SET
-// columns, BETWEEN with its bounds in either order, @@Identity, ? and @name parameters by
-// position, and the Jet functions Format, IsNumeric, Left, CCur and two-argument IIf.
+// [name] and `name` quoting, "text" and #date# literals, True/False, & (Null as empty text) and
+// text + joining, / as division of numbers, Date() and Now() with days taken off, DELETE *,
+// table-qualified SET columns, BETWEEN with its bounds in either order, @@Identity, ? and @name
+// parameters by position, and the Jet functions Format, IsNumeric, Left, CCur and two-argument IIf.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -46,6 +46,7 @@ namespace System.Data.OleDb
             JetSql sql = new JetSql();
             sql.tokens = Tokenize(jet);
             sql.Rewrite();
+            sql.JoinNulls();
             sql.StripUpdateTable();
             sql.OrderBetween();
             sql.ReadSelectList();
@@ -162,8 +163,6 @@ namespace System.Data.OleDb
                     else if (Is(Next(i), Kind.Symbol, "(") && (upper == "FORMAT" || upper == "ISNUMERIC" || upper == "LEFT" || upper == "CCUR"))
                         token.Text = "jet_" + upper.ToLowerInvariant();
                 }
-                else if (token.Kind == Kind.Symbol && token.Text == "&")
-                    token.Text = "||";
                 else if (token.Kind == Kind.Symbol && token.Text == "+" && (Is(Previous(i), Kind.Text) || Is(Next(i), Kind.Text)))
                     token.Text = "||";
                 else if (token.Kind == Kind.Symbol && token.Text == "/")
@@ -203,6 +202,53 @@ namespace System.Data.OleDb
             }
             tokens.RemoveRange(i + 1, end - i);
             tokens[i] = new Token(Kind.Text, "'" + DateText(date) + "'");
+        }
+
+        // Jet's & takes Null as empty text where SQLite's || gives Null: a side of & that is not a
+        // literal becomes ifnull(side, '').
+        void JoinNulls()
+        {
+            for (int i = 0; i < tokens.Count; i++)
+            {
+                if (!Is(i, Kind.Symbol, "&"))
+                    continue;
+                tokens[i].Text = "||";
+                int left = Operand(Previous(i), -1);
+                Wrap(Next(i), Operand(Next(i), 1));
+                if (Wrap(left, Previous(i)))
+                    i += 2;
+            }
+        }
+
+        // The far end of the operand at i, going right (step 1) or left (-1): a name with its
+        // table, or a group in parentheses with its function name.
+        int Operand(int i, int step)
+        {
+            string open = step > 0 ? "(" : ")";
+            if (step > 0 && Is(i, Kind.Word) && Is(Next(i), Kind.Symbol, "("))
+                i = Next(i);
+            if (Is(i, Kind.Symbol, open))
+            {
+                for (int depth = 0; i >= 0 && i < tokens.Count; i += step)
+                {
+                    depth += tokens[i].Text == open ? 1 : tokens[i].Text == (step > 0 ? ")" : "(") ? -1 : 0;
+                    if (depth == 0)
+                        break;
+                }
+                return step < 0 && Is(Previous(i), Kind.Word) ? Previous(i) : i;
+            }
+            while (Is(step > 0 ? Next(i) : Previous(i), Kind.Symbol, "."))
+                i = step > 0 ? Next(Next(i)) : Previous(Previous(i));
+            return i;
+        }
+
+        bool Wrap(int first, int last)
+        {
+            if (first == last && (Is(first, Kind.Text) || Is(first, Kind.Number)) || Is(first, Kind.Word, "ifnull") || first < 0 || last >= tokens.Count)
+                return false;
+            tokens.InsertRange(last + 1, new[] { new Token(Kind.Symbol, ","), new Token(Kind.Text, "''"), new Token(Kind.Symbol, ")") });
+            tokens.InsertRange(first, new[] { new Token(Kind.Word, "ifnull"), new Token(Kind.Symbol, "(") });
+            return true;
         }
 
         // UPDATE T SET T.Col = ...: SQLite takes no table name before the columns it sets.
