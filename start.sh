@@ -1,7 +1,8 @@
 #!/bin/bash
 # Starts PlanWeb on http://127.0.0.1:$PORT/ (PORT defaults to 8080): nginx in front of
 # fastcgi-mono-server4, which serves site/ on a unix socket, and the SMTP host that web.config
-# names, which writes mail to site/Mail. Ctrl-C or SIGTERM stops them all.
+# names, which writes mail to site/Mail (SMTP_PORT moves it, web.config's port being where the
+# site sends). Ctrl-C or SIGTERM stops them all.
 set -e
 cd "$(dirname "$0")"
 ROOT=$(pwd)
@@ -25,7 +26,7 @@ if [ ! -f "$DB" ]; then
 fi
 
 mkdir -p "$SITE/JobRequests" "$SITE/JobDocuments" "$SITE/Mail" "$RUN"
-SMTP_PORT=$(sed -n 's/.*<network host="127.0.0.1" port="\([0-9]*\)".*/\1/p' "$SITE/web.config")
+SMTP_PORT=${SMTP_PORT:-$(sed -n 's/.*<network host="127.0.0.1" port="\([0-9]*\)".*/\1/p' "$SITE/web.config")}
 
 for port in "$PORT" "$SMTP_PORT"; do
     if (exec 3<>"/dev/tcp/127.0.0.1/$port") 2>/dev/null; then
