@@ -194,12 +194,11 @@ public class DatabaseTests
     public void NamedParametersBindByPosition()
     {
         new TestSite();
-        int nJobID = AddJob(0, 1, DateTime.Today);
-        int nOther = AddJob(0, 2, DateTime.Today);
-        Assert.Equal(1, DataBase.GetJobLinkID(nJobID));
-        Assert.Equal(2, DataBase.GetJobLinkID(nOther));
-        Assert.Equal(1, DataBase.GetFieldI("SELECT JobLinkID FROM Jobs WHERE JobID=" + nJobID));
-        Assert.Equal(2, DataBase.GetFieldI("SELECT JobLinkID FROM Jobs WHERE JobID=" + nOther));
+        for (int nJobNo = 1; nJobNo <= 3; nJobNo++)
+            AddJob(0, nJobNo, DateTime.Today);
+        Assert.Equal(1, DataBase.GetJobLinkID(3));
+        Assert.Equal(2, DataBase.GetJobLinkID(1));
+        Assert.Equal(new object[] { 2, 0, 1 }, Column(DataBase.GetDataTable("SELECT JobLinkID FROM Jobs ORDER BY JobID"), "JobLinkID"));
     }
 
     static object[] Column(DataTable table, string sName)
