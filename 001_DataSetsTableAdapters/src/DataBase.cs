@@ -2070,7 +2070,7 @@ public class DataBase
         if (dPrice < 0) dPrice -= OFFSET;
         else if (dPrice > 0) dPrice += OFFSET;
         cCurr2 = (decimal)dPrice;
-        cCurr2 = decimal.Round(cCurr2, 2);
+        cCurr2 = decimal.Truncate(cCurr2 * 100) / 100;
     }
 
     //-------------------------------------

@@ -91,7 +91,7 @@ public class Files
             int i = 1;
             while (File.Exists(sSaveAs))
             {
-                sSaveAs = string.Format("{0}\\{1} ({2}).{3}", dir, noExt, ++i, ext); 
+                sSaveAs = Path.Combine(dir, string.Format("{0} ({1}).{2}", noExt, ++i, ext));
             }
         }
 
@@ -115,8 +115,7 @@ public class Files
     }
     public static string GetDownloadtoPath(int nCusNo)
     {
-        var sDownloadtoPath = Files.TargetDir("");
-        sDownloadtoPath = sDownloadtoPath.Replace("0", nCusNo.ToString());
+        var sDownloadtoPath = Path.Combine(Files.JobDocumentPath(), nCusNo.ToString());
         return sDownloadtoPath;
     }
 
