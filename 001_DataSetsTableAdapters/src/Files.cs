@@ -91,7 +91,7 @@ public class Files
             int i = 1;
             while (File.Exists(sSaveAs))
             {
-                sSaveAs = Path.Combine(dir, string.Format("{0} ({1}).{2}", noExt, ++i, ext));
+                sSaveAs = string.Format("{0}\\{1} ({2}).{3}", dir, noExt, ++i, ext); 
             }
         }
 

@@ -164,7 +164,7 @@ INSERT INTO Items (JobID, ItemNo, SerNo, Description, ChargeQty, Sheets) SELECT 
         Assert.Contains("\tWebOrder 1\tnora@acme.test\tNetworkID\tSTORE1\t", File.ReadAllText(site.Dir + "JobRequests/_requests2.log"));
         // the same document again is kept beside the first
         PostOrder(Order("", "nora@acme.test", "100", "file://" + site.Dir + "flyer.pdf"));
-        Assert.Equal(site.Dir + "JobDocuments/100/flyer (2).pdf", Row("SELECT Path FROM Samples ORDER BY ItemID DESC")[0]);
+        Assert.Equal(site.Dir + "JobDocuments/100\\flyer (2).pdf", Row("SELECT Path FROM Samples ORDER BY ItemID DESC")[0]);
         Assert.True(File.Exists(site.Dir + "JobDocuments/100/flyer (2).pdf"));
     }
 
