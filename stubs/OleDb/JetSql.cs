@@ -163,7 +163,12 @@ namespace System.Data.OleDb
                         token.Text = "jet_" + upper.ToLowerInvariant();
                 }
                 else if (token.Kind == Kind.Symbol && token.Text == "&")
+                {
+                    // Jet's & joins Null as "", SQLite's || gives Null
                     token.Text = "||";
+                    i += IfNull(OperandStart(Previous(i)), Previous(i));
+                    IfNull(Next(i), OperandEnd(Next(i)));
+                }
                 else if (token.Kind == Kind.Symbol && token.Text == "+" && (Is(Previous(i), Kind.Text) || Is(Next(i), Kind.Text)))
                     token.Text = "||";
                 else if (token.Kind == Kind.Symbol && token.Text == "/")
@@ -183,6 +188,51 @@ namespace System.Data.OleDb
                     token.Text = "@p" + position;
                 }
             }
+        }
+
+        // The operand of & that ends or starts at i: a [Table.]Column, a literal, a Function(...) or
+        // a (group).
+        int OperandStart(int i)
+        {
+            if (Is(i, Kind.Symbol, ")"))
+            {
+                i = Match(i, -1);
+                if (i > 0 && tokens[i - 1].Kind == Kind.Word)
+                    i--;
+            }
+            while (Is(Previous(i), Kind.Symbol, "."))
+                i = Previous(Previous(i));
+            return i;
+        }
+
+        int OperandEnd(int i)
+        {
+            while (Is(Next(i), Kind.Symbol, "."))
+                i = Next(Next(i));
+            if (Is(i, Kind.Word) && Is(i + 1, Kind.Symbol, "("))
+                i++;
+            if (Is(i, Kind.Symbol, "("))
+                i = Match(i, 1);
+            return i;
+        }
+
+        // The ( or ) that closes the one at i, looking forward (step 1) or back (step -1).
+        int Match(int i, int step)
+        {
+            for (int depth = 0; ; i += step)
+            {
+                depth += tokens[i].Text == "(" ? step : tokens[i].Text == ")" ? -step : 0;
+                if (depth == 0)
+                    return i;
+            }
+        }
+
+        // Wraps tokens start to end in ifnull(..., ''); gives the number of tokens put before end.
+        int IfNull(int start, int end)
+        {
+            tokens.InsertRange(end + 1, new[] { new Token(Kind.Symbol, ","), new Token(Kind.Text, "''"), new Token(Kind.Symbol, ")") });
+            tokens.InsertRange(start, new[] { new Token(Kind.Word, "ifnull"), new Token(Kind.Symbol, "(") });
+            return 5;
         }
 
         // Date() or Now(), then "- n" or "- n * m" days, becomes one date literal.

@@ -5,6 +5,9 @@ using System.Web;
 using System.Web.SessionState;
 using Mono.Data.Sqlite;
 
+// A TestSite sets the AppDomain's DataDirectory and application path: tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// A request inside a fresh copy of the site's folders: App_Data with a database built from the
 /// schema, and HttpContext.Current with a session, so the code runs as a page runs it.
@@ -16,6 +19,7 @@ public class TestSite : HttpWorkerRequest
     public string Verb = "GET", Page, Query, Body = "";
     public StringBuilder Output = new StringBuilder();
     public int Status = 200;
+    HttpSessionStateContainer Session;
 
     public TestSite(string sPage = "Default.aspx", string sQuery = "", string sBody = null)
     {
@@ -25,6 +29,7 @@ public class TestSite : HttpWorkerRequest
         Dir = Path.Combine(Path.GetTempPath(), "planweb-test-" + Guid.NewGuid().ToString("N")) + "/";
         foreach (string sDir in new[] { "App_Data", "JobRequests", "JobDocuments", "Mail" })
             Directory.CreateDirectory(Dir + sDir);
+        File.Copy(Path.Combine(RepoDir, "site/web.config"), Dir + "web.config");
         using (SqliteConnection conn = new SqliteConnection("Data Source=" + Dir + "App_Data/PPlanData.db"))
         {
             conn.Open();
@@ -33,9 +38,19 @@ public class TestSite : HttpWorkerRequest
         AppDomain.CurrentDomain.SetData(".appPath", Dir);
         AppDomain.CurrentDomain.SetData(".appVPath", "/");
         AppDomain.CurrentDomain.SetData("DataDirectory", Dir + "App_Data");
+        AppDomain.CurrentDomain.SetData(".:!MonoAspNetHostedApp!:.", "yes");
+        Session = new HttpSessionStateContainer("test", new SessionStateItemCollection(),
+            new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
+        NextRequest();
+    }
+
+    // The same visitor's next request: a new HttpContext and response, the same session.
+    public void NextRequest()
+    {
+        Output.Clear();
+        Status = 200;
         HttpContext ctx = new HttpContext(this);
-        SessionStateUtility.AddHttpSessionStateToContext(ctx, new HttpSessionStateContainer("test", new SessionStateItemCollection(),
-            new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+        SessionStateUtility.AddHttpSessionStateToContext(ctx, Session);
         HttpContext.Current = ctx;
     }
 
