@@ -9,8 +9,8 @@ using Mono.Data.Sqlite;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// A request inside a fresh copy of the site's folders: web.config, App_Data with a database built
-/// from the schema, and HttpContext.Current with a session, so the code runs as a page runs it.
+/// A request inside a fresh copy of the site's folders: App_Data with a database built from the
+/// schema, and HttpContext.Current with a session, so the code runs as a page runs it.
 /// </summary>
 public class TestSite : HttpWorkerRequest
 {
@@ -19,6 +19,7 @@ public class TestSite : HttpWorkerRequest
     public string Verb = "GET", Page, Query, Body = "";
     public StringBuilder Output = new StringBuilder();
     public int Status = 200;
+    HttpSessionStateContainer Session;
 
     public TestSite(string sPage = "Default.aspx", string sQuery = "", string sBody = null)
     {
@@ -39,9 +40,18 @@ public class TestSite : HttpWorkerRequest
         AppDomain.CurrentDomain.SetData("DataDirectory", Dir + "App_Data");
         // as under the server, Mono's configuration reads the site's web.config only in a hosted app
         AppDomain.CurrentDomain.SetData(".:!MonoAspNetHostedApp!:.", "yes");
+        Session = new HttpSessionStateContainer("test", new SessionStateItemCollection(),
+            new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
+        NextRequest();
+    }
+
+    // The same visitor's next request: a new HttpContext and response, the same session.
+    public void NextRequest()
+    {
+        Output.Clear();
+        Status = 200;
         HttpContext ctx = new HttpContext(this);
-        SessionStateUtility.AddHttpSessionStateToContext(ctx, new HttpSessionStateContainer("test", new SessionStateItemCollection(),
-            new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+        SessionStateUtility.AddHttpSessionStateToContext(ctx, Session);
         HttpContext.Current = ctx;
     }
 
