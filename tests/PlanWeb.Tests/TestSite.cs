@@ -9,8 +9,8 @@ using Mono.Data.Sqlite;
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// A request inside a fresh copy of the site's folders: App_Data with a database built from the
-/// schema, and HttpContext.Current with a session, so the code runs as a page runs it.
+/// A request inside a fresh copy of the site's folders: web.config, App_Data with a database built
+/// from the schema, and HttpContext.Current with a session, so the code runs as a page runs it.
 /// </summary>
 public class TestSite : HttpWorkerRequest
 {
