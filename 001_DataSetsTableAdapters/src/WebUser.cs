@@ -156,7 +156,7 @@ public class WebUser
     //
     // PlanWeb.pp -------------
 
-    public static PlanWebPP ReadPlanWeb()
+    private static PlanWebPP ReadPlanWeb()
     {
         Dictionary<string, string> pp = ReadPP("PlanWeb.pp");
         if (pp.Count == 0)

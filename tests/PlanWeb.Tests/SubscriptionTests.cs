@@ -23,6 +23,7 @@ public class SubscriptionTests
         Assert.Contains("Did not update the file. User numbers don't match!", sAnswer);
         Assert.Contains("PlanWin.pp:  PlanWin.pp is missing", sAnswer);
         Assert.False(File.Exists(site.Dir + "App_Data/PlanWeb.pp"));
+        Assert.Contains("<UserNo>1234</UserNo>", File.ReadAllText(site.Dir + "JobRequests/_PlanWebUpdate"));
         Assert.False(WebUser.CanXML());
     }
 }
