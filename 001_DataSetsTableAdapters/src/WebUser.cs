@@ -178,13 +178,10 @@ public class WebUser
         return "Updated PlanWeb.pp";
     }
 
-    /// <summary>
-    /// Checks PlanWeb.pp against PlanWin.pp and the date, and returns the errors ("" when it is
-    /// valid); an end date within nWarnDays is noted too. With bSave the errors are written back.
-    /// </summary>
-    public static string CheckPlanWebPP(int nWarnDays, bool bSave)
+    // The errors of PlanWeb.pp against PlanWin.pp and the date ("" when it is valid); an end date
+    // within nWarnDays is noted too.
+    private static string FindErrors(PlanWebPP pwpp, int nWarnDays)
     {
-        PlanWebPP pwpp = ReadPlanWeb();
         if (pwpp == null)
             return "PlanWeb.pp is missing.";
         ReadPlanWin();
@@ -195,16 +192,28 @@ public class WebUser
             errors.Add("The PlanWeb subscription has ended.");
         else if (pwpp.Ticks < DateTime.Now.AddDays(nWarnDays).Ticks)
             errors.Add(String.Format("The PlanWeb subscription ends {0:d}.", new DateTime(pwpp.Ticks)));
-        pwpp.Errors = String.Join(" ", errors);
-        if (bSave)
+        return String.Join(" ", errors);
+    }
+
+    /// <summary>
+    /// Checks PlanWeb.pp and returns its errors; with bSave they are written back to it.
+    /// </summary>
+    public static string CheckPlanWebPP(int nWarnDays, bool bSave)
+    {
+        PlanWebPP pwpp = ReadPlanWeb();
+        string sErrors = FindErrors(pwpp, nWarnDays);
+        if (pwpp != null && bSave)
+        {
+            pwpp.Errors = sErrors;
             WritePlanWeb(pwpp);
-        return pwpp.Errors;
+        }
+        return sErrors;
     }
 
     public static string WebPPErrorInfo(string sBreak)
     {
         PlanWebPP pwpp = ReadPlanWeb();
-        string sErrors = CheckPlanWebPP(0, false);
+        string sErrors = FindErrors(pwpp, 0);
         if (pwpp != null && pwpp.Errors != "" && !sErrors.Contains(pwpp.Errors))
             sErrors += " " + pwpp.Errors;
         return sErrors.Trim().Replace(". ", "." + sBreak);
@@ -213,7 +222,7 @@ public class WebUser
     private static bool CanDoPP(int nBit)
     {
         PlanWebPP pwpp = ReadPlanWeb();
-        return pwpp != null && CheckPlanWebPP(0, false) == "" && (pwpp.CanDo & nBit) == nBit;
+        return FindErrors(pwpp, 0) == "" && (pwpp.CanDo & nBit) == nBit;
     }
 
     public static bool CanView()
