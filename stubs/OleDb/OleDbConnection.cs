@@ -1,7 +1,6 @@
 // Stand-in for System.Data.OleDb over SQLite through Mono.Data.Sqlite: Mono has no OLE DB and no
 // Jet engine runs here. This file holds the connection. The Jet connection string names an .mdb
-// file; the database used is the SQLite file of the same name with the extension .db beside it,
-// and when that file is missing it is made from the .sql schema of the same name.
+// file; the database used is the SQLite file of the same name with the extension .db beside it.
 using System.Data.Common;
 using System.Globalization;
 using System.IO;
@@ -11,7 +10,6 @@ namespace System.Data.OleDb
 {
     public sealed class OleDbConnection : DbConnection
     {
-        static readonly object createLock = new object();
         SqliteConnection connection;
 
         static OleDbConnection()
@@ -62,7 +60,7 @@ namespace System.Data.OleDb
                 throw new InvalidOperationException("The connection was not closed. The connection's current state is open.");
             string file = DatabaseFile();
             if (!File.Exists(file))
-                CreateDatabase(file);
+                throw new OleDbException("Could not find file '" + Path.ChangeExtension(file, ".mdb") + "'.", null);
             SqliteConnection sqlite = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file }.ToString());
             try
             {
@@ -154,27 +152,6 @@ namespace System.Data.OleDb
                 path = directory + "/" + path.Substring(DataDirectory.Length).TrimStart('\\', '/');
             }
             return Path.ChangeExtension(path.Replace('\\', '/'), ".db");
-        }
-
-        static void CreateDatabase(string file)
-        {
-            string schema = Path.ChangeExtension(file, ".sql");
-            if (!File.Exists(schema))
-                throw new OleDbException("Could not find file '" + Path.ChangeExtension(file, ".mdb") + "'.", null);
-            lock (createLock)
-            {
-                if (File.Exists(file))
-                    return;
-                string temporary = file + ".new";
-                File.Delete(temporary);
-                using (SqliteConnection sqlite = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = temporary }.ToString()))
-                {
-                    sqlite.Open();
-                    using (SqliteCommand command = new SqliteCommand(File.ReadAllText(schema), sqlite))
-                        command.ExecuteNonQuery();
-                }
-                File.Move(temporary, file);
-            }
         }
     }
 }
