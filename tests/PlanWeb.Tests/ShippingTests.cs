@@ -43,7 +43,7 @@ public class ShippingTests
 
     static string Rows(string sSQL)
     {
-        return string.Join("; ", DataBase.GetDataTable(sSQL).Rows.Cast<DataRow>().Select(row => string.Join(",", row.ItemArray)));
+        return TestSite.Rows(sSQL, "; ", ",");
     }
 
     [Fact]

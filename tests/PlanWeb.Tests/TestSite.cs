@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Web;
 using System.Web.SessionState;
@@ -65,6 +67,12 @@ public class TestSite : HttpWorkerRequest
     public void Sql(string sSQL)
     {
         DataBase.ExecuteUpdate(sSQL);
+    }
+
+    // The rows a query gives, as text
+    public static string Rows(string sSQL, string sRowBreak = "|", string sColumnBreak = " ")
+    {
+        return string.Join(sRowBreak, DataBase.GetDataTable(sSQL).Rows.Cast<DataRow>().Select(row => string.Join(sColumnBreak, row.ItemArray)));
     }
 
     public string Run(System.Web.UI.Page page)
