@@ -130,7 +130,7 @@ public class WebUser
     public static int PlanWinUserNo()
     {
         int nUserNo = Functions.ToInt(GetPP(_PlanWin, "UserNo"));
-        return nUserNo > 0 ? nUserNo : -1;      // a missing PlanWin.pp matches no UserNo
+        return nUserNo > 0 ? nUserNo : -1;      // a missing PlanWin.pp matches no UserNo: PlanWebPP.UserNo is never below 0
     }
 
     public static string PlanWinCompany()

@@ -18,12 +18,17 @@ public class SubscriptionTests
     [Fact]
     public void MyPlanWebUpdateIsRefusedWithoutAMatchingPlanWin()
     {
-        TestSite site = new TestSite("Listener.aspx", "", "<MyPlanWeb><UserNo>1234</UserNo><CanDo>7</CanDo><MerchantIds>m1</MerchantIds><DateEnd>12/31/2099</DateEnd></MyPlanWeb>");
-        string sAnswer = site.Run(new Listener());
-        Assert.Contains("Did not update the file. User numbers don't match!", sAnswer);
-        Assert.Contains("PlanWin.pp:  PlanWin.pp is missing", sAnswer);
-        Assert.False(File.Exists(site.Dir + "App_Data/PlanWeb.pp"));
-        Assert.Contains("<UserNo>1234</UserNo>", File.ReadAllText(site.Dir + "JobRequests/_PlanWebUpdate"));
-        Assert.False(WebUser.CanXML());
+        // no posted UserNo, the -1 of a missing PlanWin.pp or 0 included, matches a missing PlanWin.pp
+        foreach (string sUserNo in new string[] { "1234", "-1", "0" })
+        {
+            TestSite site = new TestSite("Listener.aspx", "", "<MyPlanWeb><UserNo>" + sUserNo + "</UserNo><CanDo>7</CanDo><MerchantIds>m1</MerchantIds><DateEnd>12/31/2099</DateEnd></MyPlanWeb>");
+            string sAnswer = site.Run(new Listener());
+            Assert.Contains("Did not update the file. User numbers don't match!", sAnswer);
+            Assert.Contains("PlanWin.pp:  PlanWin.pp is missing", sAnswer);
+            Assert.False(File.Exists(site.Dir + "App_Data/PlanWeb.pp"));
+            Assert.Contains("<UserNo>" + sUserNo + "</UserNo>", File.ReadAllText(site.Dir + "JobRequests/_PlanWebUpdate"));
+            Assert.False(WebUser.CanXML());
+            Assert.EndsWith("PW_WEBUSER_CANNOT_DO", sAnswer);
+        }
     }
 }
