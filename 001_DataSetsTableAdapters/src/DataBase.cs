@@ -254,11 +254,11 @@ public class DataBase
             double PaidD = 0;
             foreach (DataRow rr in rowsJob)
             {
-                PaidD = float.Parse(StrAmountPaid);
+                PaidD = double.Parse(StrAmountPaid);
                 string strBalance = rr["Balance"].ToString();
                 string strOldPaid = rr["Paid"].ToString();
-                newBalD = float.Parse(strBalance) - float.Parse(StrAmountPaid);
-                float newPaidD = float.Parse(strOldPaid) * -1f + float.Parse(StrAmountPaid);
+                newBalD = double.Parse(strBalance) - double.Parse(StrAmountPaid);
+                double newPaidD = double.Parse(strOldPaid) * -1 + double.Parse(StrAmountPaid);
                 strCusNo = rr["CusNo"].ToString();
                 strJobNo = rr["JobNo"].ToString();
                 strNote = rr["InvoiceNote"].ToString();
@@ -318,7 +318,7 @@ public class DataBase
             }
             int.TryParse(strPayTypeDataSource, out nPayType);
 
-            int nPayNumber = Int32.MinValue;
+            int nPayNumber = 0;
 
 
             foreach (DataRow rr in tablepay.Rows)
@@ -367,7 +367,7 @@ public class DataBase
             if (JobType != 0)
             {
                 DataTable tableTrans = GetDataTable("SELECT * FROM AuditTrail");
-                int LastTransNo = Int32.MinValue;
+                int LastTransNo = 0;
 
 
                 foreach (DataRow rr in tableTrans.Rows)
@@ -553,7 +553,7 @@ public class DataBase
                     if ((byte)data.Rows[0]["JobType"] != 0)
                     {
                         DataTable tableTrans = GetDataTable("SELECT * FROM AuditTrail");
-                        int LastTransNo = Int32.MinValue;
+                        int LastTransNo = 0;
 
                         foreach (DataRow tr in tableTrans.Rows)
                         {
@@ -585,7 +585,7 @@ public class DataBase
 
             nPayType = (byte)rowsPt[0]["No"];
  
-            int nPayNumber = Int32.MinValue;
+            int nPayNumber = 0;
 
 
             foreach (DataRow rr in tablepay.Rows)
@@ -779,7 +779,7 @@ public class DataBase
             int.TryParse(strPayTypeDataSource, out nPayType);            
 
 
-            int nPayNumber = Int32.MinValue;
+            int nPayNumber = 0;
 
             foreach (DataRow rr in tablepay.Rows)
             {
@@ -821,7 +821,7 @@ public class DataBase
             if (JobType != 0)
             {
                 DataTable tableTrans = GetDataTable("SELECT * FROM AuditTrail");
-                int LastTransNo = Int32.MinValue;
+                int LastTransNo = 0;
 
 
                 foreach (DataRow rr in tableTrans.Rows)
@@ -981,7 +981,7 @@ public class DataBase
             int.TryParse(strPayTypeDataSource, out nPayType);
 
 
-            int nPayNumber = Int32.MinValue;
+            int nPayNumber = 0;
 
 
             foreach (DataRow rr in tablepay.Rows)
@@ -1027,7 +1027,7 @@ public class DataBase
             if (JobType != 0)
             {
                 DataTable tableTrans = GetDataTable("SELECT * FROM AuditTrail");
-                int LastTransNo = Int32.MinValue;
+                int LastTransNo = 0;
 
 
                 foreach (DataRow rr in tableTrans.Rows)
