@@ -254,8 +254,9 @@ public class CustomerApi
                 {
                     using (OleDbConnection connection = new OleDbConnection(DataBase.GetConnectionString()))
                     {
-                        OleDbCommand commandToken = new OleDbCommand("SELECT * FROM [Tokens] WHERE [Token] = @dbToken", connection);
+                        OleDbCommand commandToken = new OleDbCommand("SELECT * FROM [Tokens] WHERE [Token] = @dbToken AND [ContactNo] = @dbContactNo", connection);
                         commandToken.Parameters.Add("@dbToken", OleDbType.VarChar).Value = request.requestDetails.token;
+                        commandToken.Parameters.Add("@dbContactNo", OleDbType.Integer).Value = Functions.ToInt(request.requestDetails.contactNo);
                         OleDbDataAdapter adapter = new OleDbDataAdapter(commandToken);
                         var results = adapter.Fill(dtToken);
 
@@ -450,14 +451,17 @@ public class CustomerApi
 
                 query = String.Format("UPDATE [Tokens] SET {0} {1} {2} {3}", setExpiration, setZip, setName, setTokenDescription); 
                 int i = query.LastIndexOf(',');
-                query = query.Remove(i, 1);
-                query = query + " WHERE [Token] = @DbToken";
-                command.Parameters.Add("@DbToken", OleDbType.VarChar).Value = request.requestDetails.token;
-                command.CommandText = query;
-                command.Connection = conn;
-                conn.Open();
-                command.ExecuteNonQuery();
-                conn.Close();
+                if (i >= 0)
+                {
+                    query = query.Remove(i, 1);
+                    query = query + " WHERE [Token] = @DbToken";
+                    command.Parameters.Add("@DbToken", OleDbType.VarChar).Value = request.requestDetails.token;
+                    command.CommandText = query;
+                    command.Connection = conn;
+                    conn.Open();
+                    command.ExecuteNonQuery();
+                    conn.Close();
+                }
             }
             response.error = "";
             response.data = "Token Update Successfully";

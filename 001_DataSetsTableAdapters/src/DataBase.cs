@@ -218,6 +218,7 @@ public class DataBase
             OleDbDataAdapter adapter2 = new OleDbDataAdapter(command);
             adapter2.Fill(dataset, "dataset");
         }
+        connection.Close();
         return nLinkID;
     }
 
@@ -232,6 +233,11 @@ public class DataBase
             DataTable data = GetDataTable("SELECT * FROM Jobs");
 
             DataRow[] rowsJob = data.Select("ExternalInvoiceID = '" + StrInvoiceID+"'");
+            if (rowsJob.Length == 0)
+            {
+                Files.WritePayPalLog("Invoice not found - payment not received, InvoiceID: " + StrInvoiceID);
+                return;
+            }
 
             string strCusNo = "0";
             string strJobNo = "0";
@@ -420,7 +426,7 @@ public class DataBase
             invoicesPaid = saveCardPayment.invoicesPaid;
             customerid = saveCardPayment.requestDetails.customerId;
             transid = saveCardPayment.transactionID;
-            decimal.Round(paymentAmount, 2);
+            paymentAmount = decimal.Round(paymentAmount, 2);
         }
         else
         {
@@ -429,7 +435,7 @@ public class DataBase
             invoicesPaid = payment.invoicesPaid;
             customerid = payment.requestDetails.customerId;
             transid = payment.gatewayResponse.transactionID;
-            decimal.Round(paymentAmount, 2);
+            paymentAmount = decimal.Round(paymentAmount, 2);
         }
             
 
@@ -609,6 +615,12 @@ public class DataBase
                 success = AddPayment(nPayNumber, DateTime.Now.ToString("MM/dd/yyyy"), paymentAmount.ToString(), customerid, intvalue, nPayType, transid.ToString(), appliedTo, surcharge.ToString());
                 i++;
             } while (i < 5 && !success);
+            if (!success)
+            {
+                r = DateTime.Now.ToString("MM/dd/yyyy h:mm tt") + "- Payment could not be added - payment not applied, Transaction ID: " + transid;
+                Files.WriteErrorLog(r, "_ElsaVexPayWebhookLog");
+                return r;
+            }
 
             foreach (InvoiceDetails ic in invoicesPaid)
             {
@@ -731,7 +743,7 @@ public class DataBase
                                                              [Paid]    = @DbPaid,
                                                          [DatePaid]    = @DbPaidDate,
                                                          [InvoiceNote] = @DbInvoiceNote
-                                                    WHERE JobNo = @DbJobNo", connection);
+                                                    WHERE JobNo = @DbJobNo AND JobType = @DbJobType", connection);
                 
                 commandjob.Parameters.Add("@DbBalance", OleDbType.Currency).Value = newBal;
                 commandjob.Parameters.Add("@DbPaid", OleDbType.Currency).Value = "-" + newPaid;
@@ -743,13 +755,13 @@ public class DataBase
                     if (O_arr[7] == "0")
                     {
                         decimal.TryParse(StrAmountPaid, out Paid);
-                        decimal.Round(Paid, 2);
+                        Paid = decimal.Round(Paid, 2);
                         strNote = strNote + "\r\nPayment $" + Paid.ToString() + " " + payTypeName +" "+ strPaidDate;
                     }
                     else
                     {
                         decimal.TryParse(StrAmountPaid, out Paid);
-                        decimal.Round(Paid, 2);
+                        Paid = decimal.Round(Paid, 2);
                         strNote = "Payment $" + Paid.ToString() + " " + payTypeName +" "+ strPaidDate  + "\r\n" + strNote;
                     }
                     
@@ -760,6 +772,7 @@ public class DataBase
                     commandjob.Parameters.Add("@DbInvoiceNote", OleDbType.VarChar).Value = strNote;
                 }
                 commandjob.Parameters.Add("@DbJobNo", OleDbType.LongVarChar).Value = StrInvoiceID;
+                commandjob.Parameters.Add("@DbJobType", OleDbType.Integer).Value = JobType;
 
                 OleDbDataAdapter adapter2 = new OleDbDataAdapter(commandjob);
                 adapter2.Fill(dataset, "dataset");
@@ -803,6 +816,12 @@ public class DataBase
                 success = AddPayment(nPayNumber = nPayNumber + i, strPaidDate, StrAmountPaid, strCusNo, pgroup, nPayType, StrTransactionID, strJobNo, StrSurcharge);
                 i++;
             } while (i < 5 && !success);
+            if (!success)
+            {
+                r = DateTime.Now.ToString("MM/dd/yyyy h:mm tt") + "- Payment could not be added - payment not applied, Transaction ID: " + StrTransactionID;
+                Files.WriteErrorLog(r, "_ElsaVexPayWebhookLog");
+                return r;
+            }
 
             {
                 OleDbCommand command2 = new OleDbCommand(@"INSERT INTO PayApplied ([PayNo],[JobNo], [Amount])"
@@ -882,6 +901,21 @@ public class DataBase
                 Files.WriteErrorLog(r, "_ElsaVexPayWebhookLog");
                 return r;
             }
+            DataTable tableRef = new DataTable("dataset");
+            using (OleDbCommand cmd = new OleDbCommand("SELECT * FROM Payments WHERE Reference = ?", connection))
+            {
+                cmd.Parameters.AddWithValue("@Reference", (object)StrTransactionID ?? DBNull.Value);
+                using (OleDbDataAdapter adapter = new OleDbDataAdapter(cmd))
+                {
+                    adapter.Fill(tableRef);
+                }
+            }
+            if (tableRef.Rows.Count > 0)
+            {
+                r = DateTime.Now.ToString("MM/dd/yyyy h:mm tt") + "- Transaction already received - payment not applied again, Transaction ID: " + StrTransactionID;
+                Files.WriteErrorLog(r, "_ElsaVexPayWebhookLog");
+                return r;
+            }
             string strCusNo = "0";
             string strJobNo = "0";
             string strNote = "0";
@@ -931,7 +965,7 @@ public class DataBase
                                                              [Paid]    = @DbPaid,
                                                          [DatePaid]    = @DbPaidDate,
                                                          [InvoiceNote] = @DbInvoiceNote
-                                                    WHERE JobNo = @DbJobNo", connection);
+                                                    WHERE JobNo = @DbJobNo AND JobType = @DbJobType", connection);
                 
                 commandjob.Parameters.Add("@DbBalance", OleDbType.Currency).Value = newBal;
                 commandjob.Parameters.Add("@DbPaid", OleDbType.Currency).Value = "-" + newPaid;
@@ -943,13 +977,13 @@ public class DataBase
                     if (O_arr[7] == "0")
                     {
                         decimal.TryParse(StrAmountPaid, out Paid);
-                        decimal.Round(Paid, 2);
+                        Paid = decimal.Round(Paid, 2);
                         strNote = strNote + "\r\nPayment $" + Paid.ToString() + " ElsaVex Pay" +" "+ strPaidDate;
                     }
                     else
                     {
                         decimal.TryParse(StrAmountPaid, out Paid);
-                        decimal.Round(Paid, 2);
+                        Paid = decimal.Round(Paid, 2);
                         strNote = "Payment $" + Paid.ToString() + " ElsaVex Pay"  + strPaidDate  + "\r\n" + strNote;
                     }
                     
@@ -960,6 +994,7 @@ public class DataBase
                     commandjob.Parameters.Add("@DbInvoiceNote", OleDbType.VarChar).Value = strNote;
                 }
                 commandjob.Parameters.Add("@DbJobNo", OleDbType.LongVarChar).Value = StrInvoiceID;
+                commandjob.Parameters.Add("@DbJobType", OleDbType.Integer).Value = JobType;
 
                 OleDbDataAdapter adapter2 = new OleDbDataAdapter(commandjob);
                 adapter2.Fill(dataset, "dataset");
@@ -1009,6 +1044,12 @@ public class DataBase
                 success = AddPaymentOld(nPayNumber = nPayNumber + i, strPaidDate, StrAmountPaid, strCusNo, pgroup, nPayType, StrTransactionID, strJobNo);
                 i++;
             } while (i < 5 && !success);
+            if (!success)
+            {
+                r = DateTime.Now.ToString("MM/dd/yyyy h:mm tt") + "- Payment could not be added - payment not applied, Transaction ID: " + StrTransactionID;
+                Files.WriteErrorLog(r, "_ElsaVexPayWebhookLog");
+                return r;
+            }
 
             {
                 OleDbCommand command2 = new OleDbCommand(@"INSERT INTO PayApplied ([PayNo],[JobNo], [Amount])"
@@ -1082,7 +1123,10 @@ public class DataBase
             if (i > 0)
             {
                 if (sSQL.Contains("INSERT INTO Customers"))
+                {
+                    connection.Close();
                     return i;
+                }
                 if (sSQL.Contains("INSERT INTO"))
                 {
                     command.CommandText = "SELECT @@Identity";
@@ -1104,7 +1148,7 @@ public class DataBase
     {
         decimal amount = new decimal(0);
         decimal.TryParse(StrAmountPaid, out amount);
-        decimal.Round(amount, 2);
+        amount = decimal.Round(amount, 2);
         try
         {
             DataSet dataset = new DataSet("dataset");
@@ -1142,7 +1186,7 @@ public class DataBase
     {
         decimal amount = new decimal(0);
         decimal.TryParse(StrAmountPaid, out amount);
-        decimal.Round(amount, 2);
+        amount = decimal.Round(amount, 2);
         try
         {
             DataSet dataset = new DataSet("dataset");

@@ -257,7 +257,7 @@ public class DataXml
                     string sFile = DataXml.GetElemVal(xOrderItemDetail, "Extrinsic", "name", "URL" + nFileCount);
                     if (sFile != "")
                     {
-                        lItemFiles.Add(sFile);
+                        if (lItemFiles[lItemFiles.Count - 1] == "") lItemFiles[lItemFiles.Count - 1] = sFile;
                         ++nFileCount;
                     }
                 }
@@ -896,7 +896,7 @@ public class DataXml
     //
     public static string FormatTag(string sTag, string sData)
     {
-        return String.Format("<{0}>{1}</{0}>\r\n", sTag, sData);
+        return String.Format("<{0}>{1}</{0}>\r\n", sTag, System.Security.SecurityElement.Escape(sData));
     }
     //
     public static string NewTag(string sTag)

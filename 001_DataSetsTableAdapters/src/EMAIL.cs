@@ -25,11 +25,12 @@ public class Email          // This class provides static methods to email messa
         string sFilename = System.IO.Path.GetFileName(sAttachmentFullPath);
         System.IO.FileStream reader = new System.IO.FileStream(sAttachmentFullPath,
           System.IO.FileMode.Open, System.IO.FileAccess.Read);
-        Attachment attachment = new Attachment(reader, sFilename, "text/plain");
+        Attachment attachment = new Attachment(reader, sFilename);
         msg.Attachments.Add(attachment);
       }
 
       mailClient.Send(msg);
+      msg.Attachments.Dispose();
       return "";
     } 
     catch(Exception ex)

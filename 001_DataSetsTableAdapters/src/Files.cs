@@ -125,7 +125,8 @@ public class Files
         {
             var sDownloadtoPath = GetDownloadtoPath(nCusNo);
             string sOutFile = DownloadFile(sDownloadFrom, sDownloadtoPath);
-            DataBase.InsertToSamples(nItemID, sOutFile);
+            if (sOutFile != "")
+                DataBase.InsertToSamples(nItemID, sOutFile);
         }
     }
     public static string DownloadItemDoc(string sDownloadFrom, int nCusNo)

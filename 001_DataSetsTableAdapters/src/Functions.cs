@@ -832,7 +832,7 @@ public class Functions
             {
                 sTxt += TableAddRow(sDepName, sName0, "pp-bold");
             }
-            else if (!sTxt.Contains(sName0))
+            else if (!sTxt.Contains("<td>" + sName0 + "</td>"))
             {
                 sTxt += TableAddRow(sDepName, sName0, "pp-bold");
             }

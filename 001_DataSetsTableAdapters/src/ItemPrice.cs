@@ -10,68 +10,68 @@ using System.Collections;
 public class ItemPrice
 {
 	public         const    double ROUNDUP	= 0.99;
-	private static            string      PriceInfo;
-	private static             int        m_nPaperID;
-	private static             int        m_nPressID;
-	private static             int        m_nPressSerNo;
-	private static             int        m_nDocType;
-	private static             int        m_nPriceLevel;
-	private static             int        m_nRoundPrice;
-	private static             int        m_nItemQty;
-	private static             int        m_nItemSheets;
-	private static             int        m_nPlates, m_nDummyPlates;
-	private static             int        m_nSheetsSet,  m_nPagesSet;
-	private static             int        m_nStdSzSheets;
-	private static             int        m_nRunSzSheets;	// Press & Finish Runsize with Waste
-    private static             int        m_nFinSzSheets;	// Flat Size Sheets
-	private static             int        m_nRunSzNoWaste;
-	private static             double     m_dPapCaliper;
-	private static             double     m_dPapSetup, m_dPapSpeed; 
-	private static             int        m_nCov, m_nReg, m_nBleed, m_nPrintAs;
-	private static             int        m_nImpressions;
-	private static             int        m_nPasses, m_nRunLength;
-	private static             int        m_nSidesColumn, m_nColorHead, m_nWash, m_nMix;
-	private static             bool       m_bUsePapStds;
-	private static             int        m_nUseWasteBy;
-	private static             bool       m_b2Sides;
-	private static             int        m_nSides;
-	private static             bool       m_bDigital;
-	private static             double     m_dPapDifSetup;
-	private static             int        m_nPapDifPercent;
-	private static             double     m_dUseSetWaste, m_dUseRunWaste;
-	private static             int        m_nFinSetWaste;
-	private static             double     m_dFinWPercent;
-	private static             float      m_fWidth, m_fHeight;
+	private                   string      PriceInfo;
+	private                    int        m_nPaperID;
+	private                    int        m_nPressID;
+	private                    int        m_nPressSerNo;
+	private                    int        m_nDocType;
+	private                    int        m_nPriceLevel;
+	private                    int        m_nRoundPrice;
+	private                    int        m_nItemQty;
+	private                    int        m_nItemSheets;
+	private                    int        m_nPlates, m_nDummyPlates;
+	private                    int        m_nSheetsSet,  m_nPagesSet;
+	private                    int        m_nStdSzSheets;
+	private                    int        m_nRunSzSheets;	// Press & Finish Runsize with Waste
+    private                    int        m_nFinSzSheets;	// Flat Size Sheets
+	private                    int        m_nRunSzNoWaste;
+	private                    double     m_dPapCaliper;
+	private                    double     m_dPapSetup, m_dPapSpeed; 
+	private                    int        m_nCov, m_nReg, m_nBleed, m_nPrintAs;
+	private                    int        m_nImpressions;
+	private                    int        m_nPasses, m_nRunLength;
+	private                    int        m_nSidesColumn, m_nColorHead, m_nWash, m_nMix;
+	private                    bool       m_bUsePapStds;
+	private                    int        m_nUseWasteBy;
+	private                    bool       m_b2Sides;
+	private                    int        m_nSides;
+	private                    bool       m_bDigital;
+	private                    double     m_dPapDifSetup;
+	private                    int        m_nPapDifPercent;
+	private                    double     m_dUseSetWaste, m_dUseRunWaste;
+	private                    int        m_nFinSetWaste;
+	private                    double     m_dFinWPercent;
+	private                    float      m_fWidth, m_fHeight;
 
-	private static             bool       m_bPriceLocked;
-	private static             int        m_nWasSavedAs;
-	private static             decimal    m_cDefCost;
-	private static             decimal    m_cDefPrice;
-	private static             int        m_nPriceTableID; // ItemsRow.Out
-	private static             int        m_nMediumID;
-	private static             int        m_nPrinterID;
-	private static             int        m_nUps;
-	private static             int        m_nTotWidth;
-	private static             int        m_nTotHeight;
-	private static             int        m_nTotArea;
-	private static             int        m_nPrintArea;
+	private                    bool       m_bPriceLocked;
+	private                    int        m_nWasSavedAs;
+	private                    decimal    m_cDefCost;
+	private                    decimal    m_cDefPrice;
+	private                    int        m_nPriceTableID; // ItemsRow.Out
+	private                    int        m_nMediumID;
+	private                    int        m_nPrinterID;
+	private                    int        m_nUps;
+	private                    int        m_nTotWidth;
+	private                    int        m_nTotHeight;
+	private                    int        m_nTotArea;
+	private                    int        m_nPrintArea;
 
 	// Pricing Tables
-	private static DataTable     m_MarkupTbl;
-	private static DataTable     m_WasteTbl;
-	private static DataTable     m_SerDiffTbl;
-	private static int[,]        m_PapDiff;
-	private static int[,]        m_JobDiff;
-	private static int[,]        m_SpeedTbl;
-	private static int           m_nSumRow;
-	private static int           m_nLimitRow;
-	private static int[]         m_SetTbl;
-	private static int[]         m_RunTbl;
-	private static int[,]        m_PriceTbl   = null;	// Price Table Array [cols, rows]
+	private        DataTable     m_MarkupTbl;
+	private        DataTable     m_WasteTbl;
+	private        DataTable     m_SerDiffTbl;
+	private        int[,]        m_PapDiff;
+	private        int[,]        m_JobDiff;
+	private        int[,]        m_SpeedTbl;
+	private        int           m_nSumRow;
+	private        int           m_nLimitRow;
+	private        int[]         m_SetTbl;
+	private        int[]         m_RunTbl;
+	private        int[,]        m_PriceTbl   = null;	// Price Table Array [cols, rows]
 
 	// Data for this Item
-	private static ServicesDataTable SerTable;
-	private static ArrayList         ItmSerList;
+	private        ServicesDataTable SerTable;
+	private        ArrayList         ItmSerList;
 
 	public DataSet GetPriceList(string sJobType, string sJobItemNo, string sQuantity)
 	{
@@ -333,7 +333,7 @@ public class ItemPrice
 		// The 0.0001 marker counts as zero in the balance.
 		decimal cSubtotal      = (jobrow.Subtotal > 0.0001M) ? jobrow.Subtotal : 0;
 		jobrow.Balance   = cSubtotal + jobrow.Discount + jobrow.Shipping + jobrow.Postage + jobrow.Tax + jobrow.Latefee
-							   + jobrow.Paid + jobrow.Writeoff - jobrow.Discount;
+							   + jobrow.Paid + jobrow.Writeoff;
 		try
 		{
 			adapt.Update(jobtable);
@@ -423,7 +423,7 @@ public class ItemPrice
     // * Price It ***
 	private bool PriceIt(int nJobID, int nItemNo, int nSubNo, int nNewQty = 0, decimal cNewPrice = 0, bool bSaveResult = false)
 	{
-		// All state is static and reset here, so instances share it and calls must not overlap.
+		// The pricing state belongs to this instance and is reset here for each item.
 		InitItemPricingMembers();
 		ItemsDataTable    itms     = new ItemsDataTable();
 		OleDbConnection   conn     = new OleDbConnection(DataBase.GetConnectionString());
@@ -1144,7 +1144,7 @@ public class ItemPrice
                 int    nM       = ((ser.Unit==2)? 1000: 1);// Mat: /M = 1000, /unit=1 
                 bool   bHr      =  (ser.Unit == 3);
                 decimal cOH     = (decimal)System.Math.Max(1, ser.CostOH);
-                decimal cMatSetup = (decimal)(isr.m_nSetCost / 100);
+                decimal cMatSetup = (decimal)isr.m_nSetCost / 100;
                 decimal cMatEach  = cMatCost - cMatSetup;
                 decimal cMatTotal = 0;
                 if (bHr)

@@ -53,7 +53,7 @@ public class ShippingApi
 
         try
         {
-            queryString += " WHERE ShippedItems.[LastModified] BETWEEN #" + AccessDate(StartDate) + "# AND #" + AccessDate(EndDate) + "#";
+            queryString += " WHERE ShippedItems.[LastModified] BETWEEN #" + AccessDate(StartDate) + "# AND #" + AccessDate(EndDate) + "#" + " ORDER BY ShippedItems.ShipmentNo";
             DataTable dt = DataBase.GetDataTable(queryString, "dataset");
             int enumShipmentNo = 0;
             //Header of the XML and each customer
@@ -314,7 +314,7 @@ public class ShippingApi
             { Filter = " WHERE ShippedItems.[LastModified] BETWEEN #" + AccessDate(StartDate) + "# AND #" + AccessDate(EndDate) + "#" + " AND ShippedItems.[ShippingIntegrationNo] = " + ApiProviderNo; }
 
             string queryString = "SELECT ShippedItems.ShipID, ShippedItems.ShipmentNo, Jobs.JobNo, Jobs.DateIn, \"Ready to Ship\" AS [Job Status], Jobs.PO, [ShippedItems].[LastModified] AS LastModified, \"MethodAPI: ServiceAPI\" AS ShippingMethod, Jobs.Subtotal AS OrderTotal, Jobs.Tax AS TaxAmount, ShippedItems.ShipAmt AS ShippingAmount, \"false\" AS Gift, Customers.CusNo AS CustomerCode, Customers.Name AS Company, [Contacts].[First] & \" \" & [Contacts].[Last] AS BillToName, Customers.Name AS BillToCompany, Contacts.Phone AS BillToPhone, Contacts.Email AS BillToEmail, ([Shipto].[Attention]) AS ShipToName, IIf([ShippedItems].[ShiptoNo]=0,[Customers].[Name],[Shipto].[Company]) AS ShipToCompany, IIf([ShippedItems].[ShiptoNo]=0,[Customers].[Address],[Shipto].[Address]) AS ShipToAddress1, IIf([ShippedItems].[ShiptoNo]=0,[Customers].[Address2],[Shipto].[Address2]) AS ShipToAddress2, IIf([ShippedItems].[ShiptoNo]=0,[Customers].[City],[Shipto].[City]) AS ShipToCity, IIf([ShippedItems].[ShiptoNo]=0,[Customers].[State],[Shipto].[State]) AS ShipToState,  IIf([ShippedItems].[ShiptoNo]=0,[Customers].[Zip],[Shipto].[Zip]) AS ShipToZip, ShipTo.Phone AS ShipToPhone, ShippedItems.ItemID AS ItemSKU, ShippedItems.ItemDes AS ItemName, ShippedItems.Weight AS ItemWeight, \"Ounces\" AS ItemWeightUnits, ShippedItems.QtyShipped, [Items].[Price]/[Items].[chargeqty] AS ItemUnitPrice, ShippedItems.[ShipBy], ShippedItems.ShippingServiceNo, ShippedItems.ShippingIntegrationNo, ShippingIntegration.[Name] AS IntegrationName,  IIf(IIf([ShippedItems].[ShiptoNo]=0,[Customers].[Country],[Shipto].[Country]) Is Null Or IIf([ShippedItems].[ShiptoNo]=0,[Customers].[Country],[Shipto].[Country])='',IIf(IsNumeric(Left([ShipToZip],1)),'us','ca'),IIf([ShippedItems].[ShiptoNo]=0,[Customers].[Country],[Shipto].[Country])) AS ShipToCountry FROM ((((Customers INNER JOIN Jobs ON Customers.CusNo = Jobs.CusNo) LEFT JOIN Contacts ON Jobs.BuyerNo = Contacts.ContactNo) INNER JOIN ((ShipTo RIGHT JOIN ShippedItems ON ShipTo.ShiptoNo = ShippedItems.ShiptoNo) INNER JOIN Items ON ShippedItems.ItemID = Items.ItemID) ON Jobs.JobID = Items.JobID) LEFT JOIN Contacts AS Contacts_1 ON Customers.PayerNo = Contacts_1.ContactNo) INNER JOIN ShippingIntegration ON ShippedItems.ShippingIntegrationNo = ShippingIntegration.No";
-            queryString += Filter;
+            queryString += Filter + " ORDER BY ShippedItems.ShipmentNo";
 
             DataTable dt = DataBase.GetDataTable(queryString, "dataset");
             int enumShipmentNo = 0;

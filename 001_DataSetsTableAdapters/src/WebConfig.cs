@@ -121,7 +121,7 @@ public class WebConfig
     {
         try
         {
-            System.Configuration.Configuration configFile = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
+            System.Configuration.Configuration configFile = WebConfigurationManager.OpenWebConfiguration("~");
             KeyValueConfigurationCollection settings = configFile.AppSettings.Settings;
 
             if (settings[sKey] == null)

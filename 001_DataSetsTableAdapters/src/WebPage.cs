@@ -636,6 +636,7 @@ public class WebPage
         node.Text = sText;
         node.Value = sValue;
         node.ToolTip = sTip;
+        node.ImageUrl = sImgUrl;
         node.PopulateOnDemand = false;
         return node;
     }

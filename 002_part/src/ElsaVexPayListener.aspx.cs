@@ -61,14 +61,15 @@ public partial class ElsaVexPayListener : System.Web.UI.Page
                 }
             }
 
-            string payInvID = (string)jsonObj["requestDetails"]["invoiceNumber"];
-            string amountStr = (string)jsonObj["requestDetails"]["paymentAmount"];
-            string transID = (string)jsonObj["gatewayResponse"]["transactionID"];
-            string merchantID = (string)jsonObj["requestDetails"]["merchantId"];
+            string payInvID = (string)jsonObj["requestDetails"]?["invoiceNumber"];
+            string amountStr = (string)jsonObj["requestDetails"]?["paymentAmount"];
+            string transID = (string)jsonObj["gatewayResponse"]?["transactionID"];
+            string merchantID = (string)jsonObj["requestDetails"]?["merchantId"];
             if ((merchantID == "") || (merchantID == null) || (!WebUser.GetMerchantIDs().Contains(merchantID)))
             {
                 DateTime today = DateTime.Now;
                 Files.WriteErrorLog(today.ToString("MM/dd/yyyy h:mm tt") + " - ElsaVex Pay Payment Failure: MerchantID is Blank or Incorrect" + " /n Json: " + jsonStr, "_ElsaVexPayWebhookLog");
+                Response.StatusCode = 400;
                 Response.Write(new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.BadRequest));
                 return;
             }
@@ -76,6 +77,7 @@ public partial class ElsaVexPayListener : System.Web.UI.Page
             {
                 DateTime today = DateTime.Now;
                 Files.WriteErrorLog(today.ToString("MM/dd/yyyy h:mm tt") + " - ElsaVex Pay Payment Failure: InvoiceID is Blank" + " /n Json: " + jsonStr, "_ElsaVexPayWebhookLog");
+                Response.StatusCode = 400;
                 Response.Write(new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.BadRequest));
                 return;
             }
@@ -83,6 +85,7 @@ public partial class ElsaVexPayListener : System.Web.UI.Page
             {
                 DateTime today = DateTime.Now;
                 Files.WriteErrorLog(today.ToString("MM/dd/yyyy h:mm tt") + " - ElsaVex Pay Payment Failure: GatewayTransactionID is Blank" + " /n Json: " + jsonStr, "_ElsaVexPayWebhookLog");
+                Response.StatusCode = 400;
                 Response.Write(new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.BadRequest));
                 return;
             }

@@ -110,6 +110,7 @@ public partial class ShipApiListener : System.Web.UI.Page
                         Response.Write("200 Success");
                         return;
                     }
+                    Response.StatusCode = 500;
                     break;
                 default:
                     Response.Write("405 Provider Not Supported");

@@ -79,6 +79,7 @@ public partial class ShipStationListener : System.Web.UI.Page
                 Response.Write("200 Success");
                 return;
             }
+            Response.StatusCode = 500;
         }
         else
         {

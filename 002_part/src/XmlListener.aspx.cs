@@ -105,7 +105,7 @@ public partial class XmlListener : System.Web.UI.Page
                 id = "Failed";
 
                 logxml = string.Format("{0}\t{1}\t{2}\t{3}\t{4}\t{5}\t{6}\t{7}", ex.Message, ex.TargetSite, "", "", "", "", "", "");
-                statusxml = @"<Status code=""" + 500 + @""" text=""" + ex.Message + @"""" + " />";
+                statusxml = @"<Status code=""" + 500 + @""" text=""" + System.Security.SecurityElement.Escape(ex.Message) + @"""" + " />";
             }
 
             Files.WriteReqLog(logxml, Request);
@@ -122,7 +122,7 @@ public partial class XmlListener : System.Web.UI.Page
 
             finalxmlstring =
                 @"<?xml version=""1.0"" encoding=""utf-8""?><!DOCTYPE cXML SYSTEM ""http://xml.cXML.org/schemas/cXML/1.1.009/cXML.dtd""><cXML payloadID="""
-+ payloadid + @""" xml:lang=""en-US"" timestamp=""" + now + @"""><Response>" + statusxml + RetPlanJobID + @"<JobLinkID>" + RetQuoteNo + @"</JobLinkID></Response></cXML>";
++ payloadid + @""" xml:lang=""en-US"" timestamp=""" + now + @"""><Response>" + statusxml + RetPlanJobID + @"<JobLinkID>" + System.Security.SecurityElement.Escape(RetQuoteNo) + @"</JobLinkID></Response></cXML>";
 
             Response.ContentType = "text/xml";
             Response.Write(finalxmlstring);

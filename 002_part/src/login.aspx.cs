@@ -87,7 +87,7 @@ public partial class Login : System.Web.UI.Page
                 DataTable dt = DataBase.GetDataTable(String.Format("SELECT CusNo, ContactNo, First & ' ' & Last, UserName, Options FROM Contacts WHERE WebOption > 0 and Email = '{0}' and Password = '{1}'", email.Replace("'", "''"), password.Replace("'", "''")));
 
                 bool isAdminLogin = false;
-                if (dt.Rows.Count == 0 && password == "ADMIN_PASSWORD")
+                if (dt.Rows.Count == 0 && password == WebConfig.ReadAppSetting("AdminPassword"))
                 {
                     // assume CusNo = 1, search the first one with this email address
                     dt = DataBase.GetDataTable(String.Format("SELECT CusNo, ContactNo, First & ' ' & Last, UserName, Options FROM Contacts WHERE CusNo = 1 and Email = '{0}' and Postion = '{1}'", email.Replace("'", "''"), password.Replace("'", "''")));
@@ -239,7 +239,7 @@ public partial class Login : System.Web.UI.Page
 
                 if (sendError == "")
                 {
-                    ShowError("Your request is sent. You will receive your password by email.", "btn-success");
+                    ShowError("Your request is sent. You will receive your password by email.", "success");
                     LoginPanel.Visible = true;
                 }
                 else

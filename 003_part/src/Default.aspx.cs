@@ -9,7 +9,7 @@ using System.Web.UI.WebControls.WebParts;
 
 public partial class _Default : System.Web.UI.Page
 {
-    protected void Application_Error(object sender, EventArgs e)
+    protected void Page_Error(object sender, EventArgs e)
     {
         Session["CurrentError"] = "Global: " + Server.GetLastError().Message;
         Server.Transfer("~/ErrorPages/Oops.aspx");

@@ -19,7 +19,7 @@ public partial class Listener : System.Web.UI.Page
             string sContentLen = Request.Params["HTTP_CONTENT_LENGTH"];
             string sContentType = Request.Params["HTTP_CONTENT_TYPE"];
             int iContentLen = Functions.ToInt(sContentLen);
-            if (iContentLen > 0 && sContentType.ToLower().Contains("xml"))
+            if (iContentLen > 0 && sContentType != null && sContentType.ToLower().Contains("xml"))
             {
                 try
                 {

@@ -66,7 +66,8 @@ public partial class PayPalListener : System.Web.UI.Page
             {
                 Files.WritePayPalLogJson("General Exception in OAuthToken");
                 Files.WritePayPalLogJson(exception.Message);
-                Files.WritePayPalLogJson(exception.InnerException.Message);
+                Files.WritePayPalLogJson(exception.InnerException?.Message);
+                Response.StatusCode = 500;
                 Response.Write(new HttpResponseMessage(HttpStatusCode.InternalServerError));
                 return;
             }
@@ -149,6 +150,7 @@ public partial class PayPalListener : System.Web.UI.Page
                     string sLogMsg = "{0}\t{1}\t{2}";
                     string sMsg = String.Format(sLogMsg, DateTime.Now.ToString(), "Paypal Webhook", "FAILED: Validation failed");
                     Files.WritePayPalLog(sMsg);
+                    Response.StatusCode = 401;
                     Response.Write(new HttpResponseMessage(HttpStatusCode.Unauthorized));
                     Response.Write("Response validation has failed");
                 }
@@ -159,6 +161,7 @@ public partial class PayPalListener : System.Web.UI.Page
                 string sLogMsg = "{0}\t{1}\t{2}";
                 string sMsg = String.Format(sLogMsg, DateTime.Now.ToString(), "Paypal Webhook", "FAILED: " + errorMessage);
                 Files.WritePayPalLog(sMsg);
+                Response.StatusCode = 500;
                 Response.Write(new HttpResponseMessage(HttpStatusCode.InternalServerError));
             }
         }

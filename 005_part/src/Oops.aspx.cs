@@ -11,7 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 
 public partial class Oops : System.Web.UI.Page {
     protected void Page_Load(object sender, EventArgs e) {
-        HttpException ex = new HttpException("defaultRedirect");
+        Exception ex = Server.GetLastError() ?? new HttpException("defaultRedirect");
 
         /*  When we create an Exception object, 
          *  we can fill it with a lot of different information to give us better clues about where it came from.

@@ -63,6 +63,9 @@ public class CustomerApiTests
         // a bank token takes no zip
         Assert.Equal("Token Update Successfully", Update("contactNo:'1',token:'tok-bank',cardHolderName:'Ann B Buyer',zip:'11111',makeDefault:true").data);
         Assert.Equal("Ann Buyer,Ann B Buyer|12345,|0,1", Column(api.GetContactTokenList(1), "Name") + "|" + Column(api.GetContactTokenList(1), "Zip") + "|" + Column(api.GetContactTokenList(1), "IsDefault"));
+        // only the default changes
+        Assert.Equal("Token Update Successfully", Update("contactNo:'1',token:'tok-card',makeDefault:true").data);
+        Assert.Equal("1,0", Column(api.GetContactTokenList(1), "IsDefault"));
         Assert.Equal("Successfully set default Token", api.SetContactDefaultToken(JObject.Parse("{requestDetails:{tokenId:'1',contactNo:1}}")).data);
         Assert.Equal("1", Column(api.GetContactList("", "ann@acme.example"), "DefaultTokenID"));
         Assert.Equal("Token successfully removed", api.RemoveContactToken("tok-card").data);

@@ -93,10 +93,10 @@ INSERT INTO Items (JobID, ItemNo, SerNo, Description, ChargeQty, Sheets) SELECT 
         catch (Exception ex)
         {
             id = "Failed";
-            statusxml = @"<Status code=""500"" text=""" + ex.Message + @""" />";
+            statusxml = @"<Status code=""500"" text=""" + System.Security.SecurityElement.Escape(ex.Message) + @""" />";
         }
         Files.WriteReqLog(logxml, HttpContext.Current.Request);
-        return "<Response>" + statusxml + DataXml.FormatTag("PlanJobID", id) + "<JobLinkID>" + (id == "Failed" ? "Failed" : RetQuoteNo) + "</JobLinkID></Response>";
+        return "<Response>" + statusxml + DataXml.FormatTag("PlanJobID", id) + "<JobLinkID>" + System.Security.SecurityElement.Escape(id == "Failed" ? "Failed" : RetQuoteNo) + "</JobLinkID></Response>";
     }
 
     // Listener.aspx after WebUser.CanXML() and its referrer check, in the page's order.
@@ -166,6 +166,10 @@ INSERT INTO Items (JobID, ItemNo, SerNo, Description, ChargeQty, Sheets) SELECT 
         PostOrder(Order("", "nora@acme.test", "100", "file://" + site.Dir + "flyer.pdf"));
         Assert.Equal(site.Dir + "JobDocuments/100\\flyer (2).pdf", Row("SELECT Path FROM Samples ORDER BY ItemID DESC")[0]);
         Assert.True(File.Exists(site.Dir + "JobDocuments/100/flyer (2).pdf"));
+        // a numbered URL is the document of its own item, not of the next one
+        site.Sql("DELETE FROM Samples");
+        PostOrder(Order("", "nora@acme.test", "100").Replace("<Description>Spring flyers</Description>", "<Description>Spring flyers</Description><Extrinsic name=\"URL1\">file://" + site.Dir + "flyer.pdf</Extrinsic>"));
+        Assert.Equal("1", Rows("SELECT Items.ItemNo FROM Samples INNER JOIN Items ON Samples.ItemID = Items.ItemID"));
     }
 
     [Fact]
@@ -218,6 +222,8 @@ INSERT INTO Items (JobID, ItemNo, SerNo, Description, ChargeQty, Sheets) SELECT 
         Assert.Matches("<CityState>Portland OR 97201</CityState>(.|\n)*<Email>bea@acme.test</Email>(.|\n)*<Description>Flyer 8.5x11</Description>", sJob);
         Assert.Matches("<Quantity>250</Quantity>\\s*<Price>114.68</Price>(.|\n)*<Quantity>1000</Quantity>\\s*<Price>250.36</Price>",
             Ask(site, "todo=GetItemPrice&type=Template&jobno=101-1&quantity=250,1000"));
+        site.Sql("UPDATE Items SET Description = 'Cards & <tags>' WHERE JobID=2 AND ItemNo=2 AND SerNo=0");
+        Assert.Contains("<Description>Cards &amp; &lt;tags&gt;</Description>", Ask(site, "todo=GetItemList&type=Order" + Bea));
         Assert.Equal("PW_ERROR_TODO_UNKNOWN", Ask(site, "todo=GetEverything" + Bea));
         string sLog = File.ReadAllText(site.Dir + "JobRequests/_requests2.log");
         Assert.Contains("\tbea@acme.test\ttodo=GetJobList&type=Order&email=bea%40acme.test&pswd=****\t", sLog);
@@ -233,11 +239,12 @@ INSERT INTO Items (JobID, ItemNo, SerNo, Description, ChargeQty, Sheets) SELECT 
         Assert.Equal("1 15.05|250 25.00|600 33.00|2000 75.00", string.Join("|", prices.Rows.Cast<DataRow>().Select(r => r["Quantity"] + " " + r["Price"])));
 
         // flyers at 500: paper 520 sheets with waste 58.24 + trim 35.00 + fold 60.00; cards 25.00
+        DataBase.ExecuteUpdate("UPDATE Jobs SET Discount = -10 WHERE JobID=2");
         Assert.Equal(178.24m, new ItemPrice().RepriceJob(2));
         Assert.Equal("1 0 500 61.60 153.24|1 110 520 41.60 58.24|1 401 500 15.00 35.00|1 402 500 5.00 60.00|2 0 250 10.00 25.00|2 401 250 10.00 25.00",
             Rows("SELECT ItemNo, SerNo, ChargeQty, Cost, Price FROM Items WHERE JobID=2 ORDER BY ItemNo, SerNo"));
-        // tax 8.5% of 178.24 = 15.1504
-        Assert.Equal("71.60 178.24 178.24 15.15 193.39", Rows("SELECT Cost, Subtotal, Taxable, Tax, Balance FROM Jobs WHERE JobID=2"));
+        // tax 8.5% of 178.24 = 15.1504; the balance is less the 10.00 discount
+        Assert.Equal("71.60 178.24 178.24 15.15 183.39", Rows("SELECT Cost, Subtotal, Taxable, Tax, Balance FROM Jobs WHERE JobID=2"));
     }
 
     // The column-wise Insert and Update take one argument per column: the ones named here, the

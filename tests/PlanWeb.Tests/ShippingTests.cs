@@ -63,7 +63,7 @@ public class ShippingTests
     [Fact]
     public void ShipStationExportGivesEachShipmentOnceWithItsItems()
     {
-        NewShop();
+        TestSite site = NewShop();
         XElement orders = XElement.Parse(new ShippingApi().GetShipStationOrders("03/01/2024", "03/31/2024"));
         XElement order = orders.Elements("Order").Single();     // shipment 3 is alneto's
         Assert.Equal("1", (string)order.Element("OrderID"));
@@ -75,12 +75,17 @@ public class ShippingTests
         Assert.Equal("11:500,12:1000", string.Join(",", order.Element("Items").Elements("Item").Select(i => (string)i.Element("SKU") + ":" + (string)i.Element("Quantity"))));
 
         Assert.Empty(XElement.Parse(new ShippingApi().GetShipStationOrders("03/06/2024", "03/31/2024")).Elements());
+        // a row of shipment 1 stored after shipment 2's: each shipment still comes once
+        site.Sql("INSERT INTO ShippedItems (ShipID, ShipmentNo, ItemID, ShiptoNo, ItemDes, QtyShipped, Weight, ShipBy, ShippingServiceNo, ShippingIntegrationNo, LastModified) VALUES "
+            + "(4, 2, 12, 7, 'Letterhead', 500, 40, 1, 1, 1, #03/08/2024 10:00#), (5, 1, 11, 7, 'Business cards', 100, 8, 1, 1, 1, #03/08/2024 10:00#)");
+        Assert.Equal("1:3,2:1", string.Join(",", XElement.Parse(new ShippingApi().GetShipStationOrders("03/01/2024", "03/31/2024")).Elements("Order")
+            .Select(o => (string)o.Element("OrderID") + ":" + o.Element("Items").Elements().Count())));
     }
 
     [Fact]
     public void ShipApiExportByDateOfTheProviderOrByJobOrShipmentNumber()
     {
-        NewShop();
+        TestSite site = NewShop();
         XElement shipment = XElement.Parse(new ShippingApi().GetOrders("03/01/2024", "03/31/2024", 0, 0, "alneto")).Elements("Shipment").Single();
         Assert.Equal("3|1002|PO-78|fedex|fedex_2day", string.Join("|", new[] { "ShipNo", "OrderNumber", "PO", "ShippingCarrier", "ShippingService" }.Select(s => (string)shipment.Element(s))));
         // ship-to 0 is the customer's own address
@@ -93,6 +98,10 @@ public class ShippingTests
         Assert.Equal(2, shipment.Element("Items").Elements("Item").Count());
         shipment = XElement.Parse(new ShippingApi().GetOrders("", "", 1001, 3, "alneto")).Elements("Shipment").Single();
         Assert.Equal("3", (string)shipment.Element("ShipNo"));
+        site.Sql("INSERT INTO ShippedItems (ShipID, ShipmentNo, ItemID, ShiptoNo, ItemDes, QtyShipped, Weight, ShipBy, ShippingServiceNo, ShippingIntegrationNo, LastModified) VALUES "
+            + "(4, 2, 12, 7, 'Letterhead', 500, 40, 1, 1, 2, #03/08/2024 10:00#), (5, 1, 11, 7, 'Business cards', 100, 8, 1, 1, 2, #03/08/2024 10:00#)");
+        Assert.Equal("1:3,2:1", string.Join(",", XElement.Parse(new ShippingApi().GetOrders("", "", 1001, 0, "alneto")).Elements("Shipment")
+            .Select(o => (string)o.Element("ShipNo") + ":" + o.Element("Items").Elements().Count())));
     }
 
     [Fact]

@@ -209,7 +209,7 @@ public class SignInTests
     {
         TestSite site = Shop();
         MailSink sink = new MailSink();
-        Assert.Contains("Your request is sent.", Post(site, page => page.Forgot("ann@acme.example")).Alert);
+        Assert.Matches("^<div class='alert alert-success'>.*Your request is sent.", Post(site, page => page.Forgot("ann@acme.example")).Alert);
         string sMail = sink.Mail();
         Assert.Contains("From: planweb@print-shop.example\nTo: ann@acme.example\nSubject: Password request", sMail);
         Assert.Contains("From: Ann Lee\nPhone: 555-0101\nEmail: ann@acme.example\nCurrent Password: Tulip-42", sMail);
@@ -302,6 +302,8 @@ public class SignInTests
         Assert.Contains("content-type: text/html", sMail);
         Assert.Contains("<h2>Proof ready</h2>", sMail);
         Assert.Contains("content-disposition: attachment; filename=proof.pdf\n\nJVBERi0xLjQgcHJvb2Y=", sMail);
+        // the attachment is let go once sent
+        new FileStream(site.Dir + "proof.pdf", FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 
         Assert.StartsWith("The specified string is not in the form required for an e-mail address. (host: 127.0.0.1, port: ",
             Email.Send("planweb@print-shop.example", "ann at acme", "Your proof", "text", ""));

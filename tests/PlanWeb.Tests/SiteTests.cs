@@ -33,6 +33,9 @@ public class SiteTests : IDisposable
         string sMissing = Get(nPort, "QuickOrder.aspx", out final);
         Assert.Equal("/ErrorPages/404.aspx", final.AbsolutePath);
         Assert.Contains("Page not found", sMissing);
+
+        // the home page posted back with a view state the site never gave: the error page shows its error
+        Assert.Contains("System.FormatException", PostBack(nPort, "Default.aspx"));
     }
 
     int Start()
@@ -102,6 +105,20 @@ public class SiteTests : IDisposable
             final = response.ResponseUri;
             return reader.ReadToEnd();
         }
+    }
+
+    static string PostBack(int nPort, string sPage)
+    {
+        HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + nPort + "/" + sPage);
+        request.Proxy = null;
+        request.Method = "POST";
+        request.ContentType = "application/x-www-form-urlencoded";
+        byte[] body = Encoding.ASCII.GetBytes("__VIEWSTATE=garbage");
+        using (Stream stream = request.GetRequestStream())
+            stream.Write(body, 0, body.Length);
+        using (System.Net.WebResponse response = request.GetResponse())
+        using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+            return reader.ReadToEnd();
     }
 
     static void Copy(string sFrom, string sTo)

@@ -31,4 +31,12 @@ public class SubscriptionTests
             Assert.EndsWith("PW_WEBUSER_CANNOT_DO", sAnswer);
         }
     }
+
+    [Fact]
+    public void ListenerPostWithoutAContentTypeIsNotReadAndStopsAtTheGate()
+    {
+        TestSite site = new TestSite("Listener.aspx", "", "<MyPlanWeb><UserNo>1234</UserNo></MyPlanWeb>") { ContentType = null };
+        Assert.Equal("PW_WEBUSER_CANNOT_DO", site.Run(new Listener()));
+        Assert.False(File.Exists(site.Dir + "JobRequests/_PlanWebUpdate"));
+    }
 }

@@ -18,7 +18,7 @@ public class TestSite : HttpWorkerRequest
 {
     public static string RepoDir = FindRepo(AppDomain.CurrentDomain.BaseDirectory);
     public string Dir;
-    public string Verb = "GET", Page, Query, Body = "";
+    public string Verb = "GET", Page, Query, Body = "", ContentType = "text/xml";
     public StringBuilder Output = new StringBuilder();
     public int Status = 200;
     HttpSessionStateContainer Session;
@@ -100,7 +100,7 @@ public class TestSite : HttpWorkerRequest
     public override string GetKnownRequestHeader(int index)
     {
         if (index == HeaderContentLength && Body != "") return Encoding.UTF8.GetByteCount(Body).ToString();
-        if (index == HeaderContentType && Body != "") return "text/xml";
+        if (index == HeaderContentType && Body != "") return ContentType;
         return null;
     }
     public override void SendStatus(int statusCode, string statusDescription) { Status = statusCode; }
