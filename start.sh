@@ -11,7 +11,7 @@ RUN=$ROOT/.run
 PORT=${PORT:-8080}
 
 # build when the assembly is missing or older than its sources
-if [ ! -f "$SITE/bin/PlanWeb.dll" ] || [ -n "$(find PlanWeb.csproj 00*_*/src stubs -newer "$SITE/bin/PlanWeb.dll" 2>/dev/null | head -1)" ]; then
+if [ ! -f "$SITE/bin/PlanWeb.dll" ] || [ -n "$(find PlanWeb.csproj DataSets.xsd *.cs DataSetsTableAdapters stubs site \( -name "*.cs" -o -name "*.csproj" -o -name "*.xsd" \) -newer "$SITE/bin/PlanWeb.dll" 2>/dev/null | head -1)" ]; then
     dotnet build PlanWeb.csproj -c Release
 fi
 

@@ -124,8 +124,10 @@ public class SiteTests : IDisposable
     static void Copy(string sFrom, string sTo)
     {
         Directory.CreateDirectory(sTo);
+        // the built site, without the code-behind sources that sit beside the pages
         foreach (string sFile in Directory.GetFiles(sFrom))
-            File.Copy(sFile, Path.Combine(sTo, Path.GetFileName(sFile)));
+            if (!sFile.EndsWith(".cs"))
+                File.Copy(sFile, Path.Combine(sTo, Path.GetFileName(sFile)));
         foreach (string sSub in Directory.GetDirectories(sFrom))
             Copy(sSub, Path.Combine(sTo, Path.GetFileName(sSub)));
     }
