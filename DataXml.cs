@@ -20,8 +20,8 @@ public class DataXml
     //==========================================================================
     public static int AddJobFromXML(XDocument doc, int nNewJobType, string sDownloadtoPath, int nDefCSRNo, ref string sSavedAs, ref string sLogInfo)
     {
-        XElement xHeaderE = doc.Element("cXML");
-        string sPayloadID = DataXml.GetAttrVal(xHeaderE, "payloadID");
+        XElement xCXml = doc.Element("cXML");
+        string sPayloadID = DataXml.GetAttrVal(xCXml, "payloadID");
 
         XElement xHeader = DataXml.GetElement(doc, "Header");
         XElement xOrderRequest = DataXml.GetElement(doc, "OrderRequest", "cXML");
@@ -335,15 +335,13 @@ public class DataXml
         rWebJob["Tax"] = dTax;
 
         //If the version code (in the Setup>Description) is greater than 2018.9 then populate the webJobId with the PO.
-        string ver = "";
         double ver_value = 0;
-        DataTable dv = DataBase.GetDataTable("SELECT * FROM CustomerAlerts", "dataset");
-        foreach (DataRow r2 in dv.Rows)
+        DataTable tAlerts = DataBase.GetDataTable("SELECT * FROM CustomerAlerts", "dataset");
+        foreach (DataRow rAlert in tAlerts.Rows)
         {
-            if (r2["AlertType"].ToString() == "99")
+            if (rAlert["AlertType"].ToString() == "99")
             {
-                ver = r2["AlertText"].ToString();
-                ver_value = Convert.ToDouble(ver);
+                ver_value = Convert.ToDouble(rAlert["AlertText"].ToString());
                 break;
             }
         }
@@ -378,11 +376,10 @@ public class DataXml
             int nNewSheets = Functions.ToInt(rItem["Sheets"]);
             string sItemFile = lItemFiles[i];
             string sFileCode = Files.DownloadItemDoc(sItemFile, nSaveCusNo);
-            string sItemNum = lItemNo[i].ToString();
+            string sItemNum = lItemNo[i];
             bool bCutCode = false;
             DataTable tByBarCode = DataBase.GetItemsByJobNo(sItemNum, nNewQty, (int)BarCodeLoadOption.Orders, ref bCutCode, nNewSheets);
             bool bAddItem = tByBarCode.Rows.Count > 0; //not found? add buyers item(s)
-            int nItemNum = lLineNumbers[i];
             if (bAddItem)
             {
                 bool bPackageByCut = sItemNum.Contains("-");
@@ -411,7 +408,7 @@ public class DataXml
                         bool bQuantityChanged = nNewQty > 0 && nNewQty != nOLDQty;
                         
                         bool bPriceChanged = dSalePrice > 0M;
-                        sServicesReport = string.Format("WEB ORDER: ");
+                        sServicesReport = "WEB ORDER: ";
                         if (bQuantityChanged)
                         {
                             Functions.AddText(ref sServicesReport, string.Format("- Quantity: {0} (was {1})", nNewQty, nOLDQty), "<br/>");
@@ -465,19 +462,19 @@ public class DataXml
             }
             else
             {
-                string sServicesReportp = "WEB ORDER: ";
+                sServicesReport = "WEB ORDER: ";
                 if (dSalePrice > 0M)
                 {
-                    Functions.AddText(ref sServicesReportp, string.Format("- Price: {0}", dSalePrice), "<br/>");
+                    Functions.AddText(ref sServicesReport, string.Format("- Price: {0}", dSalePrice), "<br/>");
                 }
-                Functions.AddText(ref sServicesReportp, lItemNote[i], "<br/>");
-                Functions.AddText(ref sServicesReportp, sFileCode, "<br/>");
+                Functions.AddText(ref sServicesReport, lItemNote[i], "<br/>");
+                Functions.AddText(ref sServicesReport, sFileCode, "<br/>");
                 rItem["SubNo"] = "0";
                 rItem["SerNo"] = "0"; //service cancelled
                 rItem["Cost"] = 0;
                 rItem["Price"] = 0;
                 rItem["Side2"] = nPriceLevel;
-                rItem["Note"] = sServicesReportp.Replace("<br/>", "\r\n");
+                rItem["Note"] = sServicesReport.Replace("<br/>", "\r\n");
                 ++nItems;
                 DataBase.SaveNewItem(tItems, i, nNewJobID, nItems, sFileCode);
             }
@@ -668,7 +665,7 @@ public class DataXml
             XAttribute xName = xElem.Attribute(sAttrName);
             if(xName != null)
             {
-                return xName.Value.ToString();
+                return xName.Value;
             }
         }
         return "";
@@ -702,13 +699,13 @@ public class DataXml
         XElement xElem = DataXml.GetElement(xParent, sElemNames);
         if(xElem != null)
         {
-            string sAttraction = DataXml.GetElemVal(xElem, "Attention");
+            string sAttention = DataXml.GetElemVal(xElem, "Attention");
             string sCompany = DataXml.GetElemVal(xElem, "CompanyName");
             string sName = DataXml.GetElemVal(xElem, "Name");
             string sDeliverTo = DataXml.GetElemVal(xElem, "DeliverTo");
-            if (sAttraction == "") sAttraction = sDeliverTo;
+            if (sAttention == "") sAttention = sDeliverTo;
             if (sCompany == "") sCompany = sName;
-            row["Attention"] = sAttraction;
+            row["Attention"] = sAttention;
             row["Company"] = sCompany;
             row["CusNo"] = 0;
             row["Type"] = (int)CntType.Contact;
@@ -727,14 +724,13 @@ public class DataXml
                 else
                     row["Address2"] = row["Address2"] + ", " + xStreet.Value;
             }
-            string sCompany2 = row["Company"].ToString();
             string sAddress = row["Address"].ToString();
-            if (!String.IsNullOrEmpty(sCompany2) && !String.IsNullOrEmpty(sAddress))
+            if (!String.IsNullOrEmpty(sCompany) && !String.IsNullOrEmpty(sAddress))
             {
                 if (sElemNames.Contains("BillTo"))
                 {
                     string sSql = "SELECT CusNo FROM Customers WHERE CusNo <> 31 and CusStatus <> 2" +
-                        DataXml.Where("Customers.Name", sCompany2) +
+                        DataXml.Where("Customers.Name", sCompany) +
                         DataXml.Where("Customers.Address", sAddress);
                     row["CusNo"] = DataBase.GetFieldI(sSql);
                 }
@@ -742,7 +738,7 @@ public class DataXml
                 {
                     string sSql = "SELECT Shipto.CusNo FROM Shipto INNER JOIN Customers ON Shipto.CusNo = Customers.CusNo WHERE " +
                         "Customers.CusStatus<>2 and Shipto.Type<>2 and Shipto.CusNo <> 31" +
-                        DataXml.Where("Shipto.Company", sCompany2) +
+                        DataXml.Where("Shipto.Company", sCompany) +
                         DataXml.Where("Shipto.Address", sAddress) +
                         DataXml.Where("Shipto.Attention", row["Attention"].ToString());
                     row["CusNo"] = DataBase.GetFieldI(sSql);
@@ -858,9 +854,7 @@ public class DataXml
         string sPath = Path.Combine(sXmlFolder, sXmlFile);
         if (Files.FileExists(sPath))
         {
-                XDocument xDoc = new XDocument();
-                xDoc = XDocument.Load(sPath);
-                return xDoc;                
+                return XDocument.Load(sPath);
         }
         return null;        
     }
@@ -983,8 +977,7 @@ public class DataXml
         {
             if(writer != null) writer.Close();
         }
-        string SS = sw.ToString();
-        return SS;
+        return sw.ToString();
     }
     //
     public static void TableToXML(ref XmlWriter writer, DataTable table, string sElement)

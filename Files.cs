@@ -115,8 +115,7 @@ public class Files
     }
     public static string GetDownloadtoPath(int nCusNo)
     {
-        var sDownloadtoPath = Path.Combine(Files.JobDocumentPath(), nCusNo.ToString());
-        return sDownloadtoPath;
+        return Path.Combine(Files.JobDocumentPath(), nCusNo.ToString());
     }
 
     public static void DownloadItemDoc(int nItemID, string sDownloadFrom, int nCusNo)
@@ -253,7 +252,7 @@ public class Files
 
             using (StreamWriter w = File.AppendText(sLogFile))
             {
-                w.WriteLine(string.Format("{0}", sLogInfo));
+                w.WriteLine(sLogInfo);
             }
         }
         catch (Exception e)
@@ -269,7 +268,7 @@ public class Files
 
             using (StreamWriter w = File.AppendText(sLogFile))
             {
-                w.WriteLine(string.Format("{0}", sLogInfo));
+                w.WriteLine(sLogInfo);
             }
         }
         catch (Exception e)
@@ -286,7 +285,7 @@ public class Files
 
             using (StreamWriter w = File.AppendText(sLogFile))
             {
-                w.WriteLine(string.Format("{0}", sLogInfo));
+                w.WriteLine(sLogInfo);
             }
         }
         catch (Exception e)

@@ -55,7 +55,7 @@ public class ShippingApi
         {
             queryString += " WHERE ShippedItems.[LastModified] BETWEEN #" + AccessDate(StartDate) + "# AND #" + AccessDate(EndDate) + "#" + " ORDER BY ShippedItems.ShipmentNo";
             DataTable dt = DataBase.GetDataTable(queryString, "dataset");
-            int enumShipmentNo = 0;
+            int lastShipmentNo = 0;
             //Header of the XML and each customer
             XElement xElement = new XElement("Orders");
             XElement newHeader = new XElement("Order");
@@ -66,10 +66,10 @@ public class ShippingApi
                 XElement xItems = new XElement("Items");
                 var shipmentNumber = (int)row["ShipmentNo"];//gives the shipment number
 
-                if (shipmentNumber != enumShipmentNo && row["IntegrationVendor"].ToString() == "1")
+                if (shipmentNumber != lastShipmentNo && row["IntegrationVendor"].ToString() == "1")
                 {
 
-                    DateTime ShippedDate = DateTime.Parse(row["DateIn"].ToString()); //Convert to DateTime
+                    DateTime OrderDate = DateTime.Parse(row["DateIn"].ToString()); //Convert to DateTime
                                                                                      //Find names of Services and Methods
                     string ShipMethodCode = (string)ConfigJson["Integrations"][row["ShippingIntegrationNo"].ToString()]["Methods"][row["ShipBy"].ToString()]["ApiCode"];
                     string ShipServiceCode = ((string)ConfigJson["Integrations"][row["ShippingIntegrationNo"].ToString()]["Services"][row["ShippingServiceNo"].ToString()]["ApiCode"]).ToString();
@@ -78,7 +78,7 @@ public class ShippingApi
                     newHeader.Add(
                         new XElement("OrderID", new XCData(row["ShipmentNo"].ToString())),
                         new XElement("OrderNumber", new XCData(row["JobNo"].ToString())),
-                        new XElement("OrderDate", new XCData(ShippedDate.ToString())),
+                        new XElement("OrderDate", new XCData(OrderDate.ToString())),
                         new XElement("OrderStatus", new XCData(row["Job Status"].ToString())),
                         new XElement("LastModified", new XCData(row["LastModified"].ToString())),
                         new XElement("ShippingMethod", new XCData(ShipMethodCode+":"+ShipServiceCode)),
@@ -116,7 +116,7 @@ public class ShippingApi
                    
                     foreach (DataRow row2 in dt.Rows)
                     {
-                        if ((int)row2["ShipmentNo"] == shipmentNumber && shipmentNumber != enumShipmentNo && row["IntegrationVendor"].ToString() == "1")
+                        if ((int)row2["ShipmentNo"] == shipmentNumber && shipmentNumber != lastShipmentNo && row["IntegrationVendor"].ToString() == "1")
                         {
                             XElement newItem = new XElement("Item",
                                     new XElement("SKU", new XCData(row2["ItemSKU"].ToString())),
@@ -131,11 +131,11 @@ public class ShippingApi
                             xItems.Add(newItem);
                         }
                     }
-                    if (shipmentNumber != enumShipmentNo && row["IntegrationVendor"].ToString() == "1")
+                    if (shipmentNumber != lastShipmentNo && row["IntegrationVendor"].ToString() == "1")
                     {
                         newHeader.Add(xItems);
                         xElement.Add(newHeader);
-                        enumShipmentNo = shipmentNumber;
+                        lastShipmentNo = shipmentNumber;
                     }
             }
             Files.WriteErrorLog("\n---ShipStationOrderRequest---\n" + xElement.ToString(), "_ShipStationXmlLog");
@@ -143,9 +143,8 @@ public class ShippingApi
         }
         catch (Exception ex)
         {
-            string error = ex.Message;
             Files.WriteErrorLog("\n---\nEXCEPTION(OrderRequest): " + ex.Message, "_ShippingErrorLog");
-            return error;
+            return ex.Message;
         }
     }
 
@@ -212,8 +211,8 @@ public class ShippingApi
             myQueryString1.Parameters.Add("@DbTracking", OleDbType.VarChar).Value = TrackingNo;
             myQueryString1.Parameters.Add("@DbShipped", OleDbType.Date).Value = ShipDate;
             myQueryString1.Parameters.Add("@DbShipmentNo", OleDbType.Integer).Value = ShipmentNo;
-            OleDbDataAdapter aus = new OleDbDataAdapter(myQueryString1);
-            aus.Fill(dataset, "dataset");
+            OleDbDataAdapter trackingAdapter = new OleDbDataAdapter(myQueryString1);
+            trackingAdapter.Fill(dataset, "dataset");
 
             Decimal ShippingCostDB = 0.00M;
             int ShippingIntegrationNo = 0;
@@ -263,7 +262,7 @@ public class ShippingApi
 
                         if (TaxShipping == 1)
                         {
-                            TaxPercent = TaxPercent / (decimal)10000 / (decimal)100;
+                            TaxPercent = TaxPercent / 10000M / 100M;
                             taxShippingvalue = Decimal.Round((ShippingCost + (ShippingCost * (ShippingMarkUp / 100))) * TaxPercent, 2);
                         }
                         else { taxShippingvalue = 0.00M; }
@@ -317,7 +316,7 @@ public class ShippingApi
             queryString += Filter + " ORDER BY ShippedItems.ShipmentNo";
 
             DataTable dt = DataBase.GetDataTable(queryString, "dataset");
-            int enumShipmentNo = 0;
+            int lastShipmentNo = 0;
             //Header of the XML and each customer
             XElement xElement = new XElement("Shipments");
             XElement newHeader = new XElement("Shipment");
@@ -327,7 +326,7 @@ public class ShippingApi
                 //New Items Tags for every row to represent item/s per job shipped
                 XElement xItems = new XElement("Items");
                 var shipmentNumber = (int)row["ShipmentNo"];//gives the shipment number
-                if (shipmentNumber != enumShipmentNo)
+                if (shipmentNumber != lastShipmentNo)
                 {
                     //Find names of Services and Methods
                     string ShipMethodCode = (string)ConfigJson["Integrations"][row["ShippingIntegrationNo"].ToString()]["Methods"][row["ShipBy"].ToString()]["ApiCode"];
@@ -368,7 +367,7 @@ public class ShippingApi
                 //new Items Tags for each row,(Item)
                 foreach (DataRow row2 in dt.Rows)
                 {
-                    if ((int)row2["ShipmentNo"] == shipmentNumber && shipmentNumber != enumShipmentNo)
+                    if ((int)row2["ShipmentNo"] == shipmentNumber && shipmentNumber != lastShipmentNo)
                     {
                         XElement newItem = new XElement("Item",
                                new XElement("ItemID", new XCData(row2["ItemSKU"].ToString())),
@@ -380,11 +379,11 @@ public class ShippingApi
                         xItems.Add(newItem);
                     }
                 }
-                if (shipmentNumber != enumShipmentNo)
+                if (shipmentNumber != lastShipmentNo)
                 {
                     newHeader.Add(xItems);
                     xElement.Add(newHeader);
-                    enumShipmentNo = shipmentNumber;
+                    lastShipmentNo = shipmentNumber;
                 }
             }
             Files.WriteErrorLog("\n---ShipOrderRequest---\n" + xElement.ToString(), "_ShippingXmlLog");
@@ -392,9 +391,8 @@ public class ShippingApi
         }
         catch (Exception ex)
         {
-            string error = ex.Message;
             Files.WriteErrorLog("\n---\nEXCEPTION(OrderRequest): " + ex.Message, "_ShippingErrorLog");
-            return error;
+            return ex.Message;
         }
     }
 
@@ -468,8 +466,8 @@ public class ShippingApi
             myQueryString1.Parameters.Add("@DbTracking", OleDbType.VarChar).Value = TrackingNo;
             myQueryString1.Parameters.Add("@DbShipped", OleDbType.Date).Value = ShipDate;
             myQueryString1.Parameters.Add("@DbShipmentNo", OleDbType.Integer).Value = ShipmentNo;
-            OleDbDataAdapter aus = new OleDbDataAdapter(myQueryString1);
-            aus.Fill(dataset, "dataset");
+            OleDbDataAdapter trackingAdapter = new OleDbDataAdapter(myQueryString1);
+            trackingAdapter.Fill(dataset, "dataset");
 
 
             //If Charge is not added or stored shipping Cost is 0.00
@@ -515,7 +513,7 @@ public class ShippingApi
 
                         if (TaxShipping == 1)
                         {
-                            TaxPercent = (TaxPercent / (decimal)10000) / (decimal)100;
+                            TaxPercent = (TaxPercent / 10000M) / 100M;
                             taxShippingvalue = Decimal.Round((ShippingCost + (ShippingCost * (ShippingMarkUp / 100))) * TaxPercent, 2);
 
                         }
@@ -601,7 +599,7 @@ public class ShippingApi
             {
                 string ApiCode = ((string)ConfigJson["Integrations"][ApiProviderNo.ToString()]["Services"][Index.ToString()]["ApiCode"]).ToString();
                 if (ApiCode == ServiceCode)
-                { int.TryParse(Index.ToString(), out ShipServiceNo); return ShipServiceNo; }
+                { return Index; }
                 Index += 1;
             }
         }
@@ -620,11 +618,9 @@ public class ShippingApi
 
             if (dt1.Rows.Count > 0)
             {
-                string strIntegrationno;
                 foreach (DataRow rows in dt1.Rows)
                 {
-                    strIntegrationno = rows[0].ToString();
-                    int.TryParse(strIntegrationno, out Integrationno);
+                    int.TryParse(rows[0].ToString(), out Integrationno);
                 }
             }
         }
