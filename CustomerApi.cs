@@ -43,8 +43,7 @@ public class CustomerApi
 
             adapter.Fill(dt);
 
-            string json = string.Empty;
-            json = JsonConvert.SerializeObject(dt);
+            string json = JsonConvert.SerializeObject(dt);
 
             response.isSuccessful = true;
             response.data = json;
@@ -85,8 +84,7 @@ public class CustomerApi
 
             adapter.Fill(dt);
 
-            string json = string.Empty;
-            json = JsonConvert.SerializeObject(dt);
+            string json = JsonConvert.SerializeObject(dt);
 
             response.isSuccessful = true;
             response.data = json;
@@ -113,8 +111,7 @@ public class CustomerApi
 
             adapter.Fill(dt);
 
-            string json = string.Empty;
-            json = JsonConvert.SerializeObject(dt);
+            string json = JsonConvert.SerializeObject(dt);
 
             response.isSuccessful = true;
             response.data = json;
@@ -141,8 +138,7 @@ public class CustomerApi
 
             adapter.Fill(dt);
 
-            string json = string.Empty;
-            json = JsonConvert.SerializeObject(dt);
+            string json = JsonConvert.SerializeObject(dt);
 
             response.isSuccessful = true;
             response.data = json;

@@ -69,9 +69,8 @@ public class JobApi
             OleDbDataAdapter adapter = new OleDbDataAdapter(SqlCmd);
             adapter.Fill(dataTable);
 
-            string jsonOutput = string.Empty;
             // The caller receives the raw rows, with the column names as JSON keys.
-            jsonOutput = JsonConvert.SerializeObject(dataTable);
+            string jsonOutput = JsonConvert.SerializeObject(dataTable);
 
             rsp.isSuccessful = true;
             rsp.data = jsonOutput;

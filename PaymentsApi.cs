@@ -62,10 +62,6 @@ public class PaymentsApi
             OleDbDataAdapter adapter = new OleDbDataAdapter(SqlCmd);
             adapter.Fill(dataTable);
 
-            string jsonOutput = string.Empty;
-            // This serialized table is replaced by the grouped result further down.
-            jsonOutput = JsonConvert.SerializeObject(dataTable);
-
             PlanPayments payments = new PlanPayments();
             payments.payments = new List<PlanPayment>();
 
@@ -79,16 +75,16 @@ public class PaymentsApi
 
                 bool transactionPopulated = false;
 
-                int tranCount = 0;
+                int rowCount = 0;
 
                 // Each new Reference starts a new PlanPayment, and following rows with the same
                 // Reference add invoices to it. For Reference values A, A, B, payment A gets 2
                 // invoices and payment B gets 1.
                 foreach (DataRow row in dataTable.Rows)
                 {
-                    tranCount++;
+                    rowCount++;
 
-                    if (tranId.ToString() != row["Reference"].ToString())
+                    if (tranId != row["Reference"].ToString())
                     {
                         //Save the first entry into our list of payments
                         if(transactionPopulated)
@@ -125,13 +121,13 @@ public class PaymentsApi
 
                         InvoicePaid invoicePaid = new InvoicePaid();
 
-                        decimal amount2 = 0;
+                        decimal appliedAmount = 0;
 
-                        decimal.TryParse(row["PayApplied.Amount"].ToString(), out amount2);
+                        decimal.TryParse(row["PayApplied.Amount"].ToString(), out appliedAmount);
 
                         invoicePaid.invoiceId = row["JobID"].ToString();
                         invoicePaid.invoiceNumber = row["JobNo"].ToString();
-                        invoicePaid.paymentAmount = amount2;
+                        invoicePaid.paymentAmount = appliedAmount;
 
                         // With a LEFT JOIN, a payment that has no PayApplied row still gets one
                         // invoice entry, with empty ids and an amount of 0.
@@ -141,7 +137,7 @@ public class PaymentsApi
 
                         // The last row never meets a later Reference change, so the open payment
                         // is added here. Otherwise the final transaction would be lost.
-                        if(tranCount == dataTable.Rows.Count)
+                        if(rowCount == dataTable.Rows.Count)
                         {
                             payments.payments.Add(payment);
                         }
@@ -150,17 +146,17 @@ public class PaymentsApi
                     {
                         InvoicePaid invoicePaid = new InvoicePaid();
 
-                        decimal amount2 = 0;
+                        decimal appliedAmount = 0;
 
-                        decimal.TryParse(row["PayApplied.Amount"].ToString(), out amount2);
+                        decimal.TryParse(row["PayApplied.Amount"].ToString(), out appliedAmount);
 
                         invoicePaid.invoiceId = row["JobID"].ToString();
                         invoicePaid.invoiceNumber = row["JobNo"].ToString();
-                        invoicePaid.paymentAmount = amount2;
+                        invoicePaid.paymentAmount = appliedAmount;
 
                         payment.invoicesPaid.Add(invoicePaid);
 
-                        if(tranCount == dataTable.Rows.Count)
+                        if(rowCount == dataTable.Rows.Count)
                         {
                             payments.payments.Add(payment);
                         }
@@ -168,7 +164,7 @@ public class PaymentsApi
                 }
             }
 
-            jsonOutput = JsonConvert.SerializeObject(payments);
+            string jsonOutput = JsonConvert.SerializeObject(payments);
 
             rsp.isSuccessful = true;
             rsp.data = jsonOutput;
