@@ -19,8 +19,7 @@ public partial class _Default : System.Web.UI.Page
     {
         get
         {
-            String themeName = WebPage.GetWebTheme();
-            return themeName;
+            return WebPage.GetWebTheme();
         }
     }
 
@@ -50,8 +49,8 @@ public partial class _Default : System.Web.UI.Page
                 String ButtonFormat = WebConfig.ReadAppSetting("HomePageButtons"); //0=off
                 if (ButtonFormat != "0")
                 {
-                    Boolean ShowText = (ButtonFormat != "1" && ButtonFormat != "2");
-                    String IconSize = (ButtonFormat != "1") ? "btn-lg" : "";
+                    Boolean ShowIcon = (ButtonFormat != "1" && ButtonFormat != "2");
+                    String ButtonSize = (ButtonFormat != "1") ? "btn-lg" : "";
 
                     // Cleared first because each button is appended.
                     TodoList.Text = "";
@@ -66,8 +65,8 @@ public partial class _Default : System.Web.UI.Page
                             string Target = WebPage.FormatPageHREF(n);
                             string Caption = WebPage.GetMenuName(n);
 
-                            string ButtonIcon = (ShowText) ? String.Format("<i class=\"fa fa-2x {0}\"></i><br/>", WebPage.GetBtnImg(n)) : "";
-                            string Button = String.Format("<a class=\"btn {0} {1}\" href=\"{2}\" role=\"button\">{3}{4}</a>", IconSize, ButtonType, Target, ButtonIcon, Caption);
+                            string ButtonIcon = (ShowIcon) ? String.Format("<i class=\"fa fa-2x {0}\"></i><br/>", WebPage.GetBtnImg(n)) : "";
+                            string Button = String.Format("<a class=\"btn {0} {1}\" href=\"{2}\" role=\"button\">{3}{4}</a>", ButtonSize, ButtonType, Target, ButtonIcon, Caption);
 
                             TodoList.Text += Button;
                         }

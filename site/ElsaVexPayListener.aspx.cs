@@ -26,12 +26,11 @@ public partial class ElsaVexPayListener : System.Web.UI.Page
         {
 
 
-            System.Collections.Specialized.NameValueCollection headers = Request.Headers;
-            string jsonString = string.Empty;
+            string requestBody = string.Empty;
             using (var reader = new StreamReader(Request.InputStream))
             {
                 Request.InputStream.Position = 0;
-                jsonString = reader.ReadToEnd();
+                requestBody = reader.ReadToEnd();
             }
            
 
@@ -40,7 +39,7 @@ public partial class ElsaVexPayListener : System.Web.UI.Page
             JObject jsonObj = new JObject();
             try
             {
-                jsonStr = Server.UrlDecode(jsonString);
+                jsonStr = Server.UrlDecode(requestBody);
                 if (jsonStr.Contains("json="))
                 {
                     jsonStr = jsonStr.Remove(0, 5);
@@ -56,8 +55,7 @@ public partial class ElsaVexPayListener : System.Web.UI.Page
                 }
                 catch (Exception ex1)
                 {
-                    DateTime today = DateTime.Now;
-                    Files.WriteErrorLog(today.ToString("MM/dd/yyyy h:mm tt") + "JSon Parse Exception: " + ex1.Message, "_ElsaVexPayWebhookLog");
+                    Files.WriteErrorLog(DateTime.Now.ToString("MM/dd/yyyy h:mm tt") + "JSon Parse Exception: " + ex1.Message, "_ElsaVexPayWebhookLog");
                 }
             }
 
@@ -67,24 +65,21 @@ public partial class ElsaVexPayListener : System.Web.UI.Page
             string merchantID = (string)jsonObj["requestDetails"]?["merchantId"];
             if ((merchantID == "") || (merchantID == null) || (!WebUser.GetMerchantIDs().Contains(merchantID)))
             {
-                DateTime today = DateTime.Now;
-                Files.WriteErrorLog(today.ToString("MM/dd/yyyy h:mm tt") + " - ElsaVex Pay Payment Failure: MerchantID is Blank or Incorrect" + " /n Json: " + jsonStr, "_ElsaVexPayWebhookLog");
+                Files.WriteErrorLog(DateTime.Now.ToString("MM/dd/yyyy h:mm tt") + " - ElsaVex Pay Payment Failure: MerchantID is Blank or Incorrect" + " /n Json: " + jsonStr, "_ElsaVexPayWebhookLog");
                 Response.StatusCode = 400;
                 Response.Write(new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.BadRequest));
                 return;
             }
             if (payInvID == "")
             {
-                DateTime today = DateTime.Now;
-                Files.WriteErrorLog(today.ToString("MM/dd/yyyy h:mm tt") + " - ElsaVex Pay Payment Failure: InvoiceID is Blank" + " /n Json: " + jsonStr, "_ElsaVexPayWebhookLog");
+                Files.WriteErrorLog(DateTime.Now.ToString("MM/dd/yyyy h:mm tt") + " - ElsaVex Pay Payment Failure: InvoiceID is Blank" + " /n Json: " + jsonStr, "_ElsaVexPayWebhookLog");
                 Response.StatusCode = 400;
                 Response.Write(new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.BadRequest));
                 return;
             }
             if (transID == "")
             {
-                DateTime today = DateTime.Now;
-                Files.WriteErrorLog(today.ToString("MM/dd/yyyy h:mm tt") + " - ElsaVex Pay Payment Failure: GatewayTransactionID is Blank" + " /n Json: " + jsonStr, "_ElsaVexPayWebhookLog");
+                Files.WriteErrorLog(DateTime.Now.ToString("MM/dd/yyyy h:mm tt") + " - ElsaVex Pay Payment Failure: GatewayTransactionID is Blank" + " /n Json: " + jsonStr, "_ElsaVexPayWebhookLog");
                 Response.StatusCode = 400;
                 Response.Write(new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.BadRequest));
                 return;
@@ -92,9 +87,7 @@ public partial class ElsaVexPayListener : System.Web.UI.Page
             var result = DataBase.ElsaVexPayInvoicePaidOld(payInvID, amountStr, transID);
             if (result == "")
             {
-                DateTime today = DateTime.Now;
-
-                Files.WriteErrorLog(today.ToString("MM/dd/yyyy h:mm tt ") + payInvID + " invoice paid" + " - Amount: " + amountStr, "_ElsaVexPayWebhookLog");
+                Files.WriteErrorLog(DateTime.Now.ToString("MM/dd/yyyy h:mm tt ") + payInvID + " invoice paid" + " - Amount: " + amountStr, "_ElsaVexPayWebhookLog");
                 Response.Write(new System.Net.Http.HttpResponseMessage(HttpStatusCode.OK));
                 return;
             }

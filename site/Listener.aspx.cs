@@ -63,20 +63,20 @@ public partial class Listener : System.Web.UI.Page
                 int IdNo = 0;      // from Users form Email
                 int ContactNo = 0;
                 
-                int nJItemNo = DataBase.JobTypeNo(sJType);
+                int nJobType = DataBase.JobTypeNo(sJType);
 
                 int nJob = 0;
                 int nItem = 0;
                 int nVersion = 0;
 
-                int nOutput = DataBase.ParseJobItemNo(sJobNo, ref nJob, ref nItem, ref nVersion, nJItemNo);
+                int nJobID = DataBase.ParseJobItemNo(sJobNo, ref nJob, ref nItem, ref nVersion, nJobType);
                 if (sEmailOrUserNo != "")
                 {
-                    DataTable EmailJob = DataBase.GetDataTable(String.Format("SELECT CusNo, ContactNo FROM Contacts WHERE Email = '{0}'", (sEmailOrUserNo ?? "").Replace("'", "''")), "dataset");
-                    if (EmailJob.Rows.Count > 0)
+                    DataTable tContact = DataBase.GetDataTable(String.Format("SELECT CusNo, ContactNo FROM Contacts WHERE Email = '{0}'", (sEmailOrUserNo ?? "").Replace("'", "''")), "dataset");
+                    if (tContact.Rows.Count > 0)
                     {
-                        IdNo = Functions.GetCellI(EmailJob, "CusNo", 0);
-                        ContactNo = Functions.GetCellI(EmailJob, "ContactNo", 0);
+                        IdNo = Functions.GetCellI(tContact, "CusNo", 0);
+                        ContactNo = Functions.GetCellI(tContact, "ContactNo", 0);
                     }
                     else
                     {
@@ -105,16 +105,16 @@ public partial class Listener : System.Web.UI.Page
                         sOutput += DataXml.FormatTag("PlanWeb.pp", WebUser.PlanWebInfo());
                         break;
                     case "GetJobList":
-                        dTable = DataBase.GetCusJobList(IdNo, nJItemNo, true);
+                        dTable = DataBase.GetCusJobList(IdNo, nJobType, true);
                         sOutput = DataXml.ToXml(dTable);
                         break;
                     case "GetItemList":
-                        string nFilter2 = WebPage.GetJobFilter(nJItemNo, 0, IdNo, ContactNo, -1, "");
-                        dTable = DataBase.GetItemList(nFilter2, true, false);
+                        string sFilter = WebPage.GetJobFilter(nJobType, 0, IdNo, ContactNo, -1, "");
+                        dTable = DataBase.GetItemList(sFilter, true, false);
                         sOutput = DataXml.ToXmlList(dTable, "Job", 0, "Item", 1, "Title is optional");
                         break;
                     case "GetJob":
-                        sOutput = DataXml.JobToXml(nOutput, true, true);
+                        sOutput = DataXml.JobToXml(nJobID, true, true);
                         break;
                     case "GetItemPrice":        // now calc directly           
                         sOutput = GetPrice(sJobNo, sQty, sJType);
@@ -134,8 +134,7 @@ public partial class Listener : System.Web.UI.Page
     {
         ItemPrice iPrice = new ItemPrice();
         DataSet dset = iPrice.GetPriceList(sJobType, sJobItemNo, sNewQty);
-        string sOutput = dset.GetXml();
-        return sOutput;
+        return dset.GetXml();
     }
     protected void UpdatePlanWebPP(XElement XElem)      // called when xml received from PlanEdit
     {

@@ -35,7 +35,7 @@ public partial class PayPalListener : System.Web.UI.Page
             DataRow paypalRow = table.Rows[0];
             string restClientId = paypalRow["RestClientID"].ToString();
             string restClientSecret = paypalRow["RestSecret"].ToString();
-            string webookID = paypalRow["WebhookID"].ToString();
+            string webhookID = paypalRow["WebhookID"].ToString();
             string sandboxMode = paypalRow["SandboxMode"].ToString();
             Dictionary<string, string> sdkConfig = new Dictionary<string, string>();
             if (sandboxMode == "1")
@@ -48,7 +48,7 @@ public partial class PayPalListener : System.Web.UI.Page
             }
             sdkConfig.Add("clientId", restClientId);
             sdkConfig.Add("clientSecret", restClientSecret);
-            sdkConfig.Add("webhook.id", webookID);
+            sdkConfig.Add("webhook.id", webhookID);
 
             Files.WritePayPalLogJson("3. " + DateTime.Now.ToString() + ":Config created");
             //Get Access Token
@@ -106,7 +106,7 @@ public partial class PayPalListener : System.Web.UI.Page
                         JObject jObject = JObject.Parse(requestBody);
                         JArray array = (JArray)jObject["resource"]["invoice"]["payments"];
                         var lastPayment = array.Count - 1;
-                        string id = ((object)jObject["id"]).ToString();
+                        string id = jObject["id"].ToString();
                         WebhookEvent webhookEvent = WebhookEvent.Get(apiContext, id);
                         switch (webhookEvent.event_type)
                         {
@@ -115,7 +115,6 @@ public partial class PayPalListener : System.Web.UI.Page
                                 string invoiceID = (string)jObject["resource"]["invoice"]["id"];
                                 string amount = (string)jObject["resource"]["invoice"]["payments"][lastPayment]["amount"]["value"];
                                 string referenceID = (string)jObject["id"];
-                                string amountInt = amount;
 
                                 DataTable dt = new DataTable("dataset");
                                 using (OleDbCommand cmd = new OleDbCommand("SELECT * FROM Payments WHERE Reference = ?", myConnection))
@@ -130,7 +129,7 @@ public partial class PayPalListener : System.Web.UI.Page
                                     DataBase.PaypalInvoicePaid(invoiceID, amount, referenceID);
                                     Files.WritePayPalLogJson("7. " + DateTime.Now.ToString() + ":ID ADDED: " + referenceID);
                                     string sLogMsg = "{0}\t{1}\t{2}\t{3}";
-                                    string sMsg = String.Format(sLogMsg, DateTime.Now.ToString(), "Paypal Webhook", "InvoiceID:" + invoiceID, "Paid:" + amountInt);
+                                    string sMsg = String.Format(sLogMsg, DateTime.Now.ToString(), "Paypal Webhook", "InvoiceID:" + invoiceID, "Paid:" + amount);
                                     Files.WritePayPalLog(sMsg);
                                 }
                                 else {

@@ -98,8 +98,7 @@ public partial class ShipApiListener : System.Web.UI.Page
         //  Ship notifications being sent in to PlanWeb
         else if (action == "shipnotify")
         {
-            XDocument Updatexml = new XDocument();
-            Updatexml = XDocument.Load(Request.InputStream);
+            XDocument Updatexml = XDocument.Load(Request.InputStream);
 
             switch (provider.ToLower())
             {

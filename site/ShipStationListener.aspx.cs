@@ -71,8 +71,7 @@ public partial class ShipStationListener : System.Web.UI.Page
         //  SHIP NOTIFICATIONS BEING SENT INTO PLANWEB
         else if (action == "shipnotify")
         {
-            XDocument Updatexml = new XDocument();
-            Updatexml = XDocument.Load(Request.InputStream);
+            XDocument Updatexml = XDocument.Load(Request.InputStream);
 
             if (shipStationApi.ShipStationUpdateOrder(Updatexml))
             {

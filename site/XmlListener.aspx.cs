@@ -32,11 +32,9 @@ public partial class XmlListener : System.Web.UI.Page
 
             try
             {
-                XDocument xml = new XDocument();
                 StreamReader getreader = new System.IO.StreamReader(Request.InputStream);
                 string xmlstring = getreader.ReadToEnd();
-                string filterstr = HttpUtility.UrlDecode(xmlstring);
-                xml = XDocument.Parse(xmlstring);
+                XDocument xml = XDocument.Parse(xmlstring);
 
                 XElement orderRequestHeader = DataXml.GetElement(xml, "OrderRequestHeader", "cXML");
                 RetQuoteNo = DataXml.GetAttrVal(orderRequestHeader, "orderID");

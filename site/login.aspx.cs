@@ -98,29 +98,29 @@ public partial class Login : System.Web.UI.Page
                 {
                     int iCusNo = Functions.GetCellI(dt, 0, 0);
                     int iContactNo = Functions.GetCellI(dt, 1, 0);
-                    string sCusName = Functions.GetCellT(dt, 2, 0);
-                    string sBuyName = Functions.GetCellT(dt, 3, 0);
+                    string sContactName = Functions.GetCellT(dt, 2, 0);
+                    string sUserName = Functions.GetCellT(dt, 3, 0);
                     WebUser.UserOption = Functions.GetCellI(dt, 4, 0);
 
                     if (isAdminLogin)
                     {
-                        WebUser.UserOption = 1073741824;
+                        WebUser.UserOption = WebUser.ALL_AREAS;
                         WebUser.SetWebEmp(201, "planweb-admin");
                     }
                     else
                     {
                         if (iCusNo == 1) // planweb
                         {
-                            int empNo = Functions.ToInt(sBuyName);
+                            int empNo = Functions.ToInt(sUserName);
                             if (empNo == 0)
                                 empNo = 1; // is Client
-                            if (sCusName == "")
-                                sCusName = "Your Name?";
-                            WebUser.SetWebEmp(empNo, sCusName);
+                            if (sContactName == "")
+                                sContactName = "Your Name?";
+                            WebUser.SetWebEmp(empNo, sContactName);
                         }
                         else
                         {
-                            WebUser.SetWebBuy(iContactNo, sCusName);
+                            WebUser.SetWebBuy(iContactNo, sContactName);
                         }
                     }
 
@@ -143,36 +143,36 @@ public partial class Login : System.Web.UI.Page
 
     protected void OnThemeBtn(object sender, EventArgs e)
     {
-        string applStr;
+        string sCommandArg;
         System.Type t = sender.GetType();
 
         if (t == typeof(LinkButton))
-            applStr = ((LinkButton)sender).CommandArgument;
+            sCommandArg = ((LinkButton)sender).CommandArgument;
         else
-            applStr = ((ImageButton)sender).CommandArgument;
+            sCommandArg = ((ImageButton)sender).CommandArgument;
 
-        ArrayList args = Functions.ToArrayList(applStr);
-        int iTyp = Functions.ToInt(args[0]);
+        ArrayList args = Functions.ToArrayList(sCommandArg);
+        int iCusNo = Functions.ToInt(args[0]);
         int iEmpNo = Functions.ToInt(args[1]);
 
-        if (iTyp == 0 || iEmpNo == 0)
+        if (iCusNo == 0 || iEmpNo == 0)
             return;
 
-        if (iTyp == 1)
+        if (iCusNo == 1)
         {
             DataTable dt = DataBase.GetDataTable(String.Format("SELECT Name FROM Employees WHERE EmpNo = {0}", iEmpNo));
 
             if (dt.Rows.Count > 0)
             {
-                WebUser.SetWebCus(iTyp, "");
+                WebUser.SetWebCus(iCusNo, "");
                 WebUser.SetWebBuy(0, "");
                 WebUser.SetWebEmp(iEmpNo, Functions.GetCellT(dt, 0, 0));
-                WebUser.UserOption = WebUser.GetDemoUserOpt(iTyp, iEmpNo);
+                WebUser.UserOption = WebUser.GetDemoUserOpt(iCusNo, iEmpNo);
                 WebUser.UserEmail = WebUser.FirstName + "@demo-users.example";
 
                 if (iEmpNo == 101)
                 {
-                    Response.Redirect(String.Format("ItemSpecs.aspx?JobType={0}", 0));
+                    Response.Redirect(String.Format("ItemSpecs.aspx?JobType={0}", Constants.ORDER));
                     return;
                 }
                         
@@ -180,14 +180,14 @@ public partial class Login : System.Web.UI.Page
         }
         else
         {
-            DataTable dt = DataBase.GetDataTable(String.Format("SELECT First & ' ' & Last, Options, Email FROM Contacts WHERE CusNo = {0} and ContactNo = {1} ", iTyp, iEmpNo));
+            DataTable dt = DataBase.GetDataTable(String.Format("SELECT First & ' ' & Last, Options, Email FROM Contacts WHERE CusNo = {0} and ContactNo = {1} ", iCusNo, iEmpNo));
 
             if (dt.Rows.Count > 0)
             {
-                WebUser.SetWebCus(iTyp, "");
+                WebUser.SetWebCus(iCusNo, "");
                 WebUser.SetWebBuy(iEmpNo, Functions.GetCellT(dt, 0, 0));
                 WebUser.SetWebEmp(0, "");
-                WebUser.UserOption = WebUser.GetDemoUserOpt(iTyp, iEmpNo);
+                WebUser.UserOption = WebUser.GetDemoUserOpt(iCusNo, iEmpNo);
                 WebUser.UserEmail = Functions.GetCellT(dt, 2, 0);
             }
         }

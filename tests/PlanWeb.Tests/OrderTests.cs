@@ -107,13 +107,13 @@ INSERT INTO Items (JobID, ItemNo, SerNo, Description, ChargeQty, Sheets) SELECT 
         HttpRequest Request = HttpContext.Current.Request;
         NameValueCollection Params = Request.QueryString;
         string sEmailOrUserNo = WebPage.GetRequest(Params, "email"), sPswd = WebPage.GetRequest(Params, "pswd"), sJType = WebPage.GetRequest(Params, "type"), sJobNo = WebPage.GetRequest(Params, "jobno");
-        int IdNo = 0, ContactNo = 0, nJob = 0, nItem = 0, nVersion = 0, nJItemNo = DataBase.JobTypeNo(sJType);
-        int nOutput = DataBase.ParseJobItemNo(sJobNo, ref nJob, ref nItem, ref nVersion, nJItemNo);
+        int IdNo = 0, ContactNo = 0, nJob = 0, nItem = 0, nVersion = 0, nJobType = DataBase.JobTypeNo(sJType);
+        int nJobID = DataBase.ParseJobItemNo(sJobNo, ref nJob, ref nItem, ref nVersion, nJobType);
         if (sEmailOrUserNo != "")
         {
-            DataTable EmailJob = DataBase.GetDataTable(String.Format("SELECT CusNo, ContactNo FROM Contacts WHERE Email = '{0}'", sEmailOrUserNo.Replace("'", "''")), "dataset");
-            IdNo = EmailJob.Rows.Count > 0 ? Functions.GetCellI(EmailJob, "CusNo", 0) : Functions.ToInt(sEmailOrUserNo);
-            ContactNo = EmailJob.Rows.Count > 0 ? Functions.GetCellI(EmailJob, "ContactNo", 0) : Functions.ToInt(sPswd);
+            DataTable tContact = DataBase.GetDataTable(String.Format("SELECT CusNo, ContactNo FROM Contacts WHERE Email = '{0}'", sEmailOrUserNo.Replace("'", "''")), "dataset");
+            IdNo = tContact.Rows.Count > 0 ? Functions.GetCellI(tContact, "CusNo", 0) : Functions.ToInt(sEmailOrUserNo);
+            ContactNo = tContact.Rows.Count > 0 ? Functions.GetCellI(tContact, "ContactNo", 0) : Functions.ToInt(sPswd);
         }
         NameValueCollection LogParams = HttpUtility.ParseQueryString(Request.QueryString.ToString());
         if (LogParams["pswd"] != null) LogParams["pswd"] = "****";
@@ -126,14 +126,14 @@ INSERT INTO Items (JobID, ItemNo, SerNo, Description, ChargeQty, Sheets) SELECT 
                 sOutput = DataXml.FormatTag("PlanWeb", WebPage.GetVersionInfo()) + DataXml.FormatTag("PlanWin.pp", WebUser.PlanWinInfo()) + DataXml.FormatTag("PlanWeb.pp", WebUser.PlanWebInfo());
                 break;
             case "GetJobList":
-                sOutput = DataXml.ToXml(dTable = DataBase.GetCusJobList(IdNo, nJItemNo, true));
+                sOutput = DataXml.ToXml(dTable = DataBase.GetCusJobList(IdNo, nJobType, true));
                 break;
             case "GetItemList":
-                dTable = DataBase.GetItemList(WebPage.GetJobFilter(nJItemNo, 0, IdNo, ContactNo, -1, ""), true, false);
+                dTable = DataBase.GetItemList(WebPage.GetJobFilter(nJobType, 0, IdNo, ContactNo, -1, ""), true, false);
                 sOutput = DataXml.ToXmlList(dTable, "Job", 0, "Item", 1, "Title is optional");
                 break;
             case "GetJob":
-                sOutput = DataXml.JobToXml(nOutput, true, true);
+                sOutput = DataXml.JobToXml(nJobID, true, true);
                 break;
             case "GetItemPrice":
                 sOutput = new ItemPrice().GetPriceList(sJType, sJobNo, WebPage.GetRequest(Params, "quantity")).GetXml();
