@@ -83,8 +83,8 @@ public class DataBase
     //-------------------
     public static string TestConnection()
     {
-        string open = GetConnectionString();
-        OleDbConnection connection = new OleDbConnection(open);
+        string sConnection = GetConnectionString();
+        OleDbConnection connection = new OleDbConnection(sConnection);
         string path;
         path = System.Web.HttpContext.Current.Server.MapPath(@"~/App_Data\PPlanData.mdb");
 
@@ -94,12 +94,12 @@ public class DataBase
         }
         catch (Exception ex)
         {
-            open = open + "<br/><span class='pp-danger'>Error: " + ex.Message+"</span>";
+            sConnection = sConnection + "<br/><span class='pp-danger'>Error: " + ex.Message+"</span>";
 
         }
         connection.Close();
 
-        return path + "<br/>" + open;
+        return path + "<br/>" + sConnection;
     }
 
     //-------------------------------------
@@ -442,12 +442,12 @@ public class DataBase
         try
         {
 
-            DataTable tablePPpts = GetDataTable("SELECT * FROM ElsaVexPay");
-            DataRow pp = tablePPpts.Rows[0];
+            DataTable tableElsaVexPay = GetDataTable("SELECT * FROM ElsaVexPay");
+            DataRow pp = tableElsaVexPay.Rows[0];
             string strPayType = "";
             string strJobNos = "";
             int nPayType = 0;
-            int intvalue = 2;
+            int nPayGroup = 2;
             strPayType = pp["PaymentType"].ToString();
             string payTypeName = "";
             DataTable pt = GetDataTable("SELECT * FROM PaymentTypes");
@@ -499,10 +499,9 @@ public class DataBase
                 DataTable data = GetOrderJobs("JobID", ic.invoiceID);
 
                 decimal paidOld = (decimal)data.Rows[0]["Paid"];
-                    decimal strPaid = paidOld.ToString() != string.Empty ? paidOld : new decimal(0);
-                    decimal paid = strPaid * new decimal(-1) + ic.paymentAmount;
-                    decimal strBalance = Convert.ToDecimal(data.Rows[0]["Balance"]);
-                    decimal balance = strBalance - ic.paymentAmount;
+                    decimal paid = paidOld * new decimal(-1) + ic.paymentAmount;
+                    decimal oldBalance = Convert.ToDecimal(data.Rows[0]["Balance"]);
+                    decimal balance = oldBalance - ic.paymentAmount;
 
 
 
@@ -516,23 +515,23 @@ public class DataBase
                     {
                         if ((byte)data.Rows[0]["JobType"] == 0)
                         {
-                            intvalue = 1;
+                            nPayGroup = 1;
                         }
                         else
                         {
-                            intvalue = 2;
+                            nPayGroup = 2;
                         }
                     }
                     if (optionArr[10] == "1")
                     {
-                        var da = ic.paymentAmount.ToString("0.00");
+                        var sAmount = ic.paymentAmount.ToString("0.00");
                         if (optionArr[7] == "0")
                         {
-                            strNote = strNote + "\r\nPayment $" + da + " " + payTypeName+ " " + DateTime.Now.ToString("MM/dd/yyyy");
+                            strNote = strNote + "\r\nPayment $" + sAmount + " " + payTypeName+ " " + DateTime.Now.ToString("MM/dd/yyyy");
                         }
                         else
                         {
-                            strNote = "Payment $" + da + " " + payTypeName + " " + DateTime.Now.ToString("MM/dd/yyyy") + "\r\n" + strNote;
+                            strNote = "Payment $" + sAmount + " " + payTypeName + " " + DateTime.Now.ToString("MM/dd/yyyy") + "\r\n" + strNote;
                         }
 
                     }
@@ -612,7 +611,7 @@ public class DataBase
             do
             {
                 nPayNumber = nPayNumber + i;
-                success = AddPayment(nPayNumber, DateTime.Now.ToString("MM/dd/yyyy"), paymentAmount.ToString(), customerid, intvalue, nPayType, transid.ToString(), appliedTo, surcharge.ToString());
+                success = AddPayment(nPayNumber, DateTime.Now.ToString("MM/dd/yyyy"), paymentAmount.ToString(), customerid, nPayGroup, nPayType, transid.ToString(), appliedTo, surcharge.ToString());
                 i++;
             } while (i < 5 && !success);
             if (!success)
@@ -658,8 +657,8 @@ public class DataBase
         {
 
 
-            DataTable tablePPpts = GetDataTable("SELECT * FROM ElsaVexPay");
-            DataRow pp = tablePPpts.Rows[0];
+            DataTable tableElsaVexPay = GetDataTable("SELECT * FROM ElsaVexPay");
+            DataRow pp = tableElsaVexPay.Rows[0];
             string strPayType = "";
             string strPayTypeDataSource = "";
             int nPayType = 0;
@@ -886,16 +885,16 @@ public class DataBase
         {
 
 
-            DataTable tablePPpts = GetDataTable("SELECT * FROM ElsaVexPay");
-            DataRow pp = tablePPpts.Rows[0];
+            DataTable tableElsaVexPay = GetDataTable("SELECT * FROM ElsaVexPay");
+            DataRow pp = tableElsaVexPay.Rows[0];
             string strPayType = "";
             string strPayTypeDataSource = "";
             int nPayType = 0;
             strPayType = pp["PaymentType"].ToString();
             DataTable data = GetOrderJobs("JobNo", StrInvoiceID);
-            DataRow[] rows1 = data.Select("JobNo = " + StrInvoiceID + " AND JobType = 3 OR JobNo = " + StrInvoiceID + " AND JobType = 0");
+            DataRow[] rowsJob = data.Select("JobNo = " + StrInvoiceID + " AND JobType = 3 OR JobNo = " + StrInvoiceID + " AND JobType = 0");
 
-            if (rows1.Length == 0)
+            if (rowsJob.Length == 0)
             {
                 r = DateTime.Now.ToString("MM/dd/yyyy h:mm tt") + "- Order not found - payment not received, Order No: " + StrInvoiceID;
                 Files.WriteErrorLog(r, "_ElsaVexPayWebhookLog");
@@ -934,7 +933,7 @@ public class DataBase
             decimal newBal = new decimal(0);
             decimal Paid = new decimal(0);
 
-            foreach (DataRow rr in rows1)
+            foreach (DataRow rr in rowsJob)
             {
                 decimal.TryParse(StrAmountPaid, out Paid);
                 string strBalance = rr["Balance"].ToString();
@@ -1272,7 +1271,6 @@ public class DataBase
         string sCols = "";
         string sVals = "";
         string sComma = "";
-        string sResult;
         string sName;
         string sValue = "";
         foreach (DataColumn col in cols)
@@ -1298,7 +1296,6 @@ public class DataBase
                     if (nMax > 0 && sValue.Length > nMax)
                         sValue = sValue.Substring(0, nMax);
                     sValue = sValue.Replace("\"", "\"\"");
-                    sValue = string.Format("{0}", sValue);
                     sValue = "\"" + sValue + "\"";
                     break;
                 case "System.DateTime":
@@ -1323,8 +1320,7 @@ public class DataBase
                 sComma = ",";
             }
         }
-        sResult = string.Format("INSERT INTO {0} ({1}) VALUES ({2})", sTableName, sCols, sVals);
-        return sResult;
+        return string.Format("INSERT INTO {0} ({1}) VALUES ({2})", sTableName, sCols, sVals);
     }
 
     //-------------------------------------
@@ -1746,9 +1742,7 @@ public class DataBase
     {
         if (nItemID != 0 && !string.IsNullOrEmpty(sDocPath))
         {
-            string sFilePath = "";
-            if (sFilePath == "") sFilePath = sDocPath;
-            ExecuteInsert(string.Format("INSERT INTO Samples (ItemID, [Path]) VALUES ({0}, \"{1}\")", nItemID, sFilePath.Replace("\"", "\"\"")));
+            ExecuteInsert(string.Format("INSERT INTO Samples (ItemID, [Path]) VALUES ({0}, \"{1}\")", nItemID, sDocPath.Replace("\"", "\"\"")));
         }
     }
 
