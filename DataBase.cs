@@ -114,16 +114,16 @@ public class DataBase
     public static int GetNextJobNo(int JobType)
     {
         int nextJobNo = 0;
-        if (JobType >= 4)
+        if (JobType >= Constants.WEBORDER)
         {
-            if (JobType > 5) JobType = 4;
+            if (JobType > Constants.WEBQUOTE) JobType = Constants.WEBORDER;
             string SQLCmd = string.Format("SELECT Max(JobNo) FROM Jobs WHERE JobType = {0}", JobType);
             string MaxJob = GetFieldT(SQLCmd);
             nextJobNo = 1 + Functions.ToInt(MaxJob);
         }
         else
         {
-            if (JobType == 3) JobType = 0; //estimates>>invoices
+            if (JobType == Constants.HISTORY) JobType = Constants.ORDER; //estimates>>invoices
             string SQLCmd = string.Format("SELECT [Name] FROM JobTypes WHERE JobTypes.JobType = {0}", JobType + 10);
             string NextNo = GetFieldT(SQLCmd);
             nextJobNo = 1 + Functions.ToInt(NextNo);
@@ -345,7 +345,7 @@ public class DataBase
             command2.Parameters.Add("@DbAmount", OleDbType.Currency).Value = StrAmountPaid;
             command2.Parameters.Add("@DbCusNo", OleDbType.Integer).Value = strCusNo;
 
-            if (JobType == 0)//orders
+            if (JobType == Constants.ORDER)//orders
                 command2.Parameters.Add("@DbPayGroup", OleDbType.Integer).Value = 1;
             else
                 command2.Parameters.Add("@DbPayGroup", OleDbType.Integer).Value = 2;
@@ -370,7 +370,7 @@ public class DataBase
             adapter.Fill(dataset, "dataset");
 
             
-            if (JobType != 0)
+            if (JobType != Constants.ORDER)
             {
                 DataTable tableTrans = GetDataTable("SELECT * FROM AuditTrail");
                 int LastTransNo = 0;
@@ -485,7 +485,7 @@ public class DataBase
                     Files.WriteErrorLog(r, "_ElsaVexPayWebhookLog");
                     return r;
                 }
-                if (((byte)data.Rows[0]["JobType"] != 3) && ((byte)data.Rows[0]["JobType"] != 0))
+                if (((byte)data.Rows[0]["JobType"] != Constants.HISTORY) && ((byte)data.Rows[0]["JobType"] != Constants.ORDER))
                 {
                     r =  DateTime.Now.ToString("MM/dd/yyyy h:mm tt") + "- Amount paid from ElsaVex Pay did not target an Order. No amount applied";
                     Files.WriteErrorLog(r, "_ElsaVexPayWebhookLog");
@@ -513,7 +513,7 @@ public class DataBase
                     }
                     if (invoicesPaid.Count == 1)
                     {
-                        if ((byte)data.Rows[0]["JobType"] == 0)
+                        if ((byte)data.Rows[0]["JobType"] == Constants.ORDER)
                         {
                             nPayGroup = 1;
                         }
@@ -555,7 +555,7 @@ public class DataBase
                     adapter2.Fill(dataset, "dataset");
 
                 
-                    if ((byte)data.Rows[0]["JobType"] != 0)
+                    if ((byte)data.Rows[0]["JobType"] != Constants.ORDER)
                     {
                         DataTable tableTrans = GetDataTable("SELECT * FROM AuditTrail");
                         int LastTransNo = 0;
@@ -576,7 +576,7 @@ public class DataBase
                         commandTrans.Parameters.Add("@DbJobNo", OleDbType.BigInt).Value = int.Parse(ic.invoiceNumber);
                         commandTrans.Parameters.Add("@DbPaid", OleDbType.Currency).Value = "-" + ic.paymentAmount;
                         commandTrans.Parameters.Add("@DbBalance", OleDbType.Currency).Value = "-" + ic.paymentAmount;
-                        commandTrans.Parameters.Add("@DbJobType", OleDbType.Integer).Value = 3;
+                        commandTrans.Parameters.Add("@DbJobType", OleDbType.Integer).Value = Constants.HISTORY;
                         commandTrans.Parameters.Add("@DbPropID", OleDbType.Integer).Value = 0;
                         OleDbDataAdapter adapter4 = new OleDbDataAdapter(commandTrans);
                         adapter4.Fill(dataset, "dataset");
@@ -731,7 +731,7 @@ public class DataBase
                 strJobType = rr["JobType"].ToString();
                 int.TryParse(strJobType, out JobType);
 
-                if ((JobType != 3) && (JobType != 0))
+                if ((JobType != Constants.HISTORY) && (JobType != Constants.ORDER))
                 {
                     r = DateTime.Now.ToString("MM/dd/yyyy h:mm tt") + "- Amount paid from ElsaVex Pay did not target an Order. No amount applied";
                     Files.WriteErrorLog(r, "_ElsaVexPayWebhookLog");
@@ -802,7 +802,7 @@ public class DataBase
             int i = 1;
             bool success = false;
             int pgroup = 0;
-            if (JobType == 0)
+            if (JobType == Constants.ORDER)
             {
                 pgroup = 1;
             }
@@ -836,7 +836,7 @@ public class DataBase
             }
 
 
-            if (JobType != 0)
+            if (JobType != Constants.ORDER)
             {
                 DataTable tableTrans = GetDataTable("SELECT * FROM AuditTrail");
                 int LastTransNo = 0;
@@ -857,7 +857,7 @@ public class DataBase
                 command2.Parameters.Add("@DbJobNo", OleDbType.BigInt).Value = int.Parse(strJobNo);
                 command2.Parameters.Add("@DbPaid", OleDbType.Currency).Value = "-" + Paid;
                 command2.Parameters.Add("@DbBalance", OleDbType.Currency).Value = "-" + Paid;
-                command2.Parameters.Add("@DbJobType", OleDbType.Integer).Value = 3;
+                command2.Parameters.Add("@DbJobType", OleDbType.Integer).Value = Constants.HISTORY;
                 command2.Parameters.Add("@DbPropID", OleDbType.Integer).Value = 0;
                 OleDbDataAdapter adapter2 = new OleDbDataAdapter(command2);
                 adapter2.Fill(dataset, "dataset");
@@ -953,7 +953,7 @@ public class DataBase
                 strJobType = rr["JobType"].ToString();
                 int.TryParse(strJobType, out JobType);
 
-                if ((JobType != 3) && (JobType != 0))
+                if ((JobType != Constants.HISTORY) && (JobType != Constants.ORDER))
                 {
                     r = DateTime.Now.ToString("MM/dd/yyyy h:mm tt") + "- Amount paid from ElsaVex Pay did not target an Order. No amount applied";
                     Files.WriteErrorLog(r, "_ElsaVexPayWebhookLog");
@@ -1029,7 +1029,7 @@ public class DataBase
             bool success = false;
 
             int pgroup = 0;
-            if (JobType == 0)
+            if (JobType == Constants.ORDER)
             {
                 pgroup = 1;
             }
@@ -1064,7 +1064,7 @@ public class DataBase
             }
 
 
-            if (JobType != 0)
+            if (JobType != Constants.ORDER)
             {
                 DataTable tableTrans = GetDataTable("SELECT * FROM AuditTrail");
                 int LastTransNo = 0;
@@ -1085,7 +1085,7 @@ public class DataBase
                 command2.Parameters.Add("@DbJobNo", OleDbType.BigInt).Value = int.Parse(strJobNo);
                 command2.Parameters.Add("@DbPaid", OleDbType.Currency).Value = "-" + Paid;
                 command2.Parameters.Add("@DbBalance", OleDbType.Currency).Value = "-" + Paid;
-                command2.Parameters.Add("@DbJobType", OleDbType.Integer).Value = 3;
+                command2.Parameters.Add("@DbJobType", OleDbType.Integer).Value = Constants.HISTORY;
                 command2.Parameters.Add("@DbPropID", OleDbType.Integer).Value = 0;
                 OleDbDataAdapter adapter2 = new OleDbDataAdapter(command2);
                 adapter2.Fill(dataset, "dataset");
@@ -1363,17 +1363,17 @@ public class DataBase
                 string sourceCol = "IIF(FromJobNo=0, '', (IIF(FromJobType=0, 'Order', IIF(FromJobType=1, 'Quote', IIF(FromJobType=2, 'Template', IIF(FromJobType=3, 'History', 'Web'))))) & ' ' & FromJobNo ) as [Source]";
                 switch (nJobType)
                 {
-                    case 0: //orders
-                    case 3: //invoices
-                    case 4: //weborders
+                    case Constants.ORDER: //orders
+                    case Constants.HISTORY: //invoices
+                    case Constants.WEBORDER: //weborders
                         sSQL = sSQL + "[Ordered], Format(DateProof, " + DD + ") as [Proof], Format(Jobs.DateDue, " + DD + ") & ' ' & TimeDue as [Due], "
                             + "Format(DateShipped, " + DD + ") as [Shipped], Format(DateReorder, " + DD + ") as [ReOrder], " + sourceCol;
                         break;
-                    case 1: //quotes
-                    case 5: //webquotes
+                    case Constants.QUOTE: //quotes
+                    case Constants.WEBQUOTE: //webquotes
                         sSQL = sSQL + "[Requested]";
                         break;
-                    case 2: //templates
+                    case Constants.TEMPLATE: //templates
                         sSQL = sSQL + "[Created]";
                         break;
 
@@ -1385,9 +1385,9 @@ public class DataBase
                 sSQL = "SELECT Subtotal, Discount, Tax, Shipping, Postage";
                 switch (nJobType)
                 {
-                    case 0: sSQL = sSQL + ", Paid, LateFee, Writeoff, Balance"; break;
-                    case 3: sSQL = sSQL + ", Paid, LateFee, Writeoff, Balance"; break;
-                    case 4: sSQL = sSQL + ", Paid, LateFee, Writeoff, Balance"; break;
+                    case Constants.ORDER: sSQL = sSQL + ", Paid, LateFee, Writeoff, Balance"; break;
+                    case Constants.HISTORY: sSQL = sSQL + ", Paid, LateFee, Writeoff, Balance"; break;
+                    case Constants.WEBORDER: sSQL = sSQL + ", Paid, LateFee, Writeoff, Balance"; break;
                 }
                 sSQL = sSQL + " FROM Jobs WHERE JobID=?";
                 break;
@@ -1465,13 +1465,13 @@ public class DataBase
         string sORDER = " ORDER BY Jobs.JobType DESC, JobNo DESC";
         switch (nJobType)
         {
-            case 0: //order
+            case Constants.ORDER: //order
                 sSELECT = sSELECT + DT("DateDue") + DT("DateShipped") + sCols4;
                 break;
-            case 4: //webOrder
+            case Constants.WEBORDER: //webOrder
                 sSELECT = sSELECT + DT("DateDue") + sCols4;
                 break;
-            case 3: //invoice
+            case Constants.HISTORY: //invoice
                 sSELECT = sSELECT + DT("DateShipped") + DT("DateReorder") + sCols4;
                 sORDER = " ORDER BY Jobs.DateShipped DESC, Jobs.JobNo DESC";
                 break;
@@ -1508,16 +1508,16 @@ public class DataBase
         int nJobType = GetJobTypeFromFilter(sFilter);
         switch (nJobType)
         {
-            case 0: //orders
-                if (nJobType == 0) //orders
+            case Constants.ORDER: //orders
+                if (nJobType == Constants.ORDER) //orders
                     sSELECT = sSELECT + DT("DateIn") + ItemStatus();
                 break;
-            case 3:
-            case 4:
+            case Constants.HISTORY:
+            case Constants.WEBORDER:
                 sSELECT = sSELECT + DT("DateIn") ;   //show In date for invoices, and weborders - where Status is not relevant
                 break;
-            case 1:
-            case 5:
+            case Constants.QUOTE:
+            case Constants.WEBQUOTE:
                 sSELECT = sSELECT + DT("DateIn");
                 break;            
         }
@@ -1704,8 +1704,8 @@ public class DataBase
             int nNewStatus = -1;
             switch (nSourceType) 
             {
-                case 1: nNewStatus = 3; break; // quote >> accepted
-                case 4: case 5: nNewStatus = 3; break;
+                case Constants.QUOTE: nNewStatus = 3; break; // quote >> accepted
+                case Constants.WEBORDER: case Constants.WEBQUOTE: nNewStatus = 3; break;
             }
             if (nNewStatus > -1) UpdateJobStatus(nJobID, nNewStatus);
         }
@@ -1760,16 +1760,16 @@ public class DataBase
         {
             switch (sJobType.ToLower())
             {
-                case "order": return 0;
-                case "quote": return 1;
-                case "catalog": return 2;
-                case "template": return 2;
-                case "history": return 3;
-                case "weborder": return 4;
-                case "webquote": return 5;
+                case "order": return Constants.ORDER;
+                case "quote": return Constants.QUOTE;
+                case "catalog": return Constants.TEMPLATE;
+                case "template": return Constants.TEMPLATE;
+                case "history": return Constants.HISTORY;
+                case "weborder": return Constants.WEBORDER;
+                case "webquote": return Constants.WEBQUOTE;
             }
         }
-        return 2;
+        return Constants.TEMPLATE;
     }
 
     //-------------------------------------
@@ -1777,12 +1777,12 @@ public class DataBase
     {
         switch (nJobType)
         {
-            case 0: return "Order";
-            case 1: return "Estimate";
-            case 2: return "Template";
-            case 3: return "Invoice";
-            case 4: return "WebOrder";
-            case 5: return "WebQuote";
+            case Constants.ORDER: return "Order";
+            case Constants.QUOTE: return "Estimate";
+            case Constants.TEMPLATE: return "Template";
+            case Constants.HISTORY: return "Invoice";
+            case Constants.WEBORDER: return "WebOrder";
+            case Constants.WEBQUOTE: return "WebQuote";
         }
         return "?";
     }
@@ -1790,25 +1790,25 @@ public class DataBase
     //-------------------------------------
     public static bool IsOrder(int nJobType) //order or weborder
     {
-        switch (nJobType) { case 0: case 4: return true; } return false;
+        switch (nJobType) { case Constants.ORDER: case Constants.WEBORDER: return true; } return false;
     }
 
     //-------------------------------------
     public static bool IsQuote(int nJobType) //quote or webquote
     {
-        switch (nJobType){ case 1: case 5: return true; }return false;
+        switch (nJobType){ case Constants.QUOTE: case Constants.WEBQUOTE: return true; }return false;
     }
 
     //-------------------------------------
     public static bool IsTemplate(int nJobType)
     {
-        switch (nJobType){ case 2: return true; }return false;
+        switch (nJobType){ case Constants.TEMPLATE: return true; }return false;
     }
 
     //-------------------------------------
     public static bool IsHistory(int nJobType)
     {
-        switch (nJobType){ case 3: return true; }return false;
+        switch (nJobType){ case Constants.HISTORY: return true; }return false;
     }
 
     //-------------------------------------
@@ -1816,7 +1816,7 @@ public class DataBase
     {
         switch (nJobType)
         {
-            case 0: // order normal
+            case Constants.ORDER: // order normal
                 switch (nStatus)
                 {
                     default: return "In Progress";
@@ -1824,23 +1824,23 @@ public class DataBase
                     case 2: return "Ready to Ship";
                     case 3: return "Shipped";
                 }
-            case 1://quote
+            case Constants.QUOTE://quote
                 switch (nStatus)
                 {
                     default: return "Open";
                     case 3: return "Accepted";
                     case 4: return "Declined";
                 }
-            case 2://templates
+            case Constants.TEMPLATE://templates
                 switch (nStatus)
                 {
                     default: return "Offset Printing";
                     case 1: return "Digital Printing";
                     case 2: return "Web Printing";
                 }
-            case 3: return ""; // history is all jobtypes
-            case 4: // weborders and 5 webquotes
-            case 5: 
+            case Constants.HISTORY: return ""; // history is all jobtypes
+            case Constants.WEBORDER: // weborders and 5 webquotes
+            case Constants.WEBQUOTE: 
                 switch (nStatus)
                 {
                     case 1: return "In Review";
