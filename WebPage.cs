@@ -178,15 +178,15 @@ public class WebPage
         switch (ndx)
         {
             case 2: // Catalog Order
-                return 2;
+                return Constants.TEMPLATE;
             case 3: // Estmates
-                return 1;
+                return Constants.QUOTE;
             case 4: // Orders
-                return 0;
+                return Constants.ORDER;
             case 5:
-                return 3;
+                return Constants.HISTORY;
             default:
-                return 0;
+                return Constants.ORDER;
         }
     }
 
@@ -724,18 +724,18 @@ public class WebPage
         {
             default:
                 return;
-            case 0:
+            case Constants.ORDER:
                 FillListCtrl(listBox, "Any Status,In Progress,On Hold,Ready to Ship,Shipped");
                 break;
-            case 1:
+            case Constants.QUOTE:
                 FillListCtrl(listBox, "Any Status,Active,Won,Lost", 1);
                 break;
-            case 2:
+            case Constants.TEMPLATE:
                 FillListCtrl(listBox, "Any Status,Offset,Digital,Web", 3);
                 // Templates preselect the fourth entry, "Web".
                 listBox.SelectedIndex = 3;
                 break;
-            case 3:
+            case Constants.HISTORY:
                 FillListCtrl(listBox, "All,Last 30 days,Last 90 days,Last 360 days", 3);
                 break;
         }
@@ -862,8 +862,8 @@ public class WebPage
     {
         string sFilter;
 
-        // History jobs (type 4) with status 1 match statuses up to 1, not status 1 alone.
-        if ((nJobType == 4) && (nStatus == 1))
+        // Web orders (type 4) with status 1 match statuses up to 1, not status 1 alone.
+        if ((nJobType == Constants.WEBORDER) && (nStatus == 1))
         {
             sFilter = String.Format("(Jobs.JobType={0} and Jobs.Status <= {1})", nJobType, nStatus);
         }
@@ -875,7 +875,7 @@ public class WebPage
         {
             // With no status given, orders (0) and quotes (1) also include job type 4 or 5
             // respectively, limited to status below 4.
-            sFilter = String.Format("(Jobs.JobType={0} or (Jobs.JobType={1} and Jobs.Status<4))", nJobType, 4 + nJobType);
+            sFilter = String.Format("(Jobs.JobType={0} or (Jobs.JobType={1} and Jobs.Status<4))", nJobType, Constants.WEBORDER + nJobType);
         }
         else
         {
@@ -884,7 +884,7 @@ public class WebPage
 
         // sales rep -------------
 
-        if (nJobType == 1)
+        if (nJobType == Constants.QUOTE)
         {
             // These are permission flags on the user. Each one narrows the list further: recent
             // quotes, active quotes, or invoices from the last two years.
@@ -897,7 +897,7 @@ public class WebPage
                 AddToFilter(ref sFilter, "(Jobs.Status=0)");
             }
         }
-        else if (nJobType == 3)
+        else if (nJobType == Constants.HISTORY)
         {
             if (WebUser.IsOK(16777216))
             {
@@ -939,7 +939,7 @@ public class WebPage
 
     public static void FillFindList(ListControl listBox, int nJobType)
     {
-        if (nJobType == 2)
+        if (nJobType == Constants.TEMPLATE)
         {
             FillListCtrl(listBox, "Template No,Catalog Title,Description", 2);
         }
@@ -948,7 +948,7 @@ public class WebPage
             string sName = DataBase.JobTypeName(nJobType);
             // Invoices (type 3) search by ship date and every other type by order date, matching
             // GetDateField.
-            string sColDate = (nJobType == 3) ? "Shipped" : "Ordered";
+            string sColDate = (nJobType == Constants.HISTORY) ? "Shipped" : "Ordered";
 
             string sList = String.Format("{0} No,{0} Title,Item Description,PO No,{1} days ago,{1} in Year", sName, sColDate);
             // The find list order must match the cases of GetFindFilter: number, title,
@@ -1009,7 +1009,7 @@ public class WebPage
 
     public static string GetDateField(int nJobType)
     {
-        return (nJobType == 3) ? "DateShipped" : "DateIn";
+        return (nJobType == Constants.HISTORY) ? "DateShipped" : "DateIn";
     }
 
     public static string GetDateList()
