@@ -58,14 +58,12 @@ public class WebPage
 
     public static string GetRequest(HttpRequest req, string name)
     {
-        NameValueCollection coll = req.QueryString;
-        return GetRequest(coll, name);
+        return GetRequest(req.QueryString, name);
     }
 
     public static int GetRequestI(HttpRequest req, string name)
     {
-        NameValueCollection coll = req.QueryString;
-        return GetRequestI(coll, name);
+        return GetRequestI(req.QueryString, name);
     }
 
     public static int GetRequestI(NameValueCollection coll, string name)
@@ -348,10 +346,8 @@ public class WebPage
 
     public static string FormatPanel(String sHead, String sBody, string sColor = "danger")
     {
-        String s = "<div class=\"panel panel-" + sColor + "\">\r\n                <div class=\"panel-heading\">" + sHead
+        return "<div class=\"panel panel-" + sColor + "\">\r\n                <div class=\"panel-heading\">" + sHead
             + "</div>\r\n                <div class=\"panel-body\">" + sBody + "</div>\r\n            </div>";
-
-        return s;
     }
 
     public static void SetAlert(Literal ctrl, string sMsg, string sColor = "danger")
@@ -369,8 +365,7 @@ public class WebPage
         {
             // The icon is chosen from the same colour word, so a "danger" alert gets the arrow
             // icon and a "success" alert gets the check icon.
-            string s = String.Format("<div class='alert alert-{0}'>{1}{2}</div>", sColor, FontAwesome(sColor), sMsg);
-            return s;
+            return String.Format("<div class='alert alert-{0}'>{1}{2}</div>", sColor, FontAwesome(sColor), sMsg);
         }
     }
 
@@ -1021,10 +1016,7 @@ public class WebPage
 
     public static string GetDateFilter(int nDateNdx, string sDateField = "Jobs.DateIn")
     {
-        DateTime now = DateTime.Now;
-        int nYear;
-
-        nYear = now.Year;
+        int nYear = DateTime.Now.Year;
 
         switch (nDateNdx)
         {
@@ -1243,18 +1235,14 @@ public class WebPage
             return;
         }
 
-        TableCell hcell;
-        DataControlFieldHeaderCell hcell2;
         DataControlField hfield;
         string sName;
         int nCol;
-        foreach (TableCell tcell in grid.HeaderRow.Cells)
+        foreach (DataControlFieldHeaderCell hcell in grid.HeaderRow.Cells)
         {
-            hcell = tcell;
             // Header cells in a GridView are DataControlFieldHeaderCell, which exposes the field's
             // HeaderText.
-            hcell2 = (DataControlFieldHeaderCell)hcell;
-            hfield = hcell2.ContainingField;
+            hfield = hcell.ContainingField;
             sName = hfield.HeaderText;
             nCol = grid.HeaderRow.Cells.GetCellIndex(hcell);
 
@@ -1404,8 +1392,7 @@ public class WebPage
             {
                 // The row index becomes the command argument, so the handler can find the row that
                 // was clicked.
-                int nRow = e.Row.RowIndex;
-                string sRow = nRow.ToString();
+                string sRow = e.Row.RowIndex.ToString();
                 string sCtrlName = ctrl.GetType().Name;
                 switch (sCtrlName)
                 {
@@ -1417,8 +1404,8 @@ public class WebPage
                 // Column 0 is skipped, so the first cell keeps its normal cursor.
                 for (int nCol = 1; nCol < e.Row.Cells.Count; nCol++)
                 {
-                    var s = e.Row.Cells[nCol].Attributes;
-                    s["style"] = s["style"] + " cursor:pointer; cursor:hand;";
+                    var attrs = e.Row.Cells[nCol].Attributes;
+                    attrs["style"] = attrs["style"] + " cursor:pointer; cursor:hand;";
                 }
             }
         }
