@@ -136,8 +136,7 @@ public class Functions
 
     public static string GetOrderByGetSubStr(string sSQL)
     {
-        string ret = GetRight(sSQL, "ORDER BY ", false);
-        return ret;
+        return GetRight(sSQL, "ORDER BY ", false);
     }
 
     /// <summary>
@@ -146,9 +145,7 @@ public class Functions
     /// </summary>
     public static string InQuotes(string sText)
     {
-        string sQ0 = "'";
         string sQ1 = "\"";
-        int n0 = IndexOf(sText, sQ0);
         int n1 = IndexOf(sText, sQ1);
 
         if (n1 > -1)
@@ -401,8 +398,7 @@ public class Functions
     public static string GetTextByNdx(string sNames, int ndx, string sChar = ",")
     {
         ArrayList arr = ToArrayList(sNames, sChar, ndx+1);
-        string sRet = (string)arr[ndx];
-        return sRet;
+        return (string)arr[ndx];
     }
 
     /// <summary>
@@ -746,7 +742,7 @@ public class Functions
         string sText = GetCellT(itm, "Description");
         int nSubNo = GetCellI(itm, "SubNo");
         int nQty = GetCellI(itm, "ChargeQty");
-        decimal nPrice = GetCellD(itm, "Price");
+        decimal dPrice = GetCellD(itm, "Price");
         string w = GetCellT(itm, "Width");
         string h = GetCellT(itm, "Height");
         string rows = Functions.TableAddRow("Doc.Size ", Functions.FormatSize(w, h), "pp-bold");
@@ -755,7 +751,7 @@ public class Functions
         {
             if (bShowPrices)
             {
-                rows += Functions.TableAddRow("Price", Functions.FormatCur(nPrice), "pp-bold");
+                rows += Functions.TableAddRow("Price", Functions.FormatCur(dPrice), "pp-bold");
             }
             if (bShowServices)
             {
