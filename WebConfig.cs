@@ -35,14 +35,14 @@ public class WebConfig
         // NewJobType
         string sValue = Functions.ToText(ConfigurationManager.ConnectionStrings["NewJobType"]);
 
-        // Any stored value other than "0", including a missing or empty entry, yields status code
+        // Any stored value other than "0", including a missing or empty entry, yields job type
         // 4; only an explicit "0" yields 0.
         if (sValue != "0")
         {
-            return 4;
+            return Constants.WEBORDER;
         }
 
-        return 0;
+        return Constants.ORDER;
     }
 
     //------------------------ SmtpSection ------------------------/
@@ -51,18 +51,14 @@ public class WebConfig
     {
         // <mailSettings>
         SmtpSection Section = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
-        string sValue = Functions.ToText(Section.From);
-
-        return sValue;
+        return Functions.ToText(Section.From);
     }
 
     public static string GetSmtpHost()
     {
         // <mailSettings>
         SmtpSection Section = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
-        string sValue = Functions.ToText(Section.Network.Host);
-
-        return sValue;
+        return Functions.ToText(Section.Network.Host);
     }
 
     //------------------------ HttpRuntimeSection ------------------------/
@@ -72,9 +68,7 @@ public class WebConfig
         // <httpRuntime>
         HttpRuntimeSection Section = (HttpRuntimeSection)ConfigurationManager.GetSection("system.web/httpRuntime");
         // MaxRequestLength is in kilobytes, so 4096 here means about 4 MB.
-        string sValue = Functions.ToText(Section.MaxRequestLength);
-
-        return sValue;
+        return Functions.ToText(Section.MaxRequestLength);
     }
 
     //------------------------ appSettings ------------------------/
