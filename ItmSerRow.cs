@@ -37,24 +37,24 @@ public class ItmSerRow
     {
         string sSizeColorSeperator = " · ";
         string sColorSeperator = " • ";
-        string[] arr0 = { "", "" };
-        string[] arr1 = { "", "", "" };
-        string[] arr2 = { "", "" };
+        string[] arrNote = { "", "" };
+        string[] arrColorSizes = { "", "", "" };
+        string[] arrSides = { "", "" };
 
         if (!itm.IsNoteNull())
         {
             // Split on the bullet first so the middle-dot split below never crosses into the side
             // texts.
-            Functions.ToArray(itm.Note.ToString(), sColorSeperator, arr0);
-            Functions.ToArray(arr0[0], sSizeColorSeperator, arr1);
-            m_sColor = arr1[0];
-            m_sRunSz = arr1[1];
-            m_sFinSz = arr1[2];
+            Functions.ToArray(itm.Note, sColorSeperator, arrNote);
+            Functions.ToArray(arrNote[0], sSizeColorSeperator, arrColorSizes);
+            m_sColor = arrColorSizes[0];
+            m_sRunSz = arrColorSizes[1];
+            m_sFinSz = arrColorSizes[2];
             m_sRunSz = m_sRunSz.Trim();
             m_sFinSz = m_sFinSz.Trim();
-            Functions.ToArray(arr0[1], sSizeColorSeperator, arr2);
-            m_sSide1 = arr2[0];
-            m_sSide2 = arr2[1];
+            Functions.ToArray(arrNote[1], sSizeColorSeperator, arrSides);
+            m_sSide1 = arrSides[0];
+            m_sSide2 = arrSides[1];
         }
 
         if (!ser.IsSizeNull())
@@ -118,7 +118,7 @@ public class ItmSerRow
             int nQty = Functions.GetCellI(dr, "ChargeQty");
 
             // Only service categories 101 to 199 are considered; rows with SerNo 0 are skipped.
-            if (nSerNo == 0 || nCatNo <= 100 || nCatNo >= 200)
+            if (nSerNo == 0 || nCatNo <= (int)SerCats.CAT_PAPERS || nCatNo >= (int)SerCats.CAT_PRESSES)
             {
                 continue;
             }
@@ -132,7 +132,7 @@ public class ItmSerRow
 
             int nWeight = 0;
             // Category 101 maps to index 0 of the two tables below, e.g. CatNo 104 gives index 3.
-            int stockNdx = nCatNo - 101;
+            int stockNdx = nCatNo - (int)SerCats.CAT_BOND;
             int[] nSheetMultiply = { 20, 60, 67, 110, 20, 20, 60, 60, 60, 65, 60, 65 };
             int[] nSheetSizes = { 374, 950, 641, 778, 374, 374, 500, 500, 950, 950, 520, 520 };
 
@@ -156,7 +156,7 @@ public class ItmSerRow
                 }
                 // For category 112 a weight under 30 is scaled by 8.8, e.g. 20 becomes 176 after
                 // truncation.
-                if (nCatNo == 112 && nWeight < 30)
+                if (nCatNo == (int)SerCats.CAT_CCOVER && nWeight < 30)
                 {
                     nWeight = (int)(nWeight * 8.8);
                 }
