@@ -594,7 +594,7 @@ public class ItemPrice
 		CalcPressQty(GetItemSerRow(m_nPressID));
 
 		// 3: Price All Services
-		bool bErrors = true;
+		bool bAllPriced = true;
 		foreach (ItmSerRow isr in ItmSerList)
 		{
 			PriceService(isr);
@@ -602,7 +602,7 @@ public class ItemPrice
 			// the totals are cleared and false is returned.
 			if (isr.itm.Price == 0)
 			{
-				bErrors = false;
+				bAllPriced = false;
 				PriceInfo += " - could not price " + isr.ser.Name;
 			}
 			// -0.0001 marks "no cost" or "no price" and must not be added into the item totals.
@@ -612,7 +612,7 @@ public class ItemPrice
 				m_cDefPrice+= isr.itm.Price;
 		}
 
-		if (!bErrors)
+		if (!bAllPriced)
 		{
 			m_cDefCost   = 0;
 			m_cDefPrice  = 0;
@@ -647,11 +647,11 @@ public class ItemPrice
 				{
 					for (int n = 0; n < sRound0.GetLength(0); n++)
 					{
-						int nLoop   = Functions.ToInt(sRound0[n]);
+						int nRevLimit = Functions.ToInt(sRound0[n]);
 						int nLevel  = Functions.ToInt(sRound1[n]);
-						if (nLoop > 0 && nLevel > 0)
+						if (nRevLimit > 0 && nLevel > 0)
 							nPriceMax = nLevel;
-						if (nLoop > nRevenue)
+						if (nRevLimit > nRevenue)
 							break;
 					}
 				}
@@ -772,12 +772,12 @@ public class ItemPrice
 				byte nSidesNdx   = GetSidesNdx(nSide1, nSide2);
 				m_nSidesColumn   = Math.Max(nSidesNdx, m_nSidesColumn);
 				double dCaliper  = (GetCaliper(ser, item.IsNoteNull() ? "" : item.Note));
-				int    nPress    = GetPasses(nSide1, nSide2);							// Head Passes
+				int    nPasses   = GetPasses(nSide1, nSide2);							// Head Passes
 				int    nRunLen   = GetRunLength(nSetQty, nPapUps, nSheets);
 				m_nRunLength     = Math.Max(nRunLen, m_nRunLength);
 				m_nSheetsSet    += nSheets;
 				m_nPagesSet     += nPages;
-				m_nPasses       += nPress;
+				m_nPasses       += nPasses;
 				m_dPapCaliper   += dCaliper * nSheets;
 
 				int nSerQty      = (m_nItemQty * nSheets * nSetQty);
@@ -830,7 +830,7 @@ public class ItemPrice
 				item.Data2      = 0;
 				if (m_nPressID > 0)		// Waste is Set by Press
 				{
-					nPapWaste   = CalcPaperWaste(nUseWasteBy, nPrtQty, nPapUp, nRunLen, nPress, nPlates, ser.WasteBy);
+					nPapWaste   = CalcPaperWaste(nUseWasteBy, nPrtQty, nPapUp, nRunLen, nPasses, nPlates, ser.WasteBy);
 					nPrtQty    += nPapWaste;
 				}
 				if (nUseWasteBy > 0 || (m_nPressID == 0 && ser.WasteBy > 0))	// Waste is Set by DefaultsTable
@@ -854,10 +854,10 @@ public class ItemPrice
 						nRunQty  = (int)(ROUNDUP + nPrtQty * ((double)nPages / (double)nSheets));
 						break;
 					case 19:
-						nRunQty  = (int)(nSerQty * nPress);
+						nRunQty  = (int)(nSerQty * nPasses);
 						break;
 					default:
-						nRunQty  = (int)(nPrtQty * nPress);
+						nRunQty  = (int)(nPrtQty * nPasses);
 						break;
 				}
 				m_nFinSzSheets  += nSerQty;
@@ -918,9 +918,9 @@ public class ItemPrice
 	{
 		// Calculate Paper Waste
 		int      nPapRun = nRunLength * nPasses;
-		// nPapWasted is setup waste from plates; nPapWaste is running waste from the run quantity.
+		// nSetupWaste is setup waste from plates; nRunWaste is running waste from the run quantity.
 		// The two are returned as one sum.
-		int      nPapWasted =0, nPapWaste=0;
+		int      nSetupWaste =0, nRunWaste=0;
 		// Adjust PaperDifRow to Open File
 		if (nPapDiffRow > 19 || (m_nUseWasteBy == 251 && (nPapDiffRow == 250 || nPapDiffRow == 0)) )	
 			nPapDiffRow= 1;
@@ -939,12 +939,12 @@ public class ItemPrice
 				double  dSetupTbl  = m_dPapSetup + 0.01*(m_PapDiff[nPapDiffRow, 1] + m_JobDiff[m_nSumRow, 1]);
 				double  dNumer     = dSetupTbl + (0.3 * (m_nCov+1) + 0.3 * (m_nReg+1)) * Math.Pow(nPapRun, 0.67);
 				double  dUnitSheet = Math.Max(0.04, dNumer / nRunLength);
-				nPapWaste          = (int)(ROUNDUP + nRunQty * dUnitSheet);
+				nRunWaste          = (int)(ROUNDUP + nRunQty * dUnitSheet);
 			}
 			else if (nWasteBy == 252)	// Table Column
 			{
-				nPapWasted         = (int)(ROUNDUP + m_dUseSetWaste * nPlates);
-				nPapWaste          = (int)(ROUNDUP + m_dUseRunWaste * 0.01 * nRunQty);
+				nSetupWaste        = (int)(ROUNDUP + m_dUseSetWaste * nPlates);
+				nRunWaste          = (int)(ROUNDUP + m_dUseRunWaste * 0.01 * nRunQty);
 			}
 			else if (nWasteBy > 0 && nWasteBy < m_WasteTbl.Rows.Count)	// Waste Table
 			{
@@ -956,33 +956,33 @@ public class ItemPrice
 				// level for each column, and zero cells are skipped.
 				for (int k = 1; k < nCols; k++)
 				{
-					int nQty = (int) m_WasteTbl.Rows[nWasteBy][k];	
-					if (nQty > 0)
+					int nWaste = (int) m_WasteTbl.Rows[nWasteBy][k];	
+					if (nWaste > 0)
 					{
 						int nLevel = (int) m_WasteTbl.Rows[0][k];
 						if (nLevel <= nPass)
 						{
 							nL0   = nLevel;
-							nL1   = nQty;
+							nL1   = nWaste;
 						}
 						if (nLevel >= nPass)
 						{
 							nR0   = nLevel;
-							nR1   = nQty;
+							nR1   = nWaste;
 							break;
 						}
 					}
 				}
-				nPapWasted     = (int) m_WasteTbl.Rows[nWasteBy][0] + m_PapDiff[nPapDiffRow, 3] +m_JobDiff[m_nSumRow, 3];
-				nPapWasted     =(int) (ROUNDUP + nPapWasted * nPlates);
+				nSetupWaste    = (int) m_WasteTbl.Rows[nWasteBy][0] + m_PapDiff[nPapDiffRow, 3] +m_JobDiff[m_nSumRow, 3];
+				nSetupWaste    =(int) (ROUNDUP + nSetupWaste * nPlates);
 				// The interpolated waste, and both job and paper extra percents, are in hundredths
 				// of a percent.
 				double dNewWast=0.01 * Interpolate(nPass, nL0, nR0, nL1, nR1) ;
 				double dUnitSht= 0.01 * (dNewWast + m_JobDiff[m_nSumRow, 4] + m_PapDiff[nPapDiffRow, 4]);
-				nPapWaste      = (int)(ROUNDUP +  dUnitSht * nRunQty * nPasses);
+				nRunWaste      = (int)(ROUNDUP +  dUnitSht * nRunQty * nPasses);
 			}
 		}
-		return (nPapWasted + nPapWaste);
+		return (nSetupWaste + nRunWaste);
 	}
     // Price One Press
 	private void CalcPressQty(ItmSerRow isr)
@@ -1231,10 +1231,10 @@ public class ItemPrice
 		double dRun    = 0;
 		double dRunTot = 0;
 		int    nWoH    = 0;
-		int    nDigi   = SerTable.Columns["SetFor1"].Ordinal;			// Get Column Number 
+		int    nSetCol = SerTable.Columns["SetFor1"].Ordinal;			// Get Column Number 
 		for (int l = 0; l < 5; l ++)
 		{
-			int nOpt   = nDigi + l * 4;
+			int nOpt   = nSetCol + l * 4;
 			// Each of the five setup slots has 4 columns: kind, time in hundredths of an hour,
 			// cost in cents, and price in cents.
 			int nSet   = (int) ser[nOpt];
@@ -1270,20 +1270,20 @@ public class ItemPrice
 			}
 			if (nTimes > 0)
 			{
-				int nPer = (int) ser[++nOpt];
-				int nBis = (int) ser[++nOpt];
-				int nCha = (int) ser[++nOpt];
-				if (nPer > 0)
+				int nSetTime  = (int) ser[++nOpt];
+				int nSetCost  = (int) ser[++nOpt];
+				int nSetPrice = (int) ser[++nOpt];
+				if (nSetTime > 0)
 				{
-					dSetup  = 0.01 * nPer;
+					dSetup  = 0.01 * nSetTime;
 					dRun    = nTimes * dSetup;
 					dRunTot+= dRun;
 					nWoH    ++;
 				}
-				if (nBis > 0)
-					isr.m_nSetCost += nTimes * nBis;
-				if (nCha > 0)
-					isr.m_nSetPrice+= nTimes * nCha;
+				if (nSetCost > 0)
+					isr.m_nSetCost += nTimes * nSetCost;
+				if (nSetPrice > 0)
+					isr.m_nSetPrice+= nTimes * nSetPrice;
 			}
 		}
 		if (item.ItemID == m_nPressID)
@@ -1316,7 +1316,7 @@ public class ItemPrice
 		bool   bSQty = (nStepBy == 2);
 		// Steps 3 and up charge the first unit at the first break's rate; see nCost0 below.
 		bool   bQty  = (nQty > 1 && !(nStepBy < 3));
-		bool   bSqFt = (nStepBy == 1 || nStepBy == 4);
+		bool   bInterpolate = (nStepBy == 1 || nStepBy == 4);
 
 		int    nQty0, nQty1, nBelow, nAbove; 
 		int    nStop, nStop0q;
@@ -1395,7 +1395,7 @@ public class ItemPrice
 			isr.m_nRunCost    = nOpt2;
 			isr.m_nRunPrice   = nOpt3;
 		}
-		else if (bSqFt)
+		else if (bInterpolate)
 		{
 			isr.m_dUnitsHr  = (0.01) * Interpolate(nQty, nQty0, nQty1, nOpt1, (int)ser[nBelow+1]);
 			isr.m_nRunCost  = (int)Interpolate(nQty, nQty0, nQty1, nOpt2, (int)ser[nBelow+2]);
@@ -1597,18 +1597,18 @@ public class ItemPrice
 			// extra split when the quantity is on top.
 			for (; nSumColBy < nRows-1; nSumColBy++)
 			{
-				int mParPCol     =  m_PriceTbl[0, nSumColBy];		// Paper or PaperExtra
-				int mParRcol     =  m_PriceTbl[0, nSumColBy+1];	// If Next Col Price is OK then Count Extra as Separate
-				if (nPapSetBy > mParPCol && mParRcol == 1)
+				int nColLevel     =  m_PriceTbl[0, nSumColBy];		// Paper or PaperExtra
+				int nNextColLevel =  m_PriceTbl[0, nSumColBy+1];	// If Next Col Price is OK then Count Extra as Separate
+				if (nPapSetBy > nColLevel && nNextColLevel == 1)
 				{
 					if (bQtyOnTop)
 					{
-						nPQty        = nPapSetBy  - mParPCol;
-						nPapSetBy    = mParPCol;
+						nPQty        = nPapSetBy  - nColLevel;
+						nPapSetBy    = nColLevel;
 						break;
 					}
 				}
-				if (nPapSetBy <= mParPCol || mParRcol <= mParPCol)
+				if (nPapSetBy <= nColLevel || nNextColLevel <= nColLevel)
 					break;
 			}
 		}
@@ -1933,19 +1933,19 @@ public class ItemPrice
 
 			for (int k = 0; k < nCols; k++)
 			{
-				int nQty = (int) m_MarkupTbl.Rows[nMarkup][k];	
-				if (nQty > 0)
+				int nPct = (int) m_MarkupTbl.Rows[nMarkup][k];	
+				if (nPct > 0)
 				{
 					int nLevel = (int) m_MarkupTbl.Rows[0][k] * 10000;
 					if (nLevel <= nCost)
 					{
 						nL0   = nLevel;
-						nL1   = nQty;
+						nL1   = nPct;
 					}
 					if (nLevel >= nCost)
 					{
 						nH0   = nLevel;
-						nH1   = nQty;
+						nH1   = nPct;
 						break;
 					}
 				}
@@ -2066,8 +2066,8 @@ public class ItemPrice
             case 28:    // Area
                 // Area in square feet per document, at least 1: 10x10 inches gives 1, and 20x20
                 // gives 3.
-                int nMin = (int)System.Math.Max(1, (ROUNDUP + m_fWidth * m_fHeight / 144));
-                return (m_nItemQty * m_nSheetsSet * nMin);
+                int nSqFtPerDoc = (int)System.Math.Max(1, (ROUNDUP + m_fWidth * m_fHeight / 144));
+                return (m_nItemQty * m_nSheetsSet * nSqFtPerDoc);
 		}
 		// Codes 18–21 are totals for the run (size × quantity × sheets); 14–17 are for one
 		// document.
@@ -2188,15 +2188,15 @@ public class ItemPrice
 	}
 
     // bleed: 0=No 1=1/4in 2=1/2in 3=3/4in 4=1in 5=1.5in 6=2in
-	private float GetGutter(int x)
+	private float GetGutter(int nGutterCode)
 	{
-		switch (x)
+		switch (nGutterCode)
 		{
 			case 1:
 			case 2:
 			case 3:
 			case 4:
-                return (float)(0.25 * x);
+                return (float)(0.25 * nGutterCode);
 			case 5:
 				return 1.5f;
 			case 6:
@@ -2248,8 +2248,8 @@ public class ItemPrice
 			}
 		}
 		//  Extra Price Based On PaperSize
-		int    nSetBy    = 1;
-		int    nSum      = 5;
+		int    nSizeRow  = 1;
+		int    nCovRow   = 5;
 		int    nReg      = 9;
 		int    nBleed    = 13;
 		int    n2sides   = 14;
@@ -2260,19 +2260,19 @@ public class ItemPrice
 			float fPapArea   = CalculateArea(sPapRunSz);
 			if (fPapArea > 0)
 			{
-				if (m_JobDiff[nSetBy, 0] > 0 && fPapArea <= m_JobDiff[nSetBy, 0])
-					AddDiffAtRow(nSetBy, "Smallest Size");
-				else if (m_JobDiff[nSetBy+1, 0] > 0 && fPapArea < m_JobDiff[nSetBy+1, 0])
-					AddDiffAtRow(nSetBy+1, "Smaller Size");
-				else if (m_JobDiff[nSetBy+3, 0] > 0 && fPapArea >= m_JobDiff[nSetBy+3, 0])
-					AddDiffAtRow(nSetBy+3, "Largest Size");
-				else if (m_JobDiff[nSetBy+2, 0] > 0 && fPapArea > m_JobDiff[nSetBy+2, 0])
-					AddDiffAtRow(nSetBy+2, "Larger Size");
+				if (m_JobDiff[nSizeRow, 0] > 0 && fPapArea <= m_JobDiff[nSizeRow, 0])
+					AddDiffAtRow(nSizeRow, "Smallest Size");
+				else if (m_JobDiff[nSizeRow+1, 0] > 0 && fPapArea < m_JobDiff[nSizeRow+1, 0])
+					AddDiffAtRow(nSizeRow+1, "Smaller Size");
+				else if (m_JobDiff[nSizeRow+3, 0] > 0 && fPapArea >= m_JobDiff[nSizeRow+3, 0])
+					AddDiffAtRow(nSizeRow+3, "Largest Size");
+				else if (m_JobDiff[nSizeRow+2, 0] > 0 && fPapArea > m_JobDiff[nSizeRow+2, 0])
+					AddDiffAtRow(nSizeRow+2, "Larger Size");
 			}
 		}
 		if (m_nCov > 0)
 		{
-			AddDiffAtRow(m_nCov+nSum-1, "Coverage");
+			AddDiffAtRow(m_nCov+nCovRow-1, "Coverage");
 		}
 		if (m_nReg > 0)
 		{
@@ -2687,7 +2687,7 @@ public class ItemPrice
 	public static string GetQtyBreaks(string sQtyList)
 	{
 		int n   = 0;
-		int n2  = 0;
+		int nMaxQty = 0;
 		int qty = 0;
 		string s= "";
 		if (sQtyList == "Price List")
@@ -2721,31 +2721,31 @@ public class ItemPrice
 		}
 		else
 		{
-			int n1  = Functions.IndexOf(sQtyList, "-");
+			int nDash = Functions.IndexOf(sQtyList, "-");
 			int nAt = Functions.IndexOf(sQtyList, "@");
 			int interval2    = 0;
-			if (n1 > 0 && nAt > n1 )
+			if (nDash > 0 && nAt > nDash )
 			{
 				interval2   = Functions.ToIntFromTo(sQtyList, nAt+1, 0);
 				// "a-b@s" starts at a and steps by s to b; "a-b" steps by a up to b; "n" gives 30
 				// steps of n. Stops after 1000 breaks.
-				qty         = Functions.ToIntFromTo(sQtyList, 0, n1) - interval2;
-				n2          = Functions.ToIntFromTo(sQtyList, n1+1, nAt);
+				qty         = Functions.ToIntFromTo(sQtyList, 0, nDash) - interval2;
+				nMaxQty     = Functions.ToIntFromTo(sQtyList, nDash+1, nAt);
 			}
-			else if (n1 > 0)
+			else if (nDash > 0)
 			{
-				interval2   = Functions.ToIntFromTo(sQtyList, 0, n1);
-				n2          = Functions.ToIntFromTo(sQtyList, n1+1, 0);
+				interval2   = Functions.ToIntFromTo(sQtyList, 0, nDash);
+				nMaxQty     = Functions.ToIntFromTo(sQtyList, nDash+1, 0);
 			}
 			else
 			{
 				interval2   = Functions.ToInt(sQtyList);
-				n2          = interval2 * 30;
+				nMaxQty     = interval2 * 30;
 			}
-			if (interval2 > 0 && n2 > interval2)
+			if (interval2 > 0 && nMaxQty > interval2)
 			{
 				int nl      = 0;
-				while (qty < n2 && nl++ < 1000 )
+				while (qty < nMaxQty && nl++ < 1000 )
 				{
 					qty     += interval2;
 					Functions.AddText(ref s, qty.ToString(), ",");
