@@ -338,9 +338,8 @@ public class ItemPrice
 		{
 			adapt.Update(jobtable);
 		}
-		catch(Exception e)
+		catch(Exception)
 		{
-			string sss = e.Message;
 		}
 
 		conn.Close();
@@ -718,9 +717,8 @@ public class ItemPrice
 			{
 				adapt.Update(itms);
 			}
-			catch (Exception e)
+			catch (Exception)
 			{
-				string sik = e.ToString();
 				conn.Close();	
 				return false;
 			}
@@ -854,10 +852,10 @@ public class ItemPrice
 						nRunQty  = (int)(ROUNDUP + nPrtQty * ((double)nPages / (double)nSheets));
 						break;
 					case 19:
-						nRunQty  = (int)(nSerQty * nPasses);
+						nRunQty  = nSerQty * nPasses;
 						break;
 					default:
-						nRunQty  = (int)(nPrtQty * nPasses);
+						nRunQty  = nPrtQty * nPasses;
 						break;
 				}
 				m_nFinSzSheets  += nSerQty;
@@ -1188,7 +1186,7 @@ public class ItemPrice
 			else if (ser.PriceBy == 4)	// Price Table
 			{ 
 				decimal cSet = (decimal) isr.m_nSetPrice * 0.01M;
-				decimal cRun = (decimal) DoPriceTable(isr);
+				decimal cRun = DoPriceTable(isr);
 				item.Price   = (cSet + cRun) * (decimal)dMarkup;
 			}
 			else	// Time & Material use Internal Costs & Markup by %
@@ -2495,8 +2493,7 @@ public class ItemPrice
 			nWeight = nSheetDefWeights[nNdx];
 
 		// Caliper comes from weight over the ream factor: 20 with 200 gives 0.004.
-		double   dMM = (0.004 * nWeight) / (0.1 * nSheetPerReamWeights[nNdx]);
-        return dMM;
+		return (0.004 * nWeight) / (0.1 * nSheetPerReamWeights[nNdx]);
     }
 
     // Service Category Code Testing
@@ -2558,8 +2555,7 @@ public class ItemPrice
 
 	private byte GetColorsPrinted(byte nSide1, byte nSide2)
 	{
-        byte b          = (byte)(GetSideColors(nSide1) + GetSideColors(nSide2));
-		return b;
+        return (byte)(GetSideColors(nSide1) + GetSideColors(nSide2));
 	}
 
     // Colors per Side
@@ -2572,8 +2568,7 @@ public class ItemPrice
 			nResult      = nSide;
 		else
 			nResult      = nSide - 5;
-		byte s           = (byte) nResult;
-		return s;
+		return (byte) nResult;
 	}
 
     // Round to Cents
@@ -2582,8 +2577,7 @@ public class ItemPrice
 		// Adding 0.00049 pushes fractions of a cent upward before banker's rounding, so 1.2351
 		// becomes 1.24 and 1.2349 becomes 1.24. An exact 1.23 stays 1.23.
 		decimal cNewPr  = cCurr + 0.00049M;
-        decimal cResult = decimal.Round(cNewPr, 2);
- 		return cResult;
+        return decimal.Round(cNewPr, 2);
      }
 
     // Result[i] = S[x1] + (x - X[x1])*(S[x2] - S[x1]) / (X[x2] - X[x1])
@@ -2602,8 +2596,7 @@ public class ItemPrice
         double  dSlope = (double) nValDif / (double) nQtyDif;
         // Linear: quantity 150 between breaks 100 and 200 with values 50 and 30 gives 50 + 0.2 *
         // 50 = 40.
-        double  dIntrpolate = nVal1 + dSlope * (nQty - nQty1);
-        return dIntrpolate;
+        return nVal1 + dSlope * (nQty - nQty1);
     }          
 
 	private void InitItemPricingMembers()
