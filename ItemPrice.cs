@@ -249,7 +249,7 @@ public class ItemPrice
 		{
 			bool bLocked    = (byte)row["Mix"] > 0;
 			// Regis 53 marks a saved price, which is passed in as the price to keep.
-			bool bItemSaved = (byte)row["Regis"] == 53;
+			bool bItemSaved = (byte)row["Regis"] == (byte)RegPriceType.Price;
 			int  nOut       = (int)   row["Out"];
 			decimal cPrice  = (decimal)row["Price"];
 			decimal cSetPrice = bItemSaved ? cPrice : 0;
@@ -519,7 +519,7 @@ public class ItemPrice
 				m_nUseWasteBy         = svc.WasteBy;
 				m_dUseSetWaste        = svc.SetTime;
 				m_dUseRunWaste        = svc.ImpHour;
-				m_bUsePapStds         = svc.TimeBy == 1;
+				m_bUsePapStds         = svc.TimeBy == (byte)TimeBy.UsePaperStandards;
 				m_bDigital            = IsDIGIT(svc.CatNo);
 				if (!m_bUsePapStds)
 				{
@@ -670,7 +670,7 @@ public class ItemPrice
 		decimal cRevPrice     = m_cDefPrice;
 
 		// 4: PriceTable
-		bool bDoPriceTable    = (m_nPriceLevel == 4 && m_nPriceTableID != 0);
+		bool bDoPriceTable    = (m_nPriceLevel == (int)PriceLevels.PL_USE_TABLE && m_nPriceTableID != 0);
 		if (bDoPriceTable)
 		{
 			foreach (ItemsRow itm in itms.Rows)
@@ -694,11 +694,11 @@ public class ItemPrice
 				// Regis 10 = price unchanged by the table or request, 11 = below the stored price,
 				// 12 = otherwise.
 				if (cRevPrice == m_cDefPrice)
-					itm.Regis    = 10;
+					itm.Regis    = (byte)SavedAs.SavedDefault;
 				else if (cRevPrice < itm.Price)
-					itm.Regis    = 11;
+					itm.Regis    = (byte)SavedAs.SavedMore;
 				else
-					itm.Regis    = 12;
+					itm.Regis    = (byte)SavedAs.SavedLess;
 				itm.ChargeQty    = m_nItemQty;
 				itm.Cost         = m_cDefCost;
 				itm.Price        = m_cDefPrice;
@@ -823,7 +823,7 @@ public class ItemPrice
 				m_nRunSzNoWaste += nPrtQty;	// Flat Size Only No-Waste Press Runsize
 
 				//  Calculate What Waste to Charge for and Add to Paper Qty
-				int nUseWasteBy = ((m_nUseWasteBy==251) ? ser.WasteBy : m_nUseWasteBy);
+				int nUseWasteBy = ((m_nUseWasteBy==(int)WasteBy.UsePaperWasteRow) ? ser.WasteBy : m_nUseWasteBy);
 				int nPapWaste=0, nFinWaste=0;
 				item.Data2      = 0;
 				if (m_nPressID > 0)		// Waste is Set by Press
@@ -851,7 +851,7 @@ public class ItemPrice
 					case 18:
 						nRunQty  = (int)(ROUNDUP + nPrtQty * ((double)nPages / (double)nSheets));
 						break;
-					case 19:
+					case (int)ColorHeads.ClicksByFinQty:
 						nRunQty  = nSerQty * nPasses;
 						break;
 					default:
@@ -899,7 +899,7 @@ public class ItemPrice
 		if (m_nMediumID > 0)
 		{
 			ItmSerRow isr = GetItemSerRow(m_nMediumID);
-			GetMatSizeQty(24, isr);
+			GetMatSizeQty((int)QtyBy.ByTotMatArea, isr);
 		}
 		else if (m_nPrinterID > 0)
 		{
@@ -920,7 +920,7 @@ public class ItemPrice
 		// The two are returned as one sum.
 		int      nSetupWaste =0, nRunWaste=0;
 		// Adjust PaperDifRow to Open File
-		if (nPapDiffRow > 19 || (m_nUseWasteBy == 251 && (nPapDiffRow == 250 || nPapDiffRow == 0)) )	
+		if (nPapDiffRow > (int)WasteBy.UseWasteTblRowX || (m_nUseWasteBy == (int)WasteBy.UsePaperWasteRow && (nPapDiffRow == (int)WasteBy.UseBuiltinWaste || nPapDiffRow == 0)) )	
 			nPapDiffRow= 1;
 
 		if (nPapRun > 0)
@@ -932,14 +932,14 @@ public class ItemPrice
 			m_nPapDifPercent+= m_PapDiff[nPapDiffRow, 2];
 
 			//  b) Press Waste
-			if (nWasteBy == 250)		// Formula: =SetupTbl[1] + ( 0.3 * (LenTbl[2]+1) + 0.3 * (LenTbl[3]+1) ) * (Qty)^0.67
+			if (nWasteBy == (int)WasteBy.UseBuiltinWaste)		// Formula: =SetupTbl[1] + ( 0.3 * (LenTbl[2]+1) + 0.3 * (LenTbl[3]+1) ) * (Qty)^0.67
 			{
 				double  dSetupTbl  = m_dPapSetup + 0.01*(m_PapDiff[nPapDiffRow, 1] + m_JobDiff[m_nSumRow, 1]);
 				double  dNumer     = dSetupTbl + (0.3 * (m_nCov+1) + 0.3 * (m_nReg+1)) * Math.Pow(nPapRun, 0.67);
 				double  dUnitSheet = Math.Max(0.04, dNumer / nRunLength);
 				nRunWaste          = (int)(ROUNDUP + nRunQty * dUnitSheet);
 			}
-			else if (nWasteBy == 252)	// Table Column
+			else if (nWasteBy == (int)WasteBy.UseServiceWaste)	// Table Column
 			{
 				nSetupWaste        = (int)(ROUNDUP + m_dUseSetWaste * nPlates);
 				nRunWaste          = (int)(ROUNDUP + m_dUseRunWaste * 0.01 * nRunQty);
@@ -1053,14 +1053,14 @@ public class ItemPrice
         {
             if (ser.LiftBy > 0 && m_dPapCaliper > 0)
                 nDivide      = (int)(ROUNDUP + nDivide * 0.004 / m_dPapCaliper);
-            if (ser.QtyBy == 1 && !bDivideByItemQty)
+            if (ser.QtyBy == (byte)QtyBy.ByItmQty && !bDivideByItemQty)
                 nDivide     /= m_nSheetsSet;
             if (nDivide > 1)
             {
                 // Divides and rounds up: 1001 sheets in lifts of 500 give 3 lifts. QtyBy 14–16 add
                 // one more.
                 nSerQty      = (int)((double)(nSerQty + nDivide - 1) / (double)nDivide);
-                if (ser.QtyBy >= 14 && ser.QtyBy <= 16)
+                if (ser.QtyBy >= (byte)QtyBy.ByDocWidth && ser.QtyBy <= (byte)QtyBy.ByDocPerimeter)
                     nSerQty  += 1;
             }
         }
@@ -1089,20 +1089,20 @@ public class ItemPrice
         {
             // Vendor codes 4 and 5 (supplied paper) are priced as no-charge.
             if (item.Vendor == 4 || item.Vendor == 5)
-                nType = 0;		// Customer or Vendor Supplied for NoCharge
+                nType = (byte)CostBy.NoCostNoPrice;		// Customer or Vendor Supplied for NoCharge
         }
         else if (!IsPRINT(ser.CatNo))
             CalcSerQty(isr);
 		// CostBy: 0 = none, 1 = time, 2 = material, 3 = both.
-		bool bTime  = (nType == 1 || nType == 3);	// Cost Time && Both
-		bool bMat   = (nType == 2 || nType == 3);	// Cost Mat  && Both
+		bool bTime  = (nType == (byte)CostBy.TimeCostOnly || nType == (byte)CostBy.TimeAndMatCost);	// Cost Time && Both
+		bool bMat   = (nType == (byte)CostBy.MatCostOnly || nType == (byte)CostBy.TimeAndMatCost);	// Cost Mat  && Both
 		if (bMat && isr.m_nSerQty == 0)
 			isr.m_nSerQty    = item.ChargeQty;
 		item.ActualQty       = item.ChargeQty = isr.m_nSerQty;
         decimal cMatCost     = item.MatCost;             // If Quote, External Service Cost Already Set
 		DoSetRunTables(isr);
         int nTimeMinutes     = isr.m_nSetTime + isr.m_nRunTime;
-		if (nType == 0)
+		if (nType == (byte)CostBy.NoCostNoPrice)
         {
 			if (isr.m_nSerQty == 0)
 			{
@@ -1139,7 +1139,7 @@ public class ItemPrice
             // material cost over the earlier target quantity.
             if (isr.m_nRunCost == 0 && nTargetQty > 0)
             {
-                int    nM       = ((ser.Unit==2)? 1000: 1);// Mat: /M = 1000, /unit=1 
+                int    nM       = ((ser.Unit==(byte)SerUnits.PER_1000)? 1000: 1);// Mat: /M = 1000, /unit=1 
                 bool   bHr      =  (ser.Unit == 3);
                 decimal cOH     = (decimal)System.Math.Max(1, ser.CostOH);
                 decimal cMatSetup = (decimal)isr.m_nSetCost / 100;
@@ -1164,12 +1164,12 @@ public class ItemPrice
             item.MatCost         = 0;
         }
         item.Cost              = item.TimeCost + item.MatCost;  // End Cost
-		if (ser.PriceBy == 0)	// DO NOT PRICE THIS SERVICE
+		if (ser.PriceBy == (byte)PriceBy.NoPrice)	// DO NOT PRICE THIS SERVICE
         {
             item.Price             = -0.0001M;
             return;
         }
-        else if (ser.PriceBy == 1)	// ADJUST MANUALLY
+        else if (ser.PriceBy == (byte)PriceBy.AskPrice)	// ADJUST MANUALLY
         {
             return;
         }
@@ -1179,11 +1179,11 @@ public class ItemPrice
             item.Price         = -0.0001M;
         else
         {
-			if (ser.PriceBy == 3)	// Hours and Material Added
+			if (ser.PriceBy == (byte)PriceBy.UsePriceColumn)	// Hours and Material Added
 			{
 				item.Price = (decimal) ((isr.m_nSetPrice + isr.m_nRunPrice) * 0.01 *dMarkup);
 			}
-			else if (ser.PriceBy == 4)	// Price Table
+			else if (ser.PriceBy == (byte)PriceBy.UsePriceTable)	// Price Table
 			{ 
 				decimal cSet = (decimal) isr.m_nSetPrice * 0.01M;
 				decimal cRun = DoPriceTable(isr);
@@ -1201,7 +1201,7 @@ public class ItemPrice
 					item.Price = item.Cost + cDiff;
 				}
 			}
-            if (nType == 2 && item.MatCost == 0)    // External Service
+            if (nType == (byte)CostBy.MatCostOnly && item.MatCost == 0)    // External Service
                 item.MatCost = item.Price;	
             // The minimum price also sets cost and charge quantity when they are zero, so the row
             // is never left priced with nothing behind it.
@@ -1457,7 +1457,7 @@ public class ItemPrice
 				isr.m_nRunCost  = (int)(ROUNDUP +   (nCost0 +  nQty * isr.m_nRunCost) * fOH);		// Run
 				isr.m_nRunPrice = (int)(ROUNDUP +   (nPrice0 + nQty * isr.m_nRunPrice));
 				break;
-			case 2:	// /M = 1000
+			case (byte)SerUnits.PER_1000:	// /M = 1000
 				isr.m_nRunCost  = (int)(ROUNDUP + (0.001 *  nCost0+ 0.001 * nQty *  isr.m_nRunCost) * fOH);		// Run
 				isr.m_nRunPrice = (int)(ROUNDUP + (0.001 * nPrice0+ 0.001 * nQty *  isr.m_nRunPrice));
 				break;
@@ -1955,11 +1955,11 @@ public class ItemPrice
 		dMarkup *= 0.01;
 
 		// Get Bid/Spcl/Rush Multiplier
-		if (m_nPriceLevel >= 8 && m_nPriceLevel <= 157) // Special Markup
+		if (m_nPriceLevel >= (int)PriceLevels.PL_1UP && m_nPriceLevel <= (int)PriceLevels.PL_50DN) // Special Markup
 		{
 			// Price levels 8 to 107 give +1% to +100%. Levels 108 to 157 give -1% to -50%, so
 			// level 8 is +1% and level 110 is -3%.
-			int nPct    = (m_nPriceLevel >= 108 ? 108 - m_nPriceLevel - 1 : m_nPriceLevel - 8 + 1);
+			int nPct    = (m_nPriceLevel >= (int)PriceLevels.PL_1DN ? (int)PriceLevels.PL_1DN - m_nPriceLevel - 1 : m_nPriceLevel - (int)PriceLevels.PL_1UP + 1);
 			dAdjust     = (1 + nPct * 0.01);
 			// A special markup scales both cost and markup: cost 10 with a 40% markup at +5% gives
 			// a multiplier of 1.4 * 1.05 = 1.47.
@@ -1967,11 +1967,11 @@ public class ItemPrice
 		}
 		else
 		{
-			if (m_nPriceLevel == 1)
+			if (m_nPriceLevel == (int)PriceLevels.PL_BID)
 				dAdjust = ser.Bid;
-			else if (m_nPriceLevel == 2)
+			else if (m_nPriceLevel == (int)PriceLevels.PL_RUSH)
 				dAdjust = ser.Rush;
-			else if (m_nPriceLevel == 3)
+			else if (m_nPriceLevel == (int)PriceLevels.PL_SPCL)
 				dAdjust = ser.Spcl;
 			if (dAdjust <= 0)
 				dAdjust = 1.0;
@@ -2000,39 +2000,39 @@ public class ItemPrice
 		switch (nQtyBy)
 		{
 			default:
-			case 0:
+			case (int)QtyBy.NoQty:
                 return 0;
-			case 1: // 1=Document's Qty
+			case (int)QtyBy.ByItmQty: // 1=Document's Qty
 				return m_nItemQty;
-			case 2: // 2=Pages/Sides
-                if (m_nDocType < 7)
+			case (int)QtyBy.ByPagesSet: // 2=Pages/Sides
+                if (m_nDocType < (int)DocTypes.DOC_PAD)
 				    return m_nPagesSet;
                 else
                     return m_nSides;
-			case 3: // 3=Sheets or 1
-				if (m_nDocType < 7)
+			case (int)QtyBy.BySheetsSet: // 3=Sheets or 1
+				if (m_nDocType < (int)DocTypes.DOC_PAD)
 					return m_nSheetsSet;
                 return 1;
-			case 4: // 4=Std Size
+			case (int)QtyBy.ByStdSz: // 4=Std Size
 				return GetSheetsQty(nQtyBy, isr);
-			case 5: // 5=Run Size
+			case (int)QtyBy.ByRunSz: // 5=Run Size
 				return GetSheetsQty(nQtyBy, isr);
-			case 6: // 6=Run Size No Waste
+			case (int)QtyBy.ByRunSzNoWaste: // 6=Run Size No Waste
 				return GetSheetsQty(nQtyBy, isr);
-			case 7: // 7=Final Size
+			case (int)QtyBy.ByFinSz: // 7=Final Size
 				return GetSheetsQty(nQtyBy, isr);
-			case 8: // 8=Impressions
+			case (int)QtyBy.ByImpressions: // 8=Impressions
 				return m_nImpressions;
-			case 10: // 10=Ink Wash
+			case (int)QtyBy.ByWash: // 10=Ink Wash
 				return m_nWash;
-            case 11: // 11=Color Mix
+            case (int)QtyBy.ByMix: // 11=Color Mix
                 return m_nMix;
-            case 12: // 12=Flat
+            case (int)QtyBy.ByLot: // 12=Flat
                 return 1;
             case 14: case 15: case 16: case 17: case 18: case 19: case 20: case 21:
 				return GetDocSizeQty(nQtyBy, isr);
-			case 23: // 23=Total Height
-            case 24: // 24=Total Area
+			case (int)QtyBy.ByTotMatLength: // 23=Total Height
+            case (int)QtyBy.ByTotMatArea: // 24=Total Area
                 return GetMatSizeQty(nQtyBy, isr);
 			case 25:
 				return GetDocSizeQty(19, isr) * m_nSides;
@@ -2409,18 +2409,18 @@ public class ItemPrice
 		{
 			return (nColor1 + nColor2);
         } 
-		else if (m_nColorHead <= 8)	// Diff Ink Heads
+		else if (m_nColorHead <= (int)ColorHeads.NineOverZero)	// Diff Ink Heads
 		{ 
 			int nColorsPerPass  = m_nColorHead;
 			// With separate heads, each side needs ceil(colors / heads) passes. The code divides
 			// by (heads + 1), so 4 colors on 2 heads give 2.
 			return  (nColor1 + nColorsPerPass)/(nColorsPerPass + 1) + (nColor2 + nColorsPerPass)/(nColorsPerPass + 1);
 		} 
-		else if (m_nColorHead <= 17)	// Same Ink Head(s)
+		else if (m_nColorHead <= (int)ColorHeads.NineOverNine)	// Same Ink Head(s)
 		{ 			
 			// Codes 9–17 mean the same head or heads for both sides. Only side 1 counts, doubled
 			// for 2x2.
-			int nColorsPerPass  = m_nColorHead - 9;
+			int nColorsPerPass  = m_nColorHead - (int)ColorHeads.OneOverOne;
             int result          = ((nColor1 + nColorsPerPass)/(1 + nColorsPerPass));
 			if (bPrintAs2x2)
 			    result         *= 2;
@@ -2437,7 +2437,7 @@ public class ItemPrice
 	{
 		int n = m_nItemQty * nParts;
 		// Doc types 7 and up count every sheet in the run length.
-		if (m_nDocType >= 7)
+		if (m_nDocType >= (int)DocTypes.DOC_PAD)
         {
 		    n*= nSheetsSet;
             nSheetsSet = 1;
@@ -2468,7 +2468,7 @@ public class ItemPrice
                 if (nWeight < 1)
                     nWeight = Functions.ToIntFromTo(sPapNote, 0, 5);		// Oversize Pap Gets Note Field
                 // Category 112 weights under 30 are treated as metric and scaled by 8.8.
-                if (ser.CatNo == 112 && nWeight < 30)
+                if (ser.CatNo == (int)SerCats.CAT_CCOVER && nWeight < 30)
                     nWeight = (int)(nWeight * 8.8);
                 result      = WeightToCaliper(nWeight, ser.CatNo);
             }
@@ -2483,9 +2483,9 @@ public class ItemPrice
     // Weight to Caliper
 	private double WeightToCaliper(int nWeight, int nCatNo)
 	{
-		if (nCatNo > 112)
+		if (nCatNo > (int)SerCats.CAT_CCOVER)
 			return 0.004;
-		int      nNdx    = nCatNo - 101;
+		int      nNdx    = nCatNo - (int)SerCats.CAT_BOND;
 		int[]    nSheetDefWeights = {20, 60,  67, 110,  20,  20,  60,  60,  60, 65, 60, 65};
 		int[]    nSheetPerReamWeights = {200, 507, 343, 416,  200, 200, 300, 300, 507, 278, 507, 278 };
 		// Weight 0 or over 999 uses the category's default weight.
@@ -2497,22 +2497,22 @@ public class ItemPrice
     }
 
     // Service Category Code Testing
-	public static bool IsProof(int nCatNo)			{	return (nCatNo == 7);	}
-	public static bool IsPlate(int nCatNo)			{	return (nCatNo == 6);	}
-	public static bool IsPAPER(int nCatNo)			{	return (nCatNo >= 101 && nCatNo <= 199);	}
-	public static bool IsEnvelope(int nCatNo)		{	return (nCatNo >= 113 && nCatNo <= 116);	}
+	public static bool IsProof(int nCatNo)			{	return (nCatNo == (int)SerCats.CAT_PROOF);	}
+	public static bool IsPlate(int nCatNo)			{	return (nCatNo == (int)SerCats.CAT_PLATE);	}
+	public static bool IsPAPER(int nCatNo)			{	return (nCatNo >= (int)SerCats.CAT_BOND && nCatNo <= (int)SerCats.CAT_PAPERX);	}
+	public static bool IsEnvelope(int nCatNo)		{	return (nCatNo >= (int)SerCats.CAT_ENV && nCatNo <= (int)SerCats.CAT_ENVX);	}
 	public static bool IsSheet(int nCatNo)			{	return (IsPAPER(nCatNo) && !IsEnvelope(nCatNo));	}
-	public static bool IsNCR(int nCatNo)			{	return (nCatNo == 105);	}
-	public static bool IsOtherPap(int nCatNo)		{	return (IsPAPER(nCatNo) && nCatNo > 116);	}
+	public static bool IsNCR(int nCatNo)			{	return (nCatNo == (int)SerCats.CAT_NCR);	}
+	public static bool IsOtherPap(int nCatNo)		{	return (IsPAPER(nCatNo) && nCatNo > (int)SerCats.CAT_ENVX);	}
 	public static bool IsPRINT(int nCatNo)			{	return (IsPRESS(nCatNo) || IsDIGIT(nCatNo));	}
-	public static bool IsPRESS(int nCatNo)			{	return (nCatNo >= 201 && nCatNo <= 299);	}
-	public static bool IsDIGIT(int nCatNo)			{	return (nCatNo >= 301 && nCatNo <= 399);	}
-    public static bool IsWIDE_FORMAT(int nCatNo)    { return (nCatNo >= 701 && nCatNo <= 799); }
-    public static bool IsWIDE_PRINTER(int nCatNo)   { return (nCatNo >= 701 && nCatNo <= 719); }
-    public static bool IsWIDE_MEDIUM(int nCatNo)    { return (nCatNo >= 720 && nCatNo <= 799); }
-    public static bool IsFinishing(int nCatNo)		{	return (nCatNo >= 400 && nCatNo <= 499);	}
-	public static bool IsBroker(int nCatNo)			{	return (nCatNo >= 500 && nCatNo <= 599);	}
-	public static bool IsQSale(int nCatNo)			{	return (nCatNo == 999);						}
+	public static bool IsPRESS(int nCatNo)			{	return (nCatNo >= (int)SerCats.CAT_PRESS && nCatNo <= (int)SerCats.CAT_PRESSX);	}
+	public static bool IsDIGIT(int nCatNo)			{	return (nCatNo >= (int)SerCats.CAT_DIGIT && nCatNo <= (int)SerCats.CAT_DIGITX);	}
+    public static bool IsWIDE_FORMAT(int nCatNo)    { return (nCatNo >= (int)SerCats.CAT_WIDE1 && nCatNo <= (int)SerCats.CAT_MEDIUMX); }
+    public static bool IsWIDE_PRINTER(int nCatNo)   { return (nCatNo >= (int)SerCats.CAT_WIDE1 && nCatNo <= (int)SerCats.CAT_WIDEX); }
+    public static bool IsWIDE_MEDIUM(int nCatNo)    { return (nCatNo >= (int)SerCats.CAT_MEDIUM && nCatNo <= (int)SerCats.CAT_MEDIUMX); }
+    public static bool IsFinishing(int nCatNo)		{	return (nCatNo >= (int)SerCats.CAT_FINISH && nCatNo <= (int)SerCats.CAT_FINISHX);	}
+	public static bool IsBroker(int nCatNo)			{	return (nCatNo >= (int)SerCats.CAT_BROKER && nCatNo <= (int)SerCats.CAT_BROKERX);	}
+	public static bool IsQSale(int nCatNo)			{	return (nCatNo == (int)SerCats.CAT_QSALE);						}
 
 	private void swap(ref byte nSide1, ref byte nSide2)
 	{
