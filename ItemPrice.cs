@@ -1239,28 +1239,28 @@ public class ItemPrice
 			int nTimes = 0;
 			switch (nSet)
 			{
-				case 1:	// None
+				case (int)SetBy.SetItem:	// Item
 					nTimes  = 1;
 					break;
-				case 2:	// Plates
+				case (int)SetBy.SetPlate:	// Plates
 					nTimes  = nSetBy;
 					break;
-				case 4:	// W * H
+				case (int)SetBy.SetPage:	// Pages
 					nTimes  = GetQtyBy(2, isr);
 					break;
-				case 3:	// Each
+				case (int)SetBy.SetSheet:	// Each
 					nTimes  = GetQtyBy(3, isr);
 					break;
-				case 5:	// 2-Sides
+				case (int)SetBy.SetSide2:	// 2-Sides
 					nTimes  = (m_b2Sides) ? 1 : 0;
 					break;
-				case 6:	// Passes
+				case (int)SetBy.SetPass:	// Passes
 					nTimes  = m_nPasses;
 					break;
-				case 7:	// Wash
+				case (int)SetBy.SetWash:	// Wash
 					nTimes  = m_nWash;
 					break;
-				case 8:	// Mixed
+				case (int)SetBy.SetMix:	// Mixed
 					nTimes  = m_nMix;
 					break;
 				default:
@@ -1311,10 +1311,10 @@ public class ItemPrice
 		int    nQty  = isr.m_nSerQty;
 		// Step 2 adds per-unit amounts cumulatively across the breaks instead of picking one
 		// break's rate.
-		bool   bSQty = (nStepBy == 2);
+		bool   bSQty = (nStepBy == (int)HowToInter.BY_SUM);
 		// Steps 3 and up charge the first unit at the first break's rate; see nCost0 below.
-		bool   bQty  = (nQty > 1 && !(nStepBy < 3));
-		bool   bInterpolate = (nStepBy == 1 || nStepBy == 4);
+		bool   bQty  = (nQty > 1 && !(nStepBy < (int)HowToInter.BY_1STEP));
+		bool   bInterpolate = (nStepBy == (int)HowToInter.BY_LINEAR || nStepBy == (int)HowToInter.BY_1LINEAR);
 
 		int    nQty0, nQty1, nBelow, nAbove; 
 		int    nStop, nStop0q;
@@ -1522,9 +1522,9 @@ public class ItemPrice
         // An empty first cost cell turns off interpolation and square-foot handling.
         if (m_PriceTbl[2, 0] == 0)
             nTBy          = 0;
-		bool bInterpolate = (nTBy == 1 || nTBy == 4);		// LENGTH
-		bool bSType       = (nTBy >= 3);
-		bool bCostPerSqFt = (nTBy == 2);
+		bool bInterpolate = (nTBy == (byte)HowToInter.BY_LINEAR || nTBy == (byte)HowToInter.BY_1LINEAR);		// LENGTH
+		bool bSType       = (nTBy >= (byte)HowToInter.BY_1STEP);
+		bool bCostPerSqFt = (nTBy == (byte)HowToInter.BY_SUM);
 		bool bDigital     = (!main_service && IsDIGIT(ser.CatNo));
 		bool bQtyOnTop    = false;
 		for (int col = 2; col < nRows; col++)
@@ -1549,20 +1549,20 @@ public class ItemPrice
         int nPayDif            = 0;
 		switch (nSetBy)
 		{
-			case 0:
+			case (byte)ColBreaks.COLBREAK_ONE:
 				nPapSetBy        = bDigital ? m_nPagesSet : m_nSheetsSet;	// Paper
 				nSumColBy        =  1;							// Default=1
 				break;
-			case 1:
+			case (byte)ColBreaks.COLBREAK_SHEETS:
 				nPapSetBy        =  m_nSheetsSet;				// Paper
 				break;
-			case 2:
+			case (byte)ColBreaks.COLBREAK_PAGES:
 				nPapSetBy        =  m_nPagesSet;					// Paper
 				break;
-			case 3:
+			case (byte)ColBreaks.COLBREAK_PASSES:
 				nPapSetBy        =  m_nPasses;					// Paper
 				break;
-			case 4:
+			case (byte)ColBreaks.COLBREAK_SIDES:
 				nSumColBy        = m_nSidesColumn;				// or Paper
 				nPayDif          = m_PriceTbl[0, nSumColBy];
 				if (nPayDif > 0)
@@ -1572,18 +1572,18 @@ public class ItemPrice
 					item.Cost    = item.TimeCost + item.MatCost;
 				}
 				break;
-			case 5:
+			case (byte)ColBreaks.COLBREAK_ASKED:
 				nPapSetBy        = nRunqty;					// Paper
 				break;
-			case 6:
+			case (byte)ColBreaks.COLBREAK_DOCWIDTH:
 				nPapSetBy        = GetDocSizeQty(14, isr); break;
-			case 7:
+			case (byte)ColBreaks.COLBREAK_DOCLENGTH:
 				nPapSetBy        = GetDocSizeQty(15, isr); break;
-			case 8:
+			case (byte)ColBreaks.COLBREAK_DOCPERIMETER:
 				nPapSetBy        = GetDocSizeQty(16, isr); break;
-			case 9:
+			case (byte)ColBreaks.COLBREAK_DOCAREA:
 				nPapSetBy        = GetDocSizeQty(17, isr); break;
-            case 10:
+            case (byte)ColBreaks.COLBREAK_DOCAREA_FEET:
                 nPapSetBy        = GetDocSizeQty(17, isr, true); break;
 			default:
 				break;
@@ -1617,20 +1617,20 @@ public class ItemPrice
 		int nPapRunBy = 0;
 		switch (nRunBy)
 		{
-			case 0:
+			case (byte)RowBreaks.ROWBREAK_ITEMQTY:
 				nPapRunBy        = m_nItemQty;
 				break;
-			case 1:
+			case (byte)RowBreaks.ROWBREAK_SERQTY:
 				nPapRunBy        = isr.m_nSerQty;
 				break;
-			case 2:
-			case 3:
+			case (byte)RowBreaks.ROWBREAK_LINE1:
+			case (byte)RowBreaks.ROWBREAK_TOTDOCAREA1:
 				nPapRunBy        = GetDocSizeQty(21, isr, true); break;
-			case 4:
+			case (byte)RowBreaks.ROWBREAK_TOTDOCAREA2:
 				nPapRunBy        = GetDocSizeQty(28, isr); break;
-			case 5:
+			case (byte)RowBreaks.ROWBREAK_TOTPRINTAREA1:
 				nPapRunBy        = GetDocSizeQty(21, isr, true) * m_nSides; break;
-			case 6:
+			case (byte)RowBreaks.ROWBREAK_TOTPRINTAREA2:
 				nPapRunBy        = GetDocSizeQty(28, isr) * m_nSides; break;
 		}
 
@@ -1656,7 +1656,7 @@ public class ItemPrice
 					nUpToQty = nPapRunBy;
 				int  nSegQty     = nUpToQty - nLastQty;
 				long nCellPrice  = m_PriceTbl[nPCol, nSumColBy];
-				if (nRunBy != 1)
+				if (nRunBy != (byte)RowBreaks.ROWBREAK_SERQTY)
 					nSegQty     *= GetQtyBy(2, isr);
 				nSqFtTotal      += nSegQty * nCellPrice;
 				nLastQty         = nUpToQty;
@@ -1706,61 +1706,61 @@ public class ItemPrice
 		int nPapQty   = 1;
 		// Separator codes 13 and up count a single unit; the others count the document or service
 		// quantity.
-		int nCountQty = (nSep >= 13) ? 1 : ((nRunBy == 1) ? nPapRunBy : m_nItemQty);
+		int nCountQty = (nSep >= (byte)Multipliers.PER_TOTDOCWIDTH) ? 1 : ((nRunBy == (byte)RowBreaks.ROWBREAK_SERQTY) ? nPapRunBy : m_nItemQty);
 		switch (nSep)
 		{
-			case 0:
-				nPapQty  = ((nSetBy <= 3) ? nPapSetBy : m_nPagesSet);
+			case (byte)Multipliers.PER_OLD:
+				nPapQty  = ((nSetBy <= (byte)ColBreaks.COLBREAK_PASSES) ? nPapSetBy : m_nPagesSet);
 				break;
-			case 1:
+			case (byte)Multipliers.PER_ONE:
 				nPapQty  = 1;
 				break;
-			case 2:
+			case (byte)Multipliers.PER_SHEET:
 				nPapQty  = m_nSheetsSet;
 				break;
-			case 3:
+			case (byte)Multipliers.PER_PAGE:
 				nPapQty  = m_nPagesSet;
 				break;
-			case 4:
+			case (byte)Multipliers.PER_PASS:
 				nPapQty  = m_nPasses;
 				break;
-			case 5:
+			case (byte)Multipliers.PER_SIDES:
 				nPapQty  = m_nSides;
 				break;
-			case 6:
+			case (byte)Multipliers.PER_ASKED:
 				nPapQty  = nRunqty;
 				break;
-			case 7:
+			case (byte)Multipliers.PER_SERQTY:
                 nCountQty = item.ChargeQty - nExtraQty;
                 if (nPrBy == 3)
                     nSetDiv  = 1;
 				break;
-			case 9:
-			case 10:
-			case 11:
-			case 12:
+			case (byte)Multipliers.PER_DOCWIDTH:
+			case (byte)Multipliers.PER_DOCHEIGHT:
+			case (byte)Multipliers.PER_DOCPERIMETER:
+			case (byte)Multipliers.PER_DOCAREA:
 				nPapQty  = GetDocSizeQty(14 + nSep - 9, isr); break;
-			case 13:
-			case 14:
-			case 15:
-			case 16:
+			case (byte)Multipliers.PER_TOTDOCWIDTH:
+			case (byte)Multipliers.PER_TOTDOCHEIGHT:
+			case (byte)Multipliers.PER_TOTDOCPERIMETER:
+			case (byte)Multipliers.PER_TOTDOCAREA:
 				nPapQty  = GetDocSizeQty(18 + nSep - 13, isr); break;
-            case 18:
+            case (byte)Multipliers.PER_TOTDOCWIDTH_FEET:
                 nPapQty  = GetDocSizeQty(18, isr, true); break;
-            case 19:
+            case (byte)Multipliers.PER_TOTDOCHEIGHT_FEET:
                 nPapQty  = GetDocSizeQty(19, isr, true); break;
-            case 20:
+            case (byte)Multipliers.PER_TOTDOCPERIMETER_FEET:
                 nPapQty  = GetDocSizeQty(20, isr, true); break;
-            case 21:
+            case (byte)Multipliers.PER_TOTDOCAREA_FEET:
                 nPapQty  = GetDocSizeQty(21, isr, true); break;
-            case 22:
+            case (byte)Multipliers.PER_TOTDOCAREA_FEET2:
                 nPapQty  = GetDocSizeQty(28, isr); break;
-            case 23:
+            case (byte)Multipliers.PER_TOTPRINTAREA_FEET:
                 nPapQty  = GetDocSizeQty(21, isr, true) * m_nSides; break;
-            case 24:
+            case (byte)Multipliers.PER_TOTPRINTAREA_FEET2:
                 nPapQty  = GetDocSizeQty(28, isr) * m_nSides; break;
 		}
-		if (nRunBy == 1 && nSep == 0 && nPQty == 0)
+		if (nRunBy == (byte)RowBreaks.ROWBREAK_SERQTY && nSep == 0 && nPQty == 0)
 			nPapQty    = 1;
 		if (!main_service && ser.QtyBy == 8)	// 8=Fixed
 		{
@@ -1775,11 +1775,11 @@ public class ItemPrice
 		if (bSType && nPapRunBy > 0)
 		{
 			int nFirst    = 1;
-			if (nRunBy == 0)
+			if (nRunBy == (byte)RowBreaks.ROWBREAK_ITEMQTY)
 			{
-				if (nSetBy == 1)
+				if (nSetBy == (byte)ColBreaks.COLBREAK_SHEETS)
 					nFirst = m_nSheetsSet;
-				if (nSetBy == 2)
+				if (nSetBy == (byte)ColBreaks.COLBREAK_PAGES)
 					nFirst = m_nPagesSet;
 			}
 			// Type 3 and above charge the first unit (or first set) from row 1, and the remaining
